@@ -1,0 +1,346 @@
+using System;
+using System.Data;
+using System.Text;
+using System.Data.SqlClient;
+using OBMEVAN.Data.IDAL;
+using OBMEVAN.Data.DBUtility;//Please add references
+namespace OBMEVAN.Data.SqlDbDAL
+{
+	/// <summary>
+	/// 数据访问类:AccHolidays
+	/// </summary>
+	public class AccHolidaysDal:IAccHolidays
+	{
+		public AccHolidaysDal()
+		{}
+		#region  BasicMethod
+        /// <summary>
+        /// 得到最大ID
+        /// </summary>
+        public int GetMaxId()
+		{
+		return DbHelperSQL.GetMaxID("id", "acc_holidays"); 
+		}
+		/// <summary>
+		/// 查询
+		/// </summary>
+		public int Search(string strdata)
+		{
+			StringBuilder strSql=new StringBuilder();
+			strSql.Append("select id ");
+			strSql.Append(" FROM acc_levelset ");
+            if (strdata.Trim() != "")
+            {
+                strSql.Append(" where " + strdata);
+            }
+            object obj = DbHelperSQL.GetSingle(strSql.ToString());
+            if (object.Equals(obj, null) || object.Equals(obj, System.DBNull.Value))
+            {
+                return -1;
+            }
+            else
+            {
+                return int.Parse(obj.ToString());
+            }
+		}
+		/// <summary>
+		/// 是否存在该记录
+		/// </summary>
+		public bool Exists(string name)
+		{
+			StringBuilder strSql=new StringBuilder();
+			strSql.Append("select count(1) from acc_holidays");
+			strSql.Append(" where holiday_name=@p_name ");
+			SqlParameter[] parameters = {
+					new SqlParameter("@p_name", SqlDbType.NVarChar)			};
+			parameters[0].Value = name;
+			return DbHelperSQL.Exists(strSql.ToString(),parameters);
+		}
+        /// <summary>
+        /// 是否存在该记录
+        /// </summary>
+        public bool Exists(int id)
+        {
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("select count(1) from acc_holidays");
+            strSql.Append(" where id=@p_id ");
+            SqlParameter[] parameters = {
+					new SqlParameter("@p_id", SqlDbType.Int)			};
+            parameters[0].Value = id;
+            return DbHelperSQL.Exists(strSql.ToString(), parameters);
+        }
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public int Add(OBMEVAN.Data.Model.AccHolidays model)
+		{
+			  StringBuilder strSql=new StringBuilder();
+			strSql.Append("insert into acc_holidays(");
+			strSql.Append("change_operator,change_time,create_operator,create_time,delete_operator,delete_time,holiday_name,holiday_type,start_date,end_date,loop_by_year,[memo],HolidayNo,HolidayTZ)");
+			strSql.Append(" values (");
+            strSql.Append("@p_change_operator,@p_change_time,@p_create_operator,@p_create_time,@p_delete_operator,@p_delete_time,@p_holiday_name,@p_holiday_type,@p_start_date,@p_end_date,@p_loop_by_year,@p_memo,@p_HolidayNo,@p_HolidayTZ)");
+			SqlParameter[] parameters = {
+					new SqlParameter("@p_change_operator", SqlDbType.NVarChar,50),
+					new SqlParameter("@p_change_time", SqlDbType.DateTime),
+					new SqlParameter("@p_create_operator", SqlDbType.NVarChar,50),
+					new SqlParameter("@p_create_time", SqlDbType.DateTime),
+					new SqlParameter("@p_delete_operator", SqlDbType.NVarChar,50),
+					new SqlParameter("@p_delete_time", SqlDbType.DateTime),
+					new SqlParameter("@p_holiday_name", SqlDbType.NVarChar,50),
+					new SqlParameter("@p_holiday_type", SqlDbType.Int,4),
+					new SqlParameter("@p_start_date", SqlDbType.DateTime),
+					new SqlParameter("@p_end_date", SqlDbType.DateTime),
+					new SqlParameter("@p_loop_by_year", SqlDbType.Int,4),
+					new SqlParameter("@p_memo", SqlDbType.NVarChar,50),
+                    new SqlParameter("@p_HolidayNo", SqlDbType.Int,4),
+                    new SqlParameter("@p_HolidayTZ", SqlDbType.Int,4)
+            };
+			parameters[0].Value = model.change_operator;
+			parameters[1].Value = model.change_time;
+			parameters[2].Value = model.create_operator;
+			parameters[3].Value = model.create_time;
+			parameters[4].Value = model.delete_operator;
+			parameters[5].Value = model.delete_time;
+			parameters[6].Value = model.holiday_name;
+			parameters[7].Value = model.holiday_type;
+			parameters[8].Value = model.start_date;
+			parameters[9].Value = model.end_date;
+			parameters[10].Value = model.loop_by_year;
+			parameters[11].Value = model.memo;
+			parameters[12].Value = model.HolidayNo;
+            parameters[13].Value = model.HolidayTZ;
+
+            return DbHelperSQL.ExecuteSql(strSql.ToString(), parameters);
+		}
+		/// <summary>
+		/// 更新一条数据
+		/// </summary>
+		public bool Update(OBMEVAN.Data.Model.AccHolidays model)
+		{
+			StringBuilder strSql=new StringBuilder();
+			strSql.Append("update acc_holidays set ");
+			strSql.Append("change_operator=@p_change_operator,");
+			strSql.Append("change_time=@p_change_time,");
+			strSql.Append("create_operator=@p_create_operator,");
+			strSql.Append("create_time=@p_create_time,");
+			strSql.Append("delete_operator=@p_delete_operator,");
+			strSql.Append("delete_time=@p_delete_time,");
+			strSql.Append("holiday_name=@p_holiday_name,");
+			strSql.Append("holiday_type=@p_holiday_type,");
+			strSql.Append("start_date=@p_start_date,");
+			strSql.Append("end_date=@p_end_date,");
+			strSql.Append("loop_by_year=@p_loop_by_year,");
+			strSql.Append("[memo]=@p_memo");
+            strSql.Append(",HolidayNo=@p_HolidayNo");
+            strSql.Append(",HolidayTZ=@p_HolidayTZ");
+			strSql.Append(" where [id]=@p_id ");
+			SqlParameter[] parameters = {
+					new SqlParameter("@p_change_operator", SqlDbType.NVarChar,50),
+					new SqlParameter("@p_change_time", SqlDbType.DateTime),
+					new SqlParameter("@p_create_operator", SqlDbType.NVarChar,50),
+					new SqlParameter("@p_create_time", SqlDbType.DateTime),
+					new SqlParameter("@p_delete_operator", SqlDbType.NVarChar,50),
+					new SqlParameter("@p_delete_time", SqlDbType.DateTime),
+					new SqlParameter("@p_holiday_name", SqlDbType.NVarChar,50),
+					new SqlParameter("@p_holiday_type", SqlDbType.Int,4),
+					new SqlParameter("@p_start_date", SqlDbType.DateTime),
+					new SqlParameter("@p_end_date", SqlDbType.DateTime),
+					new SqlParameter("@p_loop_by_year", SqlDbType.Int,4),
+					new SqlParameter("@p_memo", SqlDbType.NVarChar,50),
+					new SqlParameter("@p_id", SqlDbType.Int),
+                    new SqlParameter("@p_HolidayNo", SqlDbType.Int,4),
+                    new SqlParameter("@p_HolidayTZ", SqlDbType.Int,4)
+        };
+			parameters[0].Value = model.change_operator;
+			parameters[1].Value = model.change_time;
+			parameters[2].Value = model.create_operator;
+			parameters[3].Value = model.create_time;
+			parameters[4].Value = model.delete_operator;
+			parameters[5].Value = model.delete_time;
+			parameters[6].Value = model.holiday_name;
+			parameters[7].Value = model.holiday_type;
+			parameters[8].Value = model.start_date;
+			parameters[9].Value = model.end_date;
+			parameters[10].Value = model.loop_by_year;
+			parameters[11].Value = model.memo;
+			parameters[12].Value = model.id;
+            parameters[13].Value = model.HolidayNo;
+            parameters[14].Value = model.HolidayTZ;
+
+            int rows = DbHelperSQL.ExecuteSql(strSql.ToString(), parameters);
+			if (rows > 0)
+			{
+				return true;
+			}
+			else
+			{
+				return false;
+			}
+		}
+
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+		public bool Delete(int id)
+		{
+			
+			StringBuilder strSql=new StringBuilder();
+			strSql.Append("delete from acc_holidays ");
+			strSql.Append(" where id=@p_id ");
+			SqlParameter[] parameters = {
+					new SqlParameter("@p_id", SqlDbType.Int)			};
+			parameters[0].Value = id;
+
+			int rows=DbHelperSQL.ExecuteSql(strSql.ToString(),parameters);
+			if (rows > 0)
+			{
+				return true;
+			}
+			else
+			{
+				return false;
+			}
+		}
+		/// <summary>
+		/// 批量删除数据
+		/// </summary>
+		public bool DeleteList(string idlist )
+		{
+			StringBuilder strSql=new StringBuilder();
+			strSql.Append("delete from acc_holidays ");
+			strSql.Append(" where id in ("+idlist + ")  ");
+			int rows=DbHelperSQL.ExecuteSql(strSql.ToString());
+			if (rows > 0)
+			{
+				return true;
+			}
+			else
+			{
+				return false;
+			}
+		}
+
+
+		/// <summary>
+		/// 数据转换
+		/// </summary>
+		public OBMEVAN.Data.Model.AccHolidays DataConvert(DataRow dr)
+		{
+			OBMEVAN.Data.Model.AccHolidays model=new OBMEVAN.Data.Model.AccHolidays();
+            if (dr["id"] != null && dr["id"].ToString() != "")
+            {
+                model.id = dr["id"].ToString();
+            }
+            if (dr["change_operator"] != null && dr["change_operator"].ToString() != "")
+            {
+                model.change_operator = dr["change_operator"].ToString();
+            }
+            if (dr["change_time"] != null && dr["change_time"].ToString() != "")
+            {
+                model.change_time = DateTime.Parse(dr["change_time"].ToString());
+            }
+            if (dr["create_operator"] != null && dr["create_operator"].ToString() != "")
+            {
+                model.create_operator = dr["create_operator"].ToString();
+            }
+            if (dr["create_time"] != null && dr["create_time"].ToString() != "")
+            {
+                model.create_time = DateTime.Parse(dr["create_time"].ToString());
+            }
+            if (dr["delete_operator"] != null && dr["delete_operator"].ToString() != "")
+            {
+                model.delete_operator = dr["delete_operator"].ToString();
+            }
+            if (dr["delete_time"] != null && dr["delete_time"].ToString() != "")
+            {
+                model.delete_time = DateTime.Parse(dr["delete_time"].ToString());
+            }
+            if (dr["status"] != null && dr["status"].ToString() != "")
+            {
+                model.status = int.Parse(dr["status"].ToString());
+            }
+            if (dr["holiday_name"] != null && dr["holiday_name"].ToString() != "")
+            {
+                model.holiday_name = dr["holiday_name"].ToString();
+            }
+            if (dr["holiday_type"] != null && dr["holiday_type"].ToString() != "")
+            {
+                model.holiday_type = int.Parse(dr["holiday_type"].ToString());
+            }
+            if (dr["start_date"] != null && dr["start_date"].ToString() != "")
+            {
+                model.start_date = DateTime.Parse(dr["start_date"].ToString());
+            }
+            if (dr["end_date"] != null && dr["end_date"].ToString() != "")
+            {
+                model.end_date = DateTime.Parse(dr["end_date"].ToString());
+            }
+            if (dr["loop_by_year"] != null && dr["loop_by_year"].ToString() != "")
+            {
+                model.loop_by_year = int.Parse(dr["loop_by_year"].ToString());
+            }
+            if (dr["memo"] != null && dr["memo"].ToString() != "")
+            {
+                model.memo = dr["memo"].ToString();
+            }
+            if (dr["HolidayNo"] != null && dr["HolidayNo"].ToString() != "")
+            {
+                model.HolidayNo = int.Parse(dr["HolidayNo"].ToString());
+            }
+            if (dr["HolidayTZ"] != null && dr["HolidayTZ"].ToString() != "")
+            {
+                model.HolidayTZ = int.Parse(dr["HolidayTZ"].ToString());
+            }
+			return model;
+		}
+
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public OBMEVAN.Data.Model.AccHolidays GetModel(int id)
+		{
+			
+			StringBuilder strSql=new StringBuilder();
+			strSql.Append("select  ");
+            strSql.Append(" [id],change_operator,change_time,create_operator,create_time,delete_operator,delete_time,status,holiday_name,holiday_type,start_date,end_date,loop_by_year,[memo] ,HolidayNo,HolidayTZ");
+			strSql.Append(" from acc_holidays ");
+			strSql.Append(" where id="+id+" " );
+			DataSet ds=DbHelperSQL.Query(strSql.ToString());
+			if(ds!=null)
+			{
+				if (ds.Tables.Count >0)
+				{
+                    if (ds.Tables[0].Rows.Count > 0)
+                    {
+                        return DataConvert(ds.Tables[0].Rows[0]);
+                    }
+				}
+			}
+			return null;
+		}
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public DataSet GetList(string strWhere)
+		{
+			StringBuilder strSql=new StringBuilder();
+            strSql.Append("select [id],change_operator,change_time,create_operator,create_time,delete_operator,delete_time,status,holiday_name,holiday_type,start_date,end_date,loop_by_year,[memo] ,HolidayNo,HolidayTZ");
+			strSql.Append(" FROM acc_holidays ");
+			if(strWhere.Trim()!="")
+			{
+				strSql.Append(" where "+strWhere);
+			}
+			return DbHelperSQL.Query(strSql.ToString());
+		}
+        /// <summary>
+        /// 清空数据
+        /// </summary>
+        public void InitTable()
+        {
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("truncate table acc_holidays");
+            int rows = DbHelperSQL.ExecuteSql(strSql.ToString());
+        }
+		#endregion  BasicMethod
+	}
+}

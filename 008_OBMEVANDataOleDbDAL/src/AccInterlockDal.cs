@@ -1,0 +1,365 @@
+using System;
+using System.Data;
+using System.Data.OleDb;
+using System.Globalization;
+using System.Text;
+using OBMEVAN.Data.DBUtility;
+using OBMEVAN.Data.Model;
+namespace OBMEVAN.Data.OleDbDAL
+{
+    /// <summary>
+    /// 数据访问类:AccInterlockDal
+    /// </summary>
+    public class AccInterlockDal : OBMEVAN.Data.IDAL.IAccInterlock
+    {
+        public AccInterlockDal()
+        { }
+
+        #region  BasicMethod
+        /// <summary>
+        /// 得到最大ID
+        /// </summary>
+        /// <returns></returns>
+        public int GetMaxId()
+        {
+            return DbHelperOleDb.GetMaxID("id", "acc_interlock");
+        }
+
+
+        /// <summary>
+        /// 是否存在该记录
+        /// </summary>
+        public bool Exists(int id)
+        {
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("select count(1) from acc_interlock");
+            strSql.Append(" where id=@p_id");
+            OleDbParameter[] parameters = {
+					new OleDbParameter("@p_id", OleDbType.Integer,4)			};
+            parameters[0].Value = id;
+
+            return DbHelperOleDb.Exists(strSql.ToString(), parameters);
+        }
+
+
+        /// <summary>
+        /// 增加一条数据
+        /// </summary>
+        public int Add(OBMEVAN.Data.Model.AccInterlock model)
+        {
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("insert into acc_interlock(");
+            strSql.Append("change_operator,change_time,create_operator,create_time,delete_operator,delete_time,status,device_id,one_mode,two_mode,three_mode,four_mode,InterlockType)");
+            strSql.Append(" values (");
+            strSql.Append("@p_change_operator,@p_change_time,@p_create_operator,@p_create_time,@p_delete_operator,@p_delete_time,@p_status,@p_device_id,@p_one_mode,@p_two_mode,@p_three_mode,@p_four_mode,@p_InterlockType)");
+            OleDbParameter[] parameters = {
+					new OleDbParameter("@p_change_operator", OleDbType.VarChar,50),
+					new OleDbParameter("@p_change_time", OleDbType.Integer,4),
+					new OleDbParameter("@p_create_operator", OleDbType.VarChar,50),
+					new OleDbParameter("@p_create_time", OleDbType.Date),
+					new OleDbParameter("@p_delete_operator", OleDbType.VarChar,50),
+					new OleDbParameter("@p_delete_time", OleDbType.Date),
+					new OleDbParameter("@p_status", OleDbType.Integer,4),
+					new OleDbParameter("@p_device_id", OleDbType.Integer,4),
+					new OleDbParameter("@p_one_mode", OleDbType.Boolean,1),
+					new OleDbParameter("@p_two_mode", OleDbType.Boolean,1),
+					new OleDbParameter("@p_three_mode", OleDbType.Boolean,1),
+					new OleDbParameter("@p_four_mode", OleDbType.Boolean,1),
+                    new OleDbParameter("@p_InterlockType", OleDbType.Integer)};
+            parameters[0].Value = model.change_operator;
+            parameters[1].Value = model.change_time;
+            parameters[2].Value = model.create_operator;
+            parameters[3].Value = model.create_time;
+            parameters[4].Value = model.delete_operator;
+            parameters[5].Value = model.delete_time;
+            parameters[6].Value = model.status;
+            parameters[7].Value = model.device_id;
+            parameters[8].Value = model.one_mode;
+            parameters[9].Value = model.two_mode;
+            parameters[10].Value = model.three_mode;
+            parameters[11].Value = model.four_mode;
+            parameters[12].Value = model.InterlockType;
+
+            return DbHelperOleDb.ExecuteSql(strSql.ToString(), parameters);
+        }
+        /// <summary>
+        /// 更新一条数据
+        /// </summary>
+        public bool Update(OBMEVAN.Data.Model.AccInterlock model)
+        {
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("update acc_interlock set ");
+            strSql.Append("change_operator=@p_change_operator,");
+            strSql.Append("change_time=@p_change_time,");
+            strSql.Append("create_operator=@p_create_operator,");
+            strSql.Append("create_time=@p_create_time,");
+            strSql.Append("delete_operator=@p_delete_operator,");
+            strSql.Append("delete_time=@p_delete_time,");
+            strSql.Append("status=@p_status,");
+            strSql.Append("device_id=@p_device_id,");
+            strSql.Append("one_mode=@p_one_mode,");
+            strSql.Append("two_mode=@p_two_mode,");
+            strSql.Append("three_mode=@p_three_mode,");
+            strSql.Append("InterlockType=@p_InterlockType,");
+            strSql.Append("four_mode=@p_four_mode");
+            strSql.Append(" where id=@p_id ");
+            OleDbParameter[] parameters = {
+					new OleDbParameter("@p_change_operator", OleDbType.VarChar,50),
+					new OleDbParameter("@p_change_time", OleDbType.Integer,4),
+					new OleDbParameter("@p_create_operator", OleDbType.VarChar,50),
+					new OleDbParameter("@p_create_time", OleDbType.Date),
+					new OleDbParameter("@p_delete_operator", OleDbType.VarChar,50),
+					new OleDbParameter("@p_delete_time", OleDbType.Date),
+					new OleDbParameter("@p_status", OleDbType.Integer,4),
+					new OleDbParameter("@p_device_id", OleDbType.Integer,4),
+					new OleDbParameter("@p_one_mode", OleDbType.Boolean,1),
+					new OleDbParameter("@p_two_mode", OleDbType.Boolean,1),
+					new OleDbParameter("@p_three_mode", OleDbType.Boolean,1),
+					new OleDbParameter("@p_InterlockType", OleDbType.Integer,4),
+					new OleDbParameter("@p_four_mode", OleDbType.Boolean,1),
+					new OleDbParameter("@p_id", OleDbType.Integer,4)};
+            parameters[0].Value = model.change_operator;
+            parameters[1].Value = model.change_time;
+            parameters[2].Value = model.create_operator;
+            parameters[3].Value = model.create_time;
+            parameters[4].Value = model.delete_operator;
+            parameters[5].Value = model.delete_time;
+            parameters[6].Value = model.status;
+            parameters[7].Value = model.device_id;
+            parameters[8].Value = model.one_mode;
+            parameters[9].Value = model.two_mode;
+            parameters[10].Value = model.three_mode;
+            parameters[11].Value = model.InterlockType;
+            parameters[12].Value = model.four_mode;
+            parameters[13].Value = model.id;
+
+            int rows = DbHelperOleDb.ExecuteSql(strSql.ToString(), parameters);
+            if (rows > 0)
+            {
+                return true;
+            }
+            else
+            {
+                return false;
+            }
+        }
+        public bool DeleteByDevID(int id)
+        {
+
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("delete from acc_interlock ");
+            strSql.Append(" where device_id=@p_id");
+            OleDbParameter[] parameters = {
+					new OleDbParameter("@p_id", OleDbType.Integer,4)			};
+            parameters[0].Value =  id;
+
+            int rows = DbHelperOleDb.ExecuteSql(strSql.ToString(), parameters);
+            if (rows > 0)
+            {
+                return true;
+            }
+            else
+            {
+                return false;
+            }
+        }
+        /// <summary>
+        /// 删除一条数据
+        /// </summary>
+        public bool Delete(int id)
+        {
+
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("delete from acc_interlock ");
+            strSql.Append(" where id=@p_id");
+            OleDbParameter[] parameters = {
+					new OleDbParameter("@p_id", OleDbType.Integer,4)			};
+            parameters[0].Value = id;
+
+            int rows = DbHelperOleDb.ExecuteSql(strSql.ToString(), parameters);
+            if (rows > 0)
+            {
+                return true;
+            }
+            else
+            {
+                return false;
+            }
+        }
+        /// <summary>
+        /// 批量删除数据
+        /// </summary>
+        public bool DeleteList(string idlist)
+        {
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("delete from acc_interlock ");
+            strSql.Append(" where id in (" + JoinIds(idlist) + ")  ");
+            int rows = DbHelperOleDb.ExecuteSql(strSql.ToString());
+            if (rows > 0)
+            {
+                return true;
+            }
+            else
+            {
+                return false;
+            }
+        }
+
+
+        /// <summary>
+        /// 得到一个对象实体
+        /// </summary>
+        public OBMEVAN.Data.Model.AccInterlock DataConvert(DataRow dr)
+        {
+            OBMEVAN.Data.Model.AccInterlock model = new OBMEVAN.Data.Model.AccInterlock();
+            if (dr["id"] != null && dr["id"].ToString() != "")
+            {
+                model.id = int.Parse(dr["id"].ToString());
+            }
+            if (dr["change_operator"] != null && dr["change_operator"].ToString() != "")
+            {
+                model.change_operator = dr["change_operator"].ToString();
+            }
+            if (dr["change_time"] != null && dr["change_time"].ToString() != "")
+            {
+                model.change_time = int.Parse(dr["change_time"].ToString());
+            }
+            if (dr["create_operator"] != null && dr["create_operator"].ToString() != "")
+            {
+                model.create_operator = dr["create_operator"].ToString();
+            }
+            if (dr["create_time"] != null && dr["create_time"].ToString() != "")
+            {
+                model.create_time = DateTime.Parse(dr["create_time"].ToString());
+            }
+            if (dr["delete_operator"] != null && dr["delete_operator"].ToString() != "")
+            {
+                model.delete_operator = dr["delete_operator"].ToString();
+            }
+            if (dr["delete_time"] != null && dr["delete_time"].ToString() != "")
+            {
+                model.delete_time = DateTime.Parse(dr["delete_time"].ToString());
+            }
+            if (dr["status"] != null && dr["status"].ToString() != "")
+            {
+                model.status = int.Parse(dr["status"].ToString());
+            }
+            if (dr["InterlockType"] != null && dr["InterlockType"].ToString() != "")
+            {
+                model.InterlockType = int.Parse(dr["InterlockType"].ToString());
+            }
+            if (dr["device_id"] != null && dr["device_id"].ToString() != "")
+            {
+                model.device_id = int.Parse(dr["device_id"].ToString());
+            }
+            if (dr["one_mode"] != null && dr["one_mode"].ToString() != "")
+            {
+                if ((dr["one_mode"].ToString() == "1") || (dr["one_mode"].ToString().ToLower() == "true"))
+                {
+                    model.one_mode = true;
+                }
+                else
+                {
+                    model.one_mode = false;
+                }
+            }
+            if (dr["two_mode"] != null && dr["two_mode"].ToString() != "")
+            {
+                if ((dr["two_mode"].ToString() == "1") || (dr["two_mode"].ToString().ToLower() == "true"))
+                {
+                    model.two_mode = true;
+                }
+                else
+                {
+                    model.two_mode = false;
+                }
+            }
+            if (dr["three_mode"] != null && dr["three_mode"].ToString() != "")
+            {
+                if ((dr["three_mode"].ToString() == "1") || (dr["three_mode"].ToString().ToLower() == "true"))
+                {
+                    model.three_mode = true;
+                }
+                else
+                {
+                    model.three_mode = false;
+                }
+            }
+            if (dr["four_mode"] != null && dr["four_mode"].ToString() != "")
+            {
+                if ((dr["four_mode"].ToString() == "1") || (dr["four_mode"].ToString().ToLower() == "true"))
+                {
+                    model.four_mode = true;
+                }
+                else
+                {
+                    model.four_mode = false;
+                }
+            }
+            return model;
+        }
+        /// <summary>
+        /// 得到一个对象实体
+        /// </summary>
+        public OBMEVAN.Data.Model.AccInterlock GetModel(int id)
+        {
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("select  ");
+            strSql.Append(" id,change_operator,change_time,create_operator,create_time,delete_operator,delete_time,status,device_id,one_mode,two_mode,three_mode,four_mode,InterlockType ");
+            strSql.Append(" from acc_interlock ");
+            strSql.Append(" where id=" + id + "");
+
+            DataSet ds = DbHelperOleDb.Query(strSql.ToString());
+            if (ds != null)
+            {
+                if (ds.Tables.Count > 0)
+                {
+                    if (ds.Tables[0].Rows.Count > 0)
+                    {
+                        return DataConvert(ds.Tables[0].Rows[0]);
+                    }
+                }
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// 获得数据列表
+        /// </summary>
+        public DataSet GetList(string strWhere)
+        {
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("select id,change_operator,change_time,create_operator,create_time,delete_operator,delete_time,status,device_id,one_mode,two_mode,three_mode,four_mode,InterlockType ");
+            strSql.Append(" FROM acc_interlock  ");
+            if (strWhere.Trim() != "")
+            {
+                strSql.Append(" where " + strWhere);
+            }
+            return DbHelperOleDb.Query(strSql.ToString());
+        }
+        public void InitTable()
+        {
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("delete from acc_interlock");
+
+            int rows = DbHelperOleDb.ExecuteSql(strSql.ToString());
+        }
+
+        private static string JoinIds(string idlist)
+        {
+            string[] parts = idlist.Split(',');
+            StringBuilder ids = new StringBuilder();
+            for (int i = 0; i < parts.Length; i++)
+            {
+                if (i > 0)
+                {
+                    ids.Append(",");
+                }
+                ids.Append(int.Parse(parts[i].Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture));
+            }
+            return ids.ToString();
+        }
+        #endregion
+    }
+}
