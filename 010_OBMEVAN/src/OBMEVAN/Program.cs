@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using OBMEVAN.ConfigManager;
+using OBMEVAN.Data.Model;
+using OBMEVAN.Framework;
+
+namespace OBMEVAN
+{
+    /// <summary>
+    /// The program's start: reads appconfig.ini beside the program (as the installer writes it),
+    /// builds the plug-in host and loads the data and device plug-ins.
+    /// </summary>
+    public static class Program
+    {
+        public const string IniFileName = "appconfig.ini";
+
+        [STAThread]
+        static int Main(string[] args)
+        {
+            string folder = args.Length > 0 ? args[0] : AppDomain.CurrentDomain.BaseDirectory;
+            try
+            {
+                PluginApplication app = Start(folder);
+                Console.WriteLine("OBMEVAN started: data={0}, {1} plug-ins loaded", GlobalParams.DataType, app.Plugins.Count);
+                app.UnLoadAll();
+                return 0;
+            }
+            catch (Exception ex)
+            {
+                Log.LogHelper.Error("Start failed: " + ex.Message, ex);
+                Console.Error.WriteLine("OBMEVAN failed to start: " + ex.Message);
+                return 1;
+            }
+        }
+
+        /// <summary>
+        /// [System] FirstRun, data (access or sqlserver), ConnectionString, Language, SDKType
+        /// (ZKFP, StandardSDK or StandaloneSDK; ZKFP when missing).
+        /// </summary>
+        public static PluginApplication Start(string folder)
+        {
+            string iniFile = Path.Combine(folder, IniFileName);
+            Dictionary<string, string> settings = ReadIni(iniFile, "System");
+
+            GlobalParams.DataType = string.Equals(Setting(settings, "data"), "sqlserver", StringComparison.OrdinalIgnoreCase)
+                ? DataType.Mssql : DataType.Mdb;
+            string connectionString = Setting(settings, "ConnectionString");
+            GlobalParams.ConnectionString = connectionString;
+
+            SDKType sdkType = SDKType.ZKFP;
+            string sdk = Setting(settings, "SDKType");
+            if (sdk != "")
+                sdkType = (SDKType)Enum.Parse(typeof(SDKType), sdk, true);
+
+            PluginApplication app = new PluginApplication(connectionString);
+
+            if (Setting(settings, "FirstRun") == "1")
+                WriteIniValue(iniFile, "FirstRun", "0");
+            return app;
+        }
+
+        static string Setting(Dictionary<string, string> settings, string key)
+        {
+            string value;
+            return settings.TryGetValue(key, out value) ? value : "";
+        }
+
+        /// <summary>
+        /// The key = value lines of one [section]; keys are compared without case.
+        /// </summary>
+        public static Dictionary<string, string> ReadIni(string file, string section)
+        {
+            Dictionary<string, string> values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            string current = null;
+            foreach (string raw in File.ReadAllLines(file))
+            {
+                string line = raw.Trim();
+                if (line.StartsWith("[") && line.EndsWith("]"))
+                    current = line.Substring(1, line.Length - 2).Trim();
+                else if (string.Equals(current, section, StringComparison.OrdinalIgnoreCase) && line.Contains("="))
+                {
+                    int i = line.IndexOf('=');
+                    values[line.Substring(0, i).Trim()] = line.Substring(i + 1).Trim();
+                }
+            }
+            return values;
+        }
+
+        static void WriteIniValue(string file, string key, string value)
+        {
+            string[] lines = File.ReadAllLines(file);
+            for (int i = 0; i < lines.Length; i++)
+            {
+                int eq = lines[i].IndexOf('=');
+                if (eq > 0 && string.Equals(lines[i].Substring(0, eq).Trim(), key, StringComparison.OrdinalIgnoreCase))
+                    lines[i] = key + " = " + value;
+            }
+            File.WriteAllLines(file, lines);
+        }
+    }
+}
