@@ -242,7 +242,7 @@ namespace BelviFen.AccessDataSync
             foreach (object rowData in accessPunches)
             {
                 AccessPunches accessPunch = rowData as AccessPunches;
-                if (rowData != null)
+                if (accessPunch != null)
                 {
                     // Source pins are ints and local pins are strings. Matching goes through
                     // ToString, so a local pin stored as "007" never matches source pin 7.
