@@ -1,0 +1,27 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using OBMEVAN.Data.Model;
+
+namespace OBMEVAN.Data.IDAL
+{
+    /// <summary>
+    /// The data access of one table, as the data plug-ins register it (SqlDbDAL and OleDbDAL implement it).
+    /// </summary>
+    public interface IAccTimeseg
+    {
+        int GetMaxId();
+        int Search(string strdata);
+        bool Exists(int id);
+        bool IsUsing(int id);
+        bool Exists(string name);
+        int Add(AccTimeseg model);
+        bool Update(AccTimeseg model);
+        bool Delete(int id);
+        bool DeleteList(string idlist);
+        AccTimeseg DataConvert(DataRow dr);
+        AccTimeseg GetModel(int id);
+        DataSet GetList(string strWhere);
+        void InitTable();
+    }
+}
