@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.OleDb;
-using LorreVex;
 using System.Windows.Forms;
 namespace OBMEVAN.Data.DBUtility
 {

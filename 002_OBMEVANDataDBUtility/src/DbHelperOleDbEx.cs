@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Data.OleDb;
-using LorreVex;
 using System.Windows.Forms;
 using System.Threading;
 namespace OBMEVAN.Data.DBUtility

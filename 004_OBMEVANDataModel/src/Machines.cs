@@ -124,7 +124,7 @@ namespace OBMEVAN.Data.Model
         public int VOLUME { get; set; }
         public int VRYVH { get; set; }
         public int KeyPadBeep { get; set; }
-        public int BatchUpdate { get; set; }
+        public bool BatchUpdate { get; set; }
         public int CardFun { get; set; }
         public int FaceFunOn { get; set; }
         public int FaceCount { get; set; }

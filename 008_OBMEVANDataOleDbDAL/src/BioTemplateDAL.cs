@@ -7,8 +7,6 @@ namespace OBMEVAN.Data.OleDbDAL
     using System.Collections.Generic;
     using OBMEVAN.Data.Model;
     using OBMEVAN.Data.DBUtility;
-    using Framework;
-    using Utils;
 
     
 	/// <summary>

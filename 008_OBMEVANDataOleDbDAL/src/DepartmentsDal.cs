@@ -7,7 +7,6 @@ using System.Data.OleDb;
 using OBMEVAN.Data.IDAL;
 using OBMEVAN.Data.DBUtility;//Please add references
 using System.Collections.Generic;
-using OBMEVAN.Data.Utils;
 #endregion
 
 namespace OBMEVAN.Data.OleDbDAL

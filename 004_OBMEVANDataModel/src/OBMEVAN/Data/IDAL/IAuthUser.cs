@@ -1,0 +1,24 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using OBMEVAN.Data.Model;
+
+namespace OBMEVAN.Data.IDAL
+{
+    /// <summary>
+    /// The data access of one table, as the data plug-ins register it (SqlDbDAL and OleDbDAL implement it).
+    /// </summary>
+    public interface IAuthUser
+    {
+        int GetMaxId();
+        bool Exists(int id);
+        int Add(AuthUser model);
+        bool Update(AuthUser model);
+        bool Delete(int id);
+        bool DeleteList(string idlist);
+        AuthUser DataConvert(DataRow dr);
+        AuthUser GetModel(int id);
+        DataSet GetList(string strWhere);
+        void InitTable();
+    }
+}

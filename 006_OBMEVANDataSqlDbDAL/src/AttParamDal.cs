@@ -1,0 +1,190 @@
+using System;
+using System.Data;
+using System.Text;
+using System.Data.SqlClient;
+using OBMEVAN.Data.DBUtility;
+namespace OBMEVAN.Data.SqlDbDAL
+{
+	/// <summary>
+	/// 数据访问类:AttParam
+	/// </summary>
+	public class AttParamDal:IDAL.IAttParam
+	{
+		public AttParamDal()
+		{}
+		#region  BasicMethod
+
+		/// <summary>
+		/// 是否存在该记录
+		/// </summary>
+		public bool Exists(string PARANAME)
+		{
+			StringBuilder strSql=new StringBuilder();
+			strSql.Append("select count(1) from AttParam");
+			strSql.Append(" where PARANAME=@p_PARANAME ");
+			SqlParameter[] parameters = {
+					new SqlParameter("@p_PARANAME", SqlDbType.NVarChar,20)			};
+			parameters[0].Value = PARANAME;
+
+			return DbHelperSQL.Exists(strSql.ToString(),parameters);
+		}
+
+
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public void Add(OBMEVAN.Data.Model.AttParam model)
+		{
+			StringBuilder strSql=new StringBuilder();
+			strSql.Append("insert into AttParam(");
+			strSql.Append("PARANAME,PARATYPE,PARAVALUE)");
+			strSql.Append(" values (");
+			strSql.Append("@p_PARANAME,@p_PARATYPE,@p_PARAVALUE)");
+			SqlParameter[] parameters = {
+					new SqlParameter("@p_PARANAME", SqlDbType.NVarChar,20),
+					new SqlParameter("@p_PARATYPE", SqlDbType.NVarChar,2),
+					new SqlParameter("@p_PARAVALUE", SqlDbType.NVarChar,100)};
+			parameters[0].Value = model.PARANAME;
+			parameters[1].Value = model.PARATYPE;
+			parameters[2].Value = model.PARAVALUE;
+
+			DbHelperSQL.ExecuteSql(strSql.ToString(),parameters);
+		}
+		/// <summary>
+		/// 更新一条数据
+		/// </summary>
+		public bool Update(OBMEVAN.Data.Model.AttParam model)
+		{
+			StringBuilder strSql=new StringBuilder();
+			strSql.Append("update AttParam set ");
+			strSql.Append("PARATYPE=@p_PARATYPE,");
+			strSql.Append("PARAVALUE=@p_PARAVALUE");
+			strSql.Append(" where PARANAME=@p_PARANAME ");
+			SqlParameter[] parameters = {
+					new SqlParameter("@p_PARATYPE", SqlDbType.NVarChar,2),
+					new SqlParameter("@p_PARAVALUE", SqlDbType.NVarChar,100),
+					new SqlParameter("@p_PARANAME", SqlDbType.NVarChar,20)};
+			parameters[0].Value = model.PARATYPE;
+			parameters[1].Value = model.PARAVALUE;
+			parameters[2].Value = model.PARANAME;
+
+			int rows=DbHelperSQL.ExecuteSql(strSql.ToString(),parameters);
+			if (rows > 0)
+			{
+				return true;
+			}
+			else
+			{
+				return false;
+			}
+		}
+
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+		public bool Delete(string PARANAME)
+		{
+			
+			StringBuilder strSql=new StringBuilder();
+			strSql.Append("delete from AttParam ");
+			strSql.Append(" where PARANAME=@p_PARANAME ");
+			SqlParameter[] parameters = {
+					new SqlParameter("@p_PARANAME", SqlDbType.NVarChar,20)			};
+			parameters[0].Value = PARANAME;
+
+			int rows=DbHelperSQL.ExecuteSql(strSql.ToString(),parameters);
+			if (rows > 0)
+			{
+				return true;
+			}
+			else
+			{
+				return false;
+			}
+		}
+		/// <summary>
+		/// 批量删除数据
+		/// </summary>
+		public bool DeleteList(string PARANAMElist )
+		{
+			StringBuilder strSql=new StringBuilder();
+			strSql.Append("delete from AttParam ");
+			strSql.Append(" where PARANAME in ("+PARANAMElist + ")  ");
+			int rows=DbHelperSQL.ExecuteSql(strSql.ToString());
+			if (rows > 0)
+			{
+				return true;
+			}
+			else
+			{
+				return false;
+			}
+		}
+
+
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public OBMEVAN.Data.Model.AttParam DataConvert(DataRow dr)
+		{
+			OBMEVAN.Data.Model.AttParam model=new OBMEVAN.Data.Model.AttParam();
+			if (dr["PARANAME"] != null && dr["PARANAME"].ToString() != "")
+			{
+				model.PARANAME=dr["PARANAME"].ToString();
+			}
+			if (dr["PARATYPE"] != null && dr["PARATYPE"].ToString() != "")
+			{
+				model.PARATYPE=dr["PARATYPE"].ToString();
+			}
+			if (dr["PARAVALUE"] != null && dr["PARAVALUE"].ToString() != "")
+			{
+				model.PARAVALUE=dr["PARAVALUE"].ToString();
+			}
+			return model;
+		}
+
+
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public OBMEVAN.Data.Model.AttParam GetModel(string PARANAME)
+		{
+			StringBuilder strSql=new StringBuilder();
+			strSql.Append("select  ");
+			strSql.Append(" PARANAME,PARATYPE,PARAVALUE ");
+			strSql.Append(" from AttParam ");
+			strSql.Append(" where PARANAME='"+(PARANAME ?? "").Replace("'", "''")+"' ");
+			
+			DataSet ds = DbHelperSQL.Query(strSql.ToString());
+
+			if (ds != null)
+            {
+                if (ds.Tables.Count > 0)
+                {
+                    if (ds.Tables[0].Rows.Count > 0)
+                    {
+                        return DataConvert(ds.Tables[0].Rows[0]);
+                    }
+                }
+            }
+			return null;
+		}
+
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public DataSet GetList(string strWhere)
+		{
+			StringBuilder strSql=new StringBuilder();
+			strSql.Append("select PARANAME,PARATYPE,PARAVALUE ");
+			strSql.Append(" FROM AttParam ");
+			if(strWhere.Trim()!="")
+			{
+				strSql.Append(" where "+strWhere);
+			}
+			return DbHelperSQL.Query(strSql.ToString());
+		}
+
+		#endregion  BasicMethod
+	}
+}
