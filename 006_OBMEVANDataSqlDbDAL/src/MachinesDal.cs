@@ -564,7 +564,8 @@ namespace OBMEVAN.Data.SqlDbDAL
             strSql.Append("SimpleEventType=@p_SimpleEventType,");
             strSql.Append("FvFunOn=@p_FvFunOn,");
             strSql.Append("fvcount=@p_fvcount,");
-            strSql.Append("deviceOption=@p_deviceOption ");
+            strSql.Append("deviceOption=@p_deviceOption,");
+            strSql.Append("DevSDKType=@p_DevSDKType ");
             strSql.Append(",UTableDesc=@p_UTableDesc ");
             strSql.Append(",IsTFTMachine=@p_IsTFTMachine ");
             strSql.Append(",PinWidth=@p_PinWidth ");

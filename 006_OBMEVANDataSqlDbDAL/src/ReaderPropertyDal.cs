@@ -116,7 +116,7 @@ namespace OBMEVAN.Data.SqlDbDAL
 		{
 			
 			StringBuilder strSql=new StringBuilder();
-            strSql.Append("SELECT  [Machines].[MachineAlias]&'_'& [ReaderProperty].[DoorID] as doorName, 'F' as ch ,\r\n[ReaderProperty].[DoorID]  as doorId ,[ReaderProperty].[Address] as Rs, [ReaderProperty].[ID],Disable,InOut,VerifyType, [Machines].[MachineAlias] as machineName   ,'' as res,  DevID, [ReaderProperty].Type\r\nFROM [ReaderProperty] INNER JOIN [Machines] ON [Machines].[id] = [ReaderProperty].[DevID]  ");
+            strSql.Append("SELECT  [Machines].[MachineAlias]+'_'+CAST([ReaderProperty].[DoorID] AS nvarchar(10)) as doorName, 'F' as ch ,\r\n[ReaderProperty].[DoorID]  as doorId ,[ReaderProperty].[Address] as Rs, [ReaderProperty].[ID],Disable,InOut,VerifyType, [Machines].[MachineAlias] as machineName   ,'' as res,  DevID, [ReaderProperty].Type\r\nFROM [ReaderProperty] INNER JOIN [Machines] ON [Machines].[id] = [ReaderProperty].[DevID]  ");
 			if(strWhere.Trim()!="")
 			{
 				strSql.Append(" where "+strWhere);

@@ -1257,7 +1257,7 @@ namespace OBMEVAN.Data.SqlDbDAL
 
             StringBuilder strSql = new StringBuilder();
             if(topNum==0)
-                strSql.Append("select count(A.USERID) as CountNum from USERINFO left join departments on departments.DEPTID=USERINFO.defaultdeptid");
+                strSql.Append("select count(USERID) as CountNum from USERINFO left join departments on departments.DEPTID=USERINFO.defaultdeptid");
             else
                 strSql.Append(string.Format("select count(A.USERID) as CountNum from (select top {0} USERINFO.* from USERINFO left join departments on departments.DEPTID=USERINFO.defaultdeptid) AS A ", topNum));
             if (!string.IsNullOrEmpty(filter))

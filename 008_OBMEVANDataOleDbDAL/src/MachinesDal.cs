@@ -117,8 +117,8 @@ namespace OBMEVAN.Data.OleDbDAL
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select count(1) from Machines");
-            strSql.Append(" where ( ipaddress=@p_ipaddress and Port=@port ) ");
-            strSql.Append(" or WirelessAddr=@p_WirelessAddr");
+            strSql.Append(" where ( ( ipaddress=@p_ipaddress and Port=@port ) ");
+            strSql.Append(" or WirelessAddr=@p_WirelessAddr )");
             if (!string.IsNullOrEmpty(filter)) { strSql.Append(string.Format(" and {0} ", filter)); }
             OleDbParameter[] parameters = {
 					new OleDbParameter("@p_ipaddress", OleDbType.VarChar,20),

@@ -43,13 +43,10 @@ namespace OBMEVAN.Data.OleDbDAL
             }
         }
 
-        /// <summary>
-        /// This clears acc_door, not ReaderProperty.
-        /// </summary>
         public void InitTable()
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("delete from acc_door ");
+            strSql.Append("delete from ReaderProperty ");
 
             int rows = DbHelperOleDb.ExecuteSql(strSql.ToString());
         }
