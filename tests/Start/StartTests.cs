@@ -1,22 +1,102 @@
+using System;
 using System.IO;
+using System.Linq;
 using OBMEVAN;
 using OBMEVAN.ConfigManager;
+using OBMEVAN.Data.DBUtility;
+using OBMEVAN.Data.IDAL;
 using OBMEVAN.Framework;
+using OBMEVAN.Utils;
 using Xunit;
 
 namespace OBMEVAN.Tests.Start
 {
+    /// <summary>
+    /// Tests that start the program share its static settings: they run in one collection.
+    /// </summary>
+    [Collection("Start")]
     public class StartTests
     {
-        [Fact]
-        public void FirstRunIsWrittenBackAsZero()
+        static string WriteIni(string data, string connectionString)
         {
             string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, "appconfig.ini"), "[System]\r\nFirstRun = 1\r\ndata = access\r\nConnectionString = \r\nLanguage = en-US\r\n");
+            File.WriteAllText(Path.Combine(dir, "appconfig.ini"), "[System]\r\nFirstRun = 1\r\ndata = " + data + "\r\nConnectionString = " + connectionString + "\r\nLanguage = en-US\r\n");
+            return dir;
+        }
+
+        // Every Dal interface that the data plug-ins register (AlarmLog and SystemLog are not registered).
+        static Type[] DataServices()
+        {
+            return typeof(IAccDoor).Assembly.GetTypes()
+                .Where(t => t.IsInterface && t.Namespace == "OBMEVAN.Data.IDAL" && t != typeof(IAlarmLog) && t != typeof(ISystemLog))
+                .ToArray();
+        }
+
+        [Fact]
+        public void FirstRunIsWrittenBackAsZero()
+        {
+            string dir = WriteIni("access", "");
             PluginApplication app = Program.Start(dir);
             Assert.Equal(DataType.Mdb, GlobalParams.DataType);
             Assert.Equal("0", Program.ReadIni(Path.Combine(dir, "appconfig.ini"), "System")["FirstRun"]);
+        }
+
+        [Theory]
+        [InlineData("access", "OBMEVAN.Data.OleDbDAL")]
+        [InlineData("sqlserver", "OBMEVAN.Data.SqlDbDAL")]
+        public void StartRegistersEveryServiceOfTheDataPlugin(string data, string dalNamespace)
+        {
+            PluginApplication app = Program.Start(WriteIni(data, "Data Source=127.0.0.1,14330;Initial Catalog=OBMEVAN;User ID=sa;Password=x"));
+            Type[] services = DataServices();
+            Assert.Equal(44, services.Length);
+            foreach (Type service in services)
+            {
+                object dal = app.GetService(service);
+                Assert.True(dal != null, service.Name + " is not registered");
+                Assert.IsAssignableFrom(service, dal);
+                Assert.Equal(dalNamespace, dal.GetType().Namespace);
+            }
+        }
+
+        [Fact]
+        public void EmptyAccessConnectionStringMeansAccessMdbBesideTheIni()
+        {
+            string dir = WriteIni("access", "");
+            Program.Start(dir);
+            Assert.Contains("Data Source =" + Path.Combine(dir, "access.mdb") + ";", DbHelperOleDb.connectionString);
+            Assert.Equal(DbHelperOleDb.connectionString, GlobalParams.ConnectionString);
+        }
+
+        [Fact]
+        public void SecondLoadAddsNothing()
+        {
+            PluginApplication app = Program.Start(WriteIni("access", ""));
+            object[] before = DataServices().Select(app.GetService).ToArray();
+            app.Plugins[0].Load();
+            Assert.Equal(before, DataServices().Select(app.GetService).ToArray());
+            Assert.Single(app.Plugins);
+        }
+
+        [Fact]
+        public void ChangedConnectionStringReachesTheDbHelpers()
+        {
+            PluginApplication access = Program.Start(WriteIni("access", ""));
+            access.ConnectionString = DbHelperOleDb.GenerateConnectionString("/tmp/other.mdb");
+            Assert.Equal(access.ConnectionString, DbHelperOleDb.connectionString);
+
+            PluginApplication sql = Program.Start(WriteIni("sqlserver", "Data Source=127.0.0.1,14330;Initial Catalog=A;User ID=sa;Password=x"));
+            Assert.Equal("Data Source=127.0.0.1,14330;Initial Catalog=A;User ID=sa;Password=x", DbHelperSQL.connectionString);
+            sql.ConnectionString = "Data Source=127.0.0.1,14330;Initial Catalog=B;User ID=sa;Password=x";
+            Assert.Equal(sql.ConnectionString, DbHelperSQL.connectionString);
+        }
+
+        [Fact]
+        public void DoorPasswordsDecryptToWhatWasEncrypted()
+        {
+            string stored = Rijndael.Instatnce.Encrypt("8888");
+            Assert.NotEqual("8888", stored);
+            Assert.Equal("8888", Rijndael.Instatnce.Decrypt(stored));
         }
     }
 }

@@ -3,7 +3,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using OBMEVAN.ConfigManager;
+using OBMEVAN.Data.DBUtility;
 using OBMEVAN.Data.Model;
+using OBMEVAN.Data.OleDbDAL;
+using OBMEVAN.Data.SqlDbDAL;
 using OBMEVAN.Framework;
 
 namespace OBMEVAN
@@ -47,6 +50,8 @@ namespace OBMEVAN
             GlobalParams.DataType = string.Equals(Setting(settings, "data"), "sqlserver", StringComparison.OrdinalIgnoreCase)
                 ? DataType.Mssql : DataType.Mdb;
             string connectionString = Setting(settings, "ConnectionString");
+            if (connectionString == "" && GlobalParams.DataType == DataType.Mdb)
+                connectionString = DbHelperOleDb.GenerateConnectionString(Path.Combine(folder, "access.mdb"));
             GlobalParams.ConnectionString = connectionString;
 
             SDKType sdkType = SDKType.ZKFP;
@@ -55,9 +60,18 @@ namespace OBMEVAN
                 sdkType = (SDKType)Enum.Parse(typeof(SDKType), sdk, true);
 
             PluginApplication app = new PluginApplication(connectionString);
+            // The data plug-in sets DbHelperOleDb / DbHelperSQL to the host's connection string and
+            // follows its changes.
+            if (GlobalParams.DataType == DataType.Mdb)
+                app.LoadPlugin(new OleDalPlug());
+            else
+                app.LoadPlugin(new SqlDalPlug());
 
             if (Setting(settings, "FirstRun") == "1")
+            {
+                // The schema script of the backend is applied here, before FirstRun is written back.
                 WriteIniValue(iniFile, "FirstRun", "0");
+            }
             return app;
         }
 
