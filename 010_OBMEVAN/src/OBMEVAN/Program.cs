@@ -70,9 +70,33 @@ namespace OBMEVAN
             if (Setting(settings, "FirstRun") == "1")
             {
                 // The schema script of the backend is applied here, before FirstRun is written back.
+                if (GlobalParams.DataType == DataType.Mdb)
+                    ApplyAccessSchema();
                 WriteIniValue(iniFile, "FirstRun", "0");
             }
             return app;
+        }
+
+        /// <summary>
+        /// The Access schema that the installer copies beside the program as access.sql, one statement per
+        /// ';'. A statement that fails (a table kept from an earlier install) is logged and skipped.
+        /// </summary>
+        static void ApplyAccessSchema()
+        {
+            string script = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "access.sql");
+            foreach (string statement in File.ReadAllText(script).Split(';'))
+            {
+                if (statement.Trim() == "")
+                    continue;
+                try
+                {
+                    DbHelperOleDb.ExecuteSql(statement);
+                }
+                catch (Exception ex)
+                {
+                    Log.LogHelper.Error("access.sql: " + ex.Message, ex);
+                }
+            }
         }
 
         static string Setting(Dictionary<string, string> settings, string key)
