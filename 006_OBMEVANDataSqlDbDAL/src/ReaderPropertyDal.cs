@@ -89,7 +89,7 @@ namespace OBMEVAN.Data.SqlDbDAL
 		{
 			string createOperator = model.create_operator == null ? "" : model.create_operator.Replace("'", "''");
 			string sqlUpdate = string.Format(@"update ReaderProperty set DoorID={1},Address={2},create_operator='{3}',Disable={4},InOut={5},VerifyType={6},Type={9}    where ID={0}  and DevId={7}  and DoorID={8}   ", model.Id, model.DoorId, model.Address, createOperator, model.Disable, model.InOut, model.VerifyType, model.DevID, model.DoorId,model.Type);
-            int rows = DbHelperOleDb.ExecuteSql(sqlUpdate);
+            int rows = DbHelperSQL.ExecuteSql(sqlUpdate);
 			if (rows > 0)
 			{
 				return true;

@@ -22,11 +22,10 @@ namespace SqlServerStandIn
 
         public Engine(string file)
         {
-            connection = new SqliteConnection("Data Source=" + file + ";Version=3;");
+            // Sessions share the file: WAL lets readers go on beside a writer, and a writer waits its turn.
+            connection = new SqliteConnection("Data Source=" + file + ";Version=3;Journal Mode=WAL;");
             connection.Open();
             Scalar("PRAGMA busy_timeout = 10000", null);
-            try { Scalar("PRAGMA journal_mode = WAL", null); }
-            catch (SqliteException) { }
         }
 
         public void Dispose()

@@ -189,7 +189,7 @@ namespace SqlServerStandIn
                     toks[i] = new Tok(K.Word, "last_insert_rowid");
                 else if (t.Is("syscolumns"))
                     toks[i] = new Tok(K.Word, SysColumns);
-                else if (t.Is("object_id"))
+                else if (t.Is("object_id") && Next(toks, i) > 0 && toks[Next(toks, i)].Kind == K.LParen)
                 {
                     toks[i] = new Tok(K.Word, "lower");
                     int arg = Next(toks, Next(toks, i));

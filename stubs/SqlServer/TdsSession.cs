@@ -41,6 +41,10 @@ namespace SqlServerStandIn
             }
             catch (IOException) { }
             catch (SocketException) { }
+            catch (Exception ex)
+            {
+                Console.Error.WriteLine("session ended: " + ex);
+            }
             finally
             {
                 if (engine != null) engine.Dispose();

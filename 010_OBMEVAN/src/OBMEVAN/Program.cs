@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using System.Text.RegularExpressions;
 using OBMEVAN.ConfigManager;
 using OBMEVAN.Data.DBUtility;
 using OBMEVAN.Data.Model;
@@ -72,6 +73,8 @@ namespace OBMEVAN
                 // The schema script of the backend is applied here, before FirstRun is written back.
                 if (GlobalParams.DataType == DataType.Mdb)
                     ApplyAccessSchema();
+                else
+                    ApplySqlServerSchema();
                 WriteIniValue(iniFile, "FirstRun", "0");
             }
             return app;
@@ -95,6 +98,28 @@ namespace OBMEVAN
                 catch (Exception ex)
                 {
                     Log.LogHelper.Error("access.sql: " + ex.Message, ex);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The SQL Server schema shipped beside the program as sqlserver.sql, one batch per GO line. A batch
+        /// that fails (a table kept from an earlier install) is logged and skipped.
+        /// </summary>
+        static void ApplySqlServerSchema()
+        {
+            string script = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sqlserver.sql");
+            foreach (string batch in Regex.Split(File.ReadAllText(script), @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
+            {
+                if (batch.Trim() == "")
+                    continue;
+                try
+                {
+                    DbHelperSQL.ExecuteSql(batch);
+                }
+                catch (Exception ex)
+                {
+                    Log.LogHelper.Error("sqlserver.sql: " + ex.Message, ex);
                 }
             }
         }
