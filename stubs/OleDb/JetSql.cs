@@ -1,6 +1,6 @@
 // Part of the System.Data.OleDb stand-in (see OleDb.cs): turns the Jet SQL that the callers send into SQLite.
-// Each @name or ? placeholder becomes the next positional mark (Jet ignores the names), as does a bare name in
-// a VALUES list, which Jet also takes for a parameter. TOP n (also nested) becomes LIMIT n at the end of its
+// Parameters bind by position, as Jet binds them: each new @name (or a bare name in a VALUES list, which Jet
+// also takes for a parameter) and each ? takes the next value; a name used again reuses its value. TOP n (also nested) becomes LIMIT n at the end of its
 // SELECT, #date# a date text, & concatenation ||, val(x) CAST(x AS REAL), "text" 'text', and COUNTER in
 // CREATE TABLE the INTEGER key that SQLite numbers itself.
 using System.Collections.Generic;
@@ -22,6 +22,7 @@ namespace System.Data.OleDb
             List<string> t = new List<string>();
             foreach (Match m in Token.Matches(sql ?? "")) t.Add(m.Value);
             marks = 0;
+            Dictionary<string, int> names = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
             int depth = 0, valuesDepth = -1;
             int first = Next(t, 0);
             bool ddl = first < t.Count && t[first].Equals("create", StringComparison.OrdinalIgnoreCase);
@@ -34,7 +35,7 @@ namespace System.Data.OleDb
                 else if (c == ')') { if (depth == valuesDepth) valuesDepth = -1; depth--; }
                 else if (c == '"') t[i] = "'" + s.Substring(1, s.Length - 2).Replace("\"\"", "\"").Replace("'", "''") + "'";
                 else if (c == '&') t[i] = "||";
-                else if (c == '@' || c == '?') t[i] = Mark(marks++);
+                else if (c == '@' || c == '?') t[i] = Param(s, names, ref marks);
                 else if (c == '#')
                 {
                     DateTime d;
@@ -46,13 +47,24 @@ namespace System.Data.OleDb
                     int next = Next(t, i + 1);
                     bool call = next < t.Count && t[next] == "(";
                     if (w == "values" && call) valuesDepth = depth + 1;
-                    else if (depth == valuesDepth && !call && w != "null" && w != "true" && w != "false") t[i] = Mark(marks++);
+                    else if (depth == valuesDepth && !call && w != "null" && w != "true" && w != "false") t[i] = Param(s, names, ref marks);
                     else if (w == "val" && call) { t[i] = "CAST"; t.Insert(Close(t, next), " AS REAL"); }
                     else if (w == "counter" && ddl) t[i] = "INTEGER";
                     else if (w == "select") Top(t, i);
                 }
             }
             return string.Concat(t);
+        }
+
+        private static string Param(string name, Dictionary<string, int> names, ref int marks)
+        {
+            int mark;
+            if (name == "?" || !names.TryGetValue(name.TrimStart('@'), out mark))
+            {
+                mark = marks++;
+                if (name != "?") names[name.TrimStart('@')] = mark;
+            }
+            return Mark(mark);
         }
 
         /// <summary>SELECT [DISTINCT] TOP n ...: drops TOP n and ends that SELECT with LIMIT n.</summary>
