@@ -151,7 +151,8 @@ CREATE TABLE [acc_levelset] (
     [delete_operator] nvarchar(50),
     [delete_time] datetime,
     [status] int,
-    [level_timeseg_id] int
+    [level_timeseg_id] int,
+    [timeseg_name] nvarchar(50)
 )
 GO
 
@@ -180,7 +181,7 @@ CREATE TABLE [acc_linkageio] (
     [create_operator] nvarchar(50),
     [create_time] datetime,
     [delete_operator] nvarchar(50),
-    [delete_time] datetime,
+    [delete_time] nvarchar(50),
     [device_id] int,
     [trigger_opt] int,
     [in_address_hide] int,
