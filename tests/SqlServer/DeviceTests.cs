@@ -57,6 +57,10 @@ namespace OBMEVAN.Tests.SqlServer
             Assert.Equal(5, cmds.Add(list));
             DataTable page = cmds.GetList_ByPage(2, 2, "SN_id=" + gate.ID).Tables[0];
             Assert.Equal(new object[] { "cmd2", "cmd3" }, new[] { page.Rows[0]["CmdContent"], page.Rows[1]["CmdContent"] });
+            DevCmds third = cmds.DataConvert(page.Rows[0]);
+            third.CmdReturn = -5;
+            Assert.True(cmds.Update(new List<DevCmds> { third }));
+            Assert.Equal(-5, cmds.GetModel(third.id).CmdReturn);
             cmds.Clear();
             Assert.Equal(3, cmds.GetRecordsCount(""));
         }

@@ -38,6 +38,9 @@ namespace OBMEVAN.Tests.SqlServer
             model.Name = "Anna";
             Assert.True(users.Update(model));
             Assert.Equal("Anna", users.GetModel(ann).Name);
+            model.Name = "Annie";
+            Assert.True(users.Update(new List<UserInfo> { model }));
+            Assert.Equal("Annie", users.GetModel(ann).Name);
             Assert.Equal(2, users.GetList("USERINFO.DEFAULTDEPTID=" + deptId).Tables[0].Rows.Count);
             Assert.Equal(2, users.GetRecordsCount("DEPTNAME='Sales'"));
             // Numbers first, in number order (ISNUMERIC, zero-padded), then the rest by lower case.

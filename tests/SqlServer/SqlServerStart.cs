@@ -9,7 +9,7 @@ namespace OBMEVAN.Tests.SqlServer
     /// Starts the SQL Server stand-in (stubs/SqlServer, built with the tests and copied beside them) once, on a
     /// free loopback port, and the program on it as Main does: an appconfig.ini with data = sqlserver and
     /// FirstRun = 1 in a fresh folder. One database serves the whole run, since DbHelperADODB keeps the first
-    /// address it parses; the stand-in stops when the test run ends (its stdin closes).
+    /// address it parses; the stand-in is stopped when the test run ends, and stops itself if the run dies.
     /// </summary>
     static class SqlServerStart
     {
@@ -22,11 +22,11 @@ namespace OBMEVAN.Tests.SqlServer
             {
                 string folder = NewFolder();
                 string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SqlServer.exe");
-                server = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" 0 \"" + folder + "\"")
-                { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
+                server = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" 0 \"" + folder + "\" " + Process.GetCurrentProcess().Id)
+                { UseShellExecute = false, RedirectStandardOutput = true });
                 string line = server.StandardOutput.ReadLine();
                 port = int.Parse(line.Substring(line.LastIndexOf(' ') + 1));
-                AppDomain.CurrentDomain.ProcessExit += (s, e) => { server.StandardInput.Close(); server.WaitForExit(5000); };
+                AppDomain.CurrentDomain.ProcessExit += (s, e) => server.Kill();
             }
             string dir = NewFolder();
             File.WriteAllText(Path.Combine(dir, "appconfig.ini"), "[System]\r\nFirstRun = 1\r\ndata = sqlserver\r\nConnectionString = Data Source=127.0.0.1," + port

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data.SqlClient;
 using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -103,23 +104,37 @@ namespace OBMEVAN
         }
 
         /// <summary>
-        /// The SQL Server schema shipped beside the program as sqlserver.sql, one batch per GO line. A batch
-        /// that fails (a table kept from an earlier install) is logged and skipped.
+        /// The SQL Server schema shipped beside the program as sqlserver.sql, one batch per GO line, on one
+        /// connection. A batch that fails (a table kept from an earlier install) is logged and skipped; a
+        /// server that can't be reached is logged once.
         /// </summary>
         static void ApplySqlServerSchema()
         {
             string script = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sqlserver.sql");
-            foreach (string batch in Regex.Split(File.ReadAllText(script), @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
+            using (SqlConnection connection = new SqlConnection(DbHelperSQL.connectionString))
             {
-                if (batch.Trim() == "")
-                    continue;
                 try
                 {
-                    DbHelperSQL.ExecuteSql(batch);
+                    connection.Open();
                 }
                 catch (Exception ex)
                 {
                     Log.LogHelper.Error("sqlserver.sql: " + ex.Message, ex);
+                    return;
+                }
+                foreach (string batch in Regex.Split(File.ReadAllText(script), @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
+                {
+                    if (batch.Trim() == "")
+                        continue;
+                    try
+                    {
+                        using (SqlCommand command = new SqlCommand(batch, connection))
+                            command.ExecuteNonQuery();
+                    }
+                    catch (Exception ex)
+                    {
+                        Log.LogHelper.Error("sqlserver.sql: " + ex.Message, ex);
+                    }
                 }
             }
         }
