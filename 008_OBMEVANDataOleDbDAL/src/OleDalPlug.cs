@@ -130,6 +130,9 @@ namespace OBMEVAN.Data.OleDbDAL
                     DbBackUpLogDal dbbuLogDal = new DbBackUpLogDal();
                     Application.AddService(typeof(IDbBackUpLog), dbbuLogDal);
 
+                    Application.AddService(typeof(IAlarmLog), new AlarmLogDal());
+                    Application.AddService(typeof(ISystemLog), new SystemLogDal());
+
                     IClockDsTimeDal iClockDsTimeDal = new IClockDsTimeDal();
                     Application.AddService(typeof(IIClockDsTime), iClockDsTimeDal);
 
