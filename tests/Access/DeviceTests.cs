@@ -57,6 +57,10 @@ namespace OBMEVAN.Tests.Access
             Assert.Equal(5, cmds.Add(list));
             DataTable page = cmds.GetList_ByPage(2, 2, "SN_id=" + gate.ID).Tables[0];
             Assert.Equal(new object[] { "cmd2", "cmd3" }, new[] { page.Rows[0]["CmdContent"], page.Rows[1]["CmdContent"] });
+            DevCmds answered = cmds.DataConvert(page.Rows[1]);
+            answered.CmdReturn = 7;
+            Assert.True(cmds.Update(new List<DevCmds> { answered }));
+            Assert.Equal(7, cmds.GetModel(answered.id).CmdReturn);
             cmds.Clear();
             Assert.Equal(3, cmds.GetRecordsCount(""));
         }
