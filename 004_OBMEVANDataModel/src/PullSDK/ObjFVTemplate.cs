@@ -10,5 +10,7 @@ namespace OBMEVAN.Data.Model.PullSDK
         public int Fv_ID_Index { get; set; }
         public int Duress { get; set; }
         public string Fv { get; set; }
+        public int Size { get; set; }
+        public string UserCode { get; set; }
     }
 }

@@ -9,5 +9,9 @@ namespace OBMEVAN.Data.Model.PullSDK
         public int FaceID { get; set; }
         public int Valid { get; set; }
         public string Face { get; set; }
+        public int Size { get; set; }
+        public int Reserved { get; set; }
+        public int ActiveTime { get; set; }
+        public int VfCount { get; set; }
     }
 }

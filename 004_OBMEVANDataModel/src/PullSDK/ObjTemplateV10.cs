@@ -9,5 +9,9 @@ namespace OBMEVAN.Data.Model.PullSDK
         public FingerType FingerID { get; set; }
         public ValidType Valid { get; set; }
         public string Template { get; set; }
+        public int Size { get; set; }
+        public int UID { get; set; }
+        public string Resverd { get; set; }
+        public string EndTag { get; set; }
     }
 }

@@ -6,6 +6,10 @@ namespace OBMEVAN.Data.Model.PullSDK
     public enum ValidType
     {
         Normal = 1,
-        CohesionDecoys = 3
+        CohesionDecoys = 3,
+        /// <summary>
+        /// Not a device code: marks a face read from the fingerprint table (FingerID above ldms1).
+        /// </summary>
+        FaceData = 16
     }
 }

@@ -1,0 +1,11 @@
+namespace OBMEVAN.Data.Model
+{
+    /// <summary>
+    /// Whether the program runs with the card system (AccCommon.IsECardTong).
+    /// </summary>
+    public enum IsECardTong
+    {
+        No = 0,
+        Yes = 1
+    }
+}
