@@ -147,7 +147,7 @@ namespace OBMEVAN.Utils.ITables
                 // Each later cell moves into the previous slot, takes over that slot's width, and
                 // its ColumnIndex drops by one to match its new position. Example: widths 100, 150
                 // and 80 at 0, 100 and 250. Removing index 0 leaves cells at 0 (width 100) and 100
-                // (width 150).
+                // (width 150), so the last slot's width (80) is what leaves the total.
                 for (int j = index + 1; j < _cells.Count; j++)
                 {
                     _cells[j].Left = left;
@@ -158,7 +158,7 @@ namespace OBMEVAN.Utils.ITables
                     _cells[j].ColumnIndex--;
                 }
                 ITableCell needRemove = _cells[index];
-                this._cellAllWidth -= needRemove.CellWidth;
+                this._cellAllWidth -= width;
                 if (this._table != null)
                 {
 

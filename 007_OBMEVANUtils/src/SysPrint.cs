@@ -1,0 +1,128 @@
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Windows.Forms;
+
+namespace OBMEVAN.Utils
+{
+    /// <summary>
+    /// Print engine on System.Drawing.Printing. Each page is filled by GetCurrPageDataEvent, which
+    /// puts lines, texts and images into the PageDateSet and says through IsNext whether another
+    /// page follows; the engine then draws the background, TitleData and the page's items, unless
+    /// the handler set IsOwnerPrint (it has drawn the page itself, or there is nothing to draw).
+    /// </summary>
+    public class SysPrint
+    {
+        private static Font _sFont = new Font(FontFamily.GenericSansSerif, 9f);
+        private static Font _titleFont = new Font(FontFamily.GenericSansSerif, 12f, FontStyle.Bold);
+
+        private PrintDocument _document = new PrintDocument();
+        private PrintInfos _titleData = new PrintInfos();
+        private PageDateSet _pageSet;
+
+        public event GetCurrPageDatahandle GetCurrPageDataEvent;
+
+        public SysPrint()
+        {
+            _pageSet = new PageDateSet(this);
+            _document.BeginPrint += delegate { _pageSet.CurrPageIndex = 0; };
+            _document.PrintPage += new PrintPageEventHandler(Document_PrintPage);
+        }
+
+        /// <summary> 明细文字字体 </summary>
+        public static Font SFont
+        {
+            get { return _sFont; }
+            set { _sFont = value; }
+        }
+
+        /// <summary> 标题字体 </summary>
+        public static Font TitleFont
+        {
+            get { return _titleFont; }
+            set { _titleFont = value; }
+        }
+
+        /// <summary> 打印前是否显示打印设置 </summary>
+        public bool IsShowPrintSet { get; set; }
+
+        /// <summary> 每页的背景图 </summary>
+        public Bitmap BackImage { get; set; }
+
+        /// <summary> 每页都打印的标题内容 </summary>
+        public PrintInfos TitleData
+        {
+            get { return _titleData; }
+        }
+
+        /// <summary> 打印机设置 </summary>
+        public PrinterSettings PrintSetting
+        {
+            get { return _document.PrinterSettings; }
+        }
+
+        /// <summary> 打印设置: the printer and its settings; false when cancelled </summary>
+        public bool PrintSet()
+        {
+            using (PrintDialog dialog = new PrintDialog())
+            {
+                dialog.Document = _document;
+                return dialog.ShowDialog() == DialogResult.OK;
+            }
+        }
+
+        /// <summary> 打印预览 </summary>
+        public void PrintView()
+        {
+            using (PrintPreviewDialog dialog = new PrintPreviewDialog())
+            {
+                dialog.Document = _document;
+                dialog.ShowDialog();
+            }
+        }
+
+        /// <summary> 打印 </summary>
+        public void Print()
+        {
+            if (IsShowPrintSet && !PrintSet())
+                return;
+            _document.Print();
+        }
+
+        private void Document_PrintPage(object sender, PrintPageEventArgs e)
+        {
+            _pageSet.CurrPageArg = e;
+            _pageSet.CurrPageData.Clear();
+            _pageSet.IsNext = false;
+            _pageSet.IsOwnerPrint = false;
+            if (GetCurrPageDataEvent != null)
+                GetCurrPageDataEvent(_pageSet);
+            if (!_pageSet.IsOwnerPrint)
+            {
+                Bitmap back = _pageSet.PageBackImage ?? BackImage;
+                if (_pageSet.IsPrintBackImage && back != null)
+                    e.Graphics.DrawImage(back, e.MarginBounds);
+                Draw(e.Graphics, _titleData, _titleFont);
+                Draw(e.Graphics, _pageSet.CurrPageData, _sFont);
+            }
+            _pageSet.CurrPageIndex++;
+            e.HasMorePages = _pageSet.IsNext;
+        }
+
+        private static void Draw(Graphics g, PrintInfos infos, Font font)
+        {
+            for (int i = 0; i < infos.Count; i++)
+            {
+                PrintInfo info = infos.GetAt(i);
+                if (info.IsLine)
+                    g.DrawLine(Pens.Black, info.X, info.Y, info.X1, info.Y1);
+                else if (info.IsImage)
+                {
+                    if (info.Image != null)
+                        g.DrawImage(info.Image, info.X, info.Y);
+                }
+                else if (info.Data != null)
+                    g.DrawString(info.Data, font, Brushes.Black, info.X, info.Y);
+            }
+        }
+    }
+}
