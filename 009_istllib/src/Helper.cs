@@ -163,14 +163,14 @@ namespace istllib
         static void CreateDesktopShortcut(string destinationPath)
         {
             string sourcePath = Path.Combine(destinationPath, EXEFile);
-            string desktopPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonDesktopDirectory);
+            string desktopPath = Utility.GetFolderPath(Environment.SpecialFolder.CommonDesktopDirectory);
             Utility.CreateShortcut(sourcePath, desktopPath, StartMenuFolderName + ".lnk", EXEDescription);
         }
 
         static void CreateStartMenuShortcuts(string destinationPath)
         {
             string sourcePath = Path.Combine(destinationPath, EXEFile);
-            string startMenuPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonStartMenu);
+            string startMenuPath = Utility.GetFolderPath(Environment.SpecialFolder.CommonStartMenu);
             string shortcutFolder = Path.Combine(startMenuPath, "Programs", StartMenuFolderName);
             Utility.CreateShortcut(sourcePath, shortcutFolder, StartMenuFolderName + ".lnk", EXEDescription);
 

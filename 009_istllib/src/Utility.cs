@@ -99,6 +99,20 @@ namespace istllib
         #region 快捷方式相关
 
         /// <summary>
+        /// The shared desktop and start menu. Mono on Linux has no shared shell folders (it answers
+        /// ""), so there the user's desktop (XDG) and menu folder (XDG data, applications) stand in.
+        /// </summary>
+        public static string GetFolderPath(Environment.SpecialFolder folder)
+        {
+            string path = Environment.GetFolderPath(folder);
+            if (path == "" && folder == Environment.SpecialFolder.CommonDesktopDirectory)
+                path = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
+            else if (path == "" && folder == Environment.SpecialFolder.CommonStartMenu)
+                path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "applications");
+            return path;
+        }
+
+        /// <summary>
         /// Creates the target folder first, because saving a .lnk into a missing folder fails.
         /// </summary>
         public static void CreateShortcut(string sourcePath,
@@ -126,13 +140,13 @@ namespace istllib
             if (string.IsNullOrEmpty(shortcutName))
                 return;
 
-            string targetPath = Path.Combine(Environment.GetFolderPath(
+            string targetPath = Path.Combine(GetFolderPath(
                 Environment.SpecialFolder.CommonDesktopDirectory), shortcutName);
 
             if (File.Exists(targetPath))
                 File.Delete(targetPath);
 
-            string startMenuPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonStartMenu);
+            string startMenuPath = GetFolderPath(Environment.SpecialFolder.CommonStartMenu);
 
             if (string.IsNullOrEmpty(startMenuFolderName))
                 return;
