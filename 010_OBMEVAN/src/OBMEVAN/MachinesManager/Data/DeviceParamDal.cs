@@ -431,11 +431,7 @@ namespace OBMEVAN.MachinesManager.Data
                             // option keeps its current model value.
                             string[] vars = rows[i].Split('\t');
                             if (vars == null || vars.Length != 2 || string.IsNullOrEmpty(vars[1])) continue;
-                            // The name is lower-cased before it is searched, but this pattern has
-                            // capitals, so IndexOf returns -1 here and this branch is never taken.
-                            // The branches with all-lowercase patterns are the only ones that can
-                            // match.
-                            if (vars[0].ToLower().IndexOf("DoorForcePassWord") > 0)
+                            if (vars[0].ToLower().IndexOf("doorforcepassword") >= 0)
                             {
                                 model.DoorForcePassWord = vars[1];
                             }
@@ -443,51 +439,51 @@ namespace OBMEVAN.MachinesManager.Data
                             {
                                 model.DoorCancelKeepOpenDay = int.Parse(vars[1]);
                             }
-                            else if (vars[0].ToLower().IndexOf("DoorCloseAndLock") > 0)
+                            else if (vars[0].ToLower().IndexOf("doorcloseandlock") >= 0)
                             {
                                 model.DoorCloseAndLock = int.Parse(vars[1]);
                             }
-                            else if (vars[0].ToLower().IndexOf("DoorDetectortime") > 0)
+                            else if (vars[0].ToLower().IndexOf("doordetectortime") >= 0)
                             {
                                 model.DoorDetectortime = int.Parse(vars[1]);
                             }
-                            else if (vars[0].ToLower().IndexOf("DoorDrivertime") > 0)
+                            else if (vars[0].ToLower().IndexOf("doordrivertime") >= 0)
                             {
                                 model.DoorDrivertime = int.Parse(vars[1]);
                             }
-                            else if (vars[0].ToLower().IndexOf("DoorFirstCardOpenDoor") > 0)
+                            else if (vars[0].ToLower().IndexOf("doorfirstcardopendoor") >= 0)
                             {
                                 model.DoorFirstCardOpenDoor = int.Parse(vars[1]);
                             }
-                            else if (vars[0].ToLower().IndexOf("DoorIntertime") > 0)
+                            else if (vars[0].ToLower().IndexOf("doorintertime") >= 0)
                             {
                                 model.DoorIntertime = int.Parse(vars[1]);
                             }
-                            else if (vars[0].ToLower().IndexOf("DoorMultiCardInterTime") > 0)
+                            else if (vars[0].ToLower().IndexOf("doormulticardintertime") >= 0)
                             {
                                 model.DoorMultiCardInterTime = int.Parse(vars[1]);
                             }
-                            else if (vars[0].ToLower().IndexOf("DoorKeepOpenTimeZone") > 0)
+                            else if (vars[0].ToLower().IndexOf("doorkeepopentimezone") >= 0)
                             {
                                 model.DoorKeepOpenTimeZone = int.Parse(vars[1]);
                             }
-                            else if (vars[0].ToLower().IndexOf("DoorMultiCardOpenDoor") > 0)
+                            else if (vars[0].ToLower().IndexOf("doormulticardopendoor") >= 0)
                             {
                                 model.DoorMultiCardOpenDoor = int.Parse(vars[1]);
                             }
-                            else if (vars[0].ToLower().IndexOf("DoorSensorType") > 0)
+                            else if (vars[0].ToLower().IndexOf("doorsensortype") >= 0)
                             {
                                 model.DoorSensorType = int.Parse(vars[1]);
                             }
-                            else if (vars[0].ToLower().IndexOf("DoorSupperPassWord") > 0)
+                            else if (vars[0].ToLower().IndexOf("doorsupperpassword") >= 0)
                             {
                                 model.DoorSupperPassWord = vars[1];
                             }
-                            else if (vars[0].ToLower().IndexOf("DoorValidTZ") > 0)
+                            else if (vars[0].ToLower().IndexOf("doorvalidtz") >= 0)
                             {
                                 model.DoorValidTZ = int.Parse(vars[1]);
                             }
-                            else if (vars[0].ToLower().IndexOf("DoorVerifyType") > 0)
+                            else if (vars[0].ToLower().IndexOf("doorverifytype") >= 0)
                             {
                                 model.DoorVerifyType = int.Parse(vars[1]);
                             }

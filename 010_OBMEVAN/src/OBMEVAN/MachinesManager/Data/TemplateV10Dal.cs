@@ -211,9 +211,7 @@ namespace OBMEVAN.MachinesManager.Data
             if (model != null)
             {
                 StringBuilder stringBuilder = new StringBuilder();
-                // FingerID is appended here without the (int) cast that Add uses, so the value
-                // sent is whatever text the enum produces.
-                stringBuilder.Append("FingerID=" + model.FingerID + "\t");
+                stringBuilder.Append("FingerID=" + (int)model.FingerID + "\t");
                 stringBuilder.Append("Pin=" + model.Pin ?? "");
                 try
                 {

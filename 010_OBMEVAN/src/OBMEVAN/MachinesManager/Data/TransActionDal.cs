@@ -171,12 +171,10 @@ namespace OBMEVAN.MachinesManager.Data
                 stringBuilder.Append("Cardno=" + model.Cardno + "\t");
                 stringBuilder.Append("DoorID=" + model.DoorID + "\t");
                 stringBuilder.Append("Pin=" + model.Pin + "\t");
-                // EventType and Verified are appended here without the (int) casts used in Add, so
-                // their text form may differ from what Add sent.
-                stringBuilder.Append("EventType=" + model.EventType + "\t");
+                stringBuilder.Append("EventType=" + (int)model.EventType + "\t");
                 stringBuilder.Append("InOutState=" + model.InOutState + "\t");
                 stringBuilder.Append("Time_second=" + model.Time_second + "\t");
-                stringBuilder.Append("Verified=" + model.Verified ?? "");
+                stringBuilder.Append("Verified=" + (int)model.Verified ?? "");
                 try
                 {
                     int num = m_devServer.DeleteDeviceData(tableName, stringBuilder.ToString(), "");
@@ -209,11 +207,10 @@ namespace OBMEVAN.MachinesManager.Data
                         stringBuilder.Append("Cardno=" + objTransAction.Cardno + "\t");
                         stringBuilder.Append("DoorID=" + objTransAction.DoorID + "\t");
                         stringBuilder.Append("Pin=" + objTransAction.Pin + "\t");
-                        // The same cast difference applies to the batch delete.
-                        stringBuilder.Append("EventType=" + objTransAction.EventType + "\t");
+                        stringBuilder.Append("EventType=" + (int)objTransAction.EventType + "\t");
                         stringBuilder.Append("InOutState=" + objTransAction.InOutState + "\t");
                         stringBuilder.Append("Time_second=" + objTransAction.Time_second + "\t");
-                        stringBuilder.Append("Verified=" + objTransAction.Verified + "\r\n");
+                        stringBuilder.Append("Verified=" + (int)objTransAction.Verified + "\r\n");
                     }
                 }
 

@@ -113,7 +113,7 @@ namespace OBMEVAN.MachinesManager.UDisk
             lstUserInfo = new List<OBMEVAN.Data.Model.UserInfo>();
             for (int i= 0; i < dt.Rows.Count;i++)
             {
-                OBMEVAN.Data.Model.UserInfo u = new Data.Model.UserInfo();
+                OBMEVAN.Data.Model.UserInfo u = new OBMEVAN.Data.Model.UserInfo();
                 DataRow dr = dt.Rows[i];
                 if (Int32.TryParse(dr["UID"].ToString(), out TempN))  
                 {
@@ -170,7 +170,7 @@ namespace OBMEVAN.MachinesManager.UDisk
             // file.
             if (FpVersion != 10)
             {
-                lstTemplate = new List<Data.Model.Template>();
+                lstTemplate = new List<OBMEVAN.Data.Model.Template>();
                 return 0;
             }
             int validTemp, fingerid, Uid;
