@@ -1,8 +1,8 @@
 /*
  * Stand-in for plcommpro.dll, the door controllers' communication library, together with the
- * controller it talks to. It holds a plain in-memory controller per connection address (the
- * ipaddress of a TCP connection string, or port and deviceid of an RS485 one) and sends nothing
- * to the network. Built by OBMEVAN.csproj into libplcommpro.so; Mono finds it for the DllImport
+ * controller it talks to. It holds a plain in-memory controller per connection address (ipaddress
+ * and port of a TCP connection string, port and deviceid of an RS485 one) and sends nothing to
+ * the network. Built by OBMEVAN.csproj into libplcommpro.so; Mono finds it for the DllImport
  * name "plcommpro.dll" by itself (it drops ".dll" and probes lib<name>.so beside the assembly).
  *
  * Only the functions that DevComm and RemovableDiskDataManager call:
@@ -117,7 +117,7 @@ static ctl *find_ctl(const char *addr)
 static void set_param(ctl *c, const char *k, const char *v) { row_set(&c->params, k, strlen(k), v, strlen(v)); }
 
 /* A new controller: four doors, readers and auxiliary points, no password, its own MAC. */
-static ctl *new_ctl(const char *addr)
+static ctl *new_ctl(const char *addr, const char *ip)
 {
     char buf[160];
     ctl *c = calloc(1, sizeof(ctl));
@@ -134,7 +134,7 @@ static ctl *new_ctl(const char *addr)
     set_param(c, "AuxInCount", "4");
     set_param(c, "AuxOutCount", "4");
     set_param(c, "ZKFPVersion", "10");
-    set_param(c, "IPAddress", strchr(addr, ':') ? "" : addr);
+    set_param(c, "IPAddress", ip);
     set_param(c, "NetMask", "255.255.255.0");
     set_param(c, "DeviceID", "1");
     set_param(c, "ComPwd", "");
@@ -205,15 +205,13 @@ void *Connect(const char *parameters)
     char addr[128];
     if (!parameters) { last_error = ERR_PARAM; return NULL; }
     parse_fields(&p, parameters, strlen(parameters), ",");
-    if (*row_get(&p, "ipaddress"))
-        snprintf(addr, sizeof addr, "%s", row_get(&p, "ipaddress"));
-    else
-        snprintf(addr, sizeof addr, "%s:%s", row_get(&p, "port"), row_get(&p, "deviceid"));
+    const char *ip = row_get(&p, "ipaddress");
+    snprintf(addr, sizeof addr, "%s:%s", *ip ? ip : row_get(&p, "port"), *ip ? row_get(&p, "port") : row_get(&p, "deviceid"));
     ctl *c = NULL;
     pthread_mutex_lock(&lock);
-    if (strcmp(addr, ":") != 0) {
+    if (addr[0] != ':') {
         c = find_ctl(addr);
-        if (!c) c = new_ctl(addr);
+        if (!c) c = new_ctl(addr, ip);
         if (strcmp(row_get(&c->params, "ComPwd"), row_get(&p, "passwd")) != 0) c = NULL;
     }
     last_error = c ? 0 : ERR_CONNECT;
@@ -398,7 +396,7 @@ int GetRTLog(void *h, char *buffer, int bufferSize)
 }
 
 /* A broadcast (255.255.255.255) reaches the controllers whose MAC is in buffer, any other address
-   the controller at that address; the other fields of buffer become their parameters. */
+   the controllers with that IPAddress; the other fields of buffer become their parameters. */
 int ModifyIPAddress(const char *commType, const char *address, const char *buffer)
 {
     (void)commType;
@@ -410,7 +408,7 @@ int ModifyIPAddress(const char *commType, const char *address, const char *buffe
     for (ctl *c = controllers; c; c = c->next) {
         if (strcmp(address, "255.255.255.255") == 0
                 ? strcasecmp(row_get(&c->params, "MAC"), row_get(&p, "MAC")) != 0
-                : strcasecmp(c->addr, address) != 0)
+                : strcasecmp(row_get(&c->params, "IPAddress"), address) != 0)
             continue;
         for (int i = 0; i < p.n; i++)
             if (strcasecmp(p.f[i].k, "MAC") != 0) set_param(c, p.f[i].k, p.f[i].v);

@@ -372,7 +372,7 @@ namespace OBMEVAN.MachinesManager.Data
             // An empty table leaves dstime unchanged and still returns the non-negative device
             // result.
             if (string.IsNullOrEmpty(table)) return nRet;
-            string[] rows = table.Split(Environment.NewLine.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+            string[] rows = table.Split("\r\n".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
             if (rows == null || rows.Length == 0) return nRet;
             // Row 0 is the header. For each later row that holds "start,end", the model is
             // overwritten, so the last valid row is kept.
@@ -420,7 +420,7 @@ namespace OBMEVAN.MachinesManager.Data
                     {
                         // Splitting on both '\r' and '\n' with empty entries removed turns CRLF
                         // line endings into one break per row.
-                        string[] rows = doorValue.Split(Environment.NewLine.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                        string[] rows = doorValue.Split("\r\n".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
                         if (rows == null || rows.Length == 0) return nRet;
                         // Rows start at 1 because row 0 is the column header ("Name\tValue")
                         // returned by the table query.
@@ -683,7 +683,7 @@ namespace OBMEVAN.MachinesManager.Data
             ret = System.Text.Encoding.Default.GetString(ipByte);
             // Row 0 is the header. rows[1] is the first door's verify type and must parse as a
             // 16-bit integer.
-            string[] rows = ret.Split(Environment.NewLine.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+            string[] rows = ret.Split("\r\n".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
             model.DoorVerifyType = Convert.ToInt16(rows[1]);
             return 1;
         }
