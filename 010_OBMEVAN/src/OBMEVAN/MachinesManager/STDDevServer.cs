@@ -3292,7 +3292,7 @@ namespace OBMEVAN.MachinesManager
             objRTLog.Date = DateTime.Now;
             objRTLog.DevID = DevInfo.ID;
             objRTLog.DoorID = ((int)OBMEVAN.Data.Model.PullSDK.DoorType.Lock1).ToString();//门
-            objRTLog.EType = OBMEVAN.Data.Model.PullSDK.EventType.DeviceLink;
+            objRTLog.EType = OBMEVAN.Data.Model.PullSDK.EventType.DeviceUnlink;
             objRTLog.DoorStatus = "";//门磁状态
             objRTLog.InOutStatus = "2";
             objRTLog.IP = STD_Comm.Device.IP;
@@ -3314,7 +3314,7 @@ namespace OBMEVAN.MachinesManager
             objRTLog.Date = DateTime.Now;
             objRTLog.DevID = DevInfo.ID;
             objRTLog.DoorID = ((int)OBMEVAN.Data.Model.PullSDK.DoorType.Lock1).ToString();//门
-            objRTLog.EType = OBMEVAN.Data.Model.PullSDK.EventType.DeviceUnlink;
+            objRTLog.EType = OBMEVAN.Data.Model.PullSDK.EventType.DeviceLink;
             objRTLog.DoorStatus = "";//门磁状态
             objRTLog.InOutStatus = "2";
             objRTLog.IP = STD_Comm.Device.IP;
