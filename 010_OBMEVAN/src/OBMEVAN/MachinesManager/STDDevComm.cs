@@ -208,10 +208,20 @@ namespace OBMEVAN.MachinesManager
             return Result(czkem.SetDeviceInfo(MachineNumber, (int)code, value));
         }
 
+        /// <summary>
+        /// The terminal's status numbers of the counts: 2 users, 3 fingerprints, 21 faces, 8 user
+        /// capacity, 7 fingerprint capacity.
+        /// </summary>
+        private static readonly Dictionary<MachineDataStatusCode, int> StatusNumbers = new Dictionary<MachineDataStatusCode, int>()
+        {
+            { MachineDataStatusCode.UserCount, 2 }, { MachineDataStatusCode.TemplateCount, 3 }, { MachineDataStatusCode.FaceCount, 21 },
+            { MachineDataStatusCode.UserCapacity, 8 }, { MachineDataStatusCode.FpCapacity, 7 }
+        };
+
         public int GetDeviceStatus(MachineDataStatusCode code, out int value)
         {
             value = 0;
-            return Result(czkem.GetDeviceStatus(MachineNumber, (int)code, ref value));
+            return Result(czkem.GetDeviceStatus(MachineNumber, StatusNumbers[code], ref value));
         }
 
         public int IsTFTMachine(out bool isTFT)
@@ -642,7 +652,10 @@ namespace OBMEVAN.MachinesManager
                 ObjTransAction transaction = new ObjTransAction();
                 transaction.Pin = pin;
                 transaction.Time_second = new DateTime(year, month, day, hour, minute, second).ToString("yyyy-MM-dd HH:mm:ss");
-                transaction.Verified = verify >= 0 && verify <= (Device.UserExtFmt > 0 ? 20 : 2) ? (VerifiedType)verify : VerifiedType.Unkonw;
+                if (Device.UserExtFmt > 0)
+                    transaction.Verified = verify >= 0 && verify <= 20 ? (VerifiedType)verify : VerifiedType.Unkonw;
+                else
+                    transaction.Verified = verify == 0 ? VerifiedType.FP : verify == 1 ? VerifiedType.Card : verify == 2 ? VerifiedType.Password : VerifiedType.Unkonw;
                 transaction.Cardno = "";
                 transaction.DoorID = "1";
                 transaction.EventType = state == 7 ? EventType.Door_force_unlock : EventType.Normal_Punch_Open_Door;

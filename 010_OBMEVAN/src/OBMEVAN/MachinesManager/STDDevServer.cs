@@ -586,41 +586,41 @@ namespace OBMEVAN.MachinesManager
 
             // The step-by-step logging is off unless isPrint is turned on. It goes to the error
             // log so that it shows up at the default log level.
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("开始获取设备参数...");
+            if (isPrint) Log.LogHelper.Error("开始获取设备参数...");
             /**********************************************************设备信息，生物模板类型、版本、生物模板容量、已用量等*********************************************************/
             ret = STD_Comm.GetSysOption("BiometricType", out value);
             if (ret >= (int)ST_ErrorCode.Correct)
             {
                 objDevciceParam.BiometricType = value;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("生物模板：" + objDevciceParam.BiometricType + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("生物模板：" + objDevciceParam.BiometricType + "|" + value + "|" + ret);
 
             ret = STD_Comm.GetSysOption("BiometricVersion", out value);
             if (ret >= (int)ST_ErrorCode.Correct)
             {
                 objDevciceParam.BiometricVersion = value;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("生物模板版本：" + objDevciceParam.BiometricVersion + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("生物模板版本：" + objDevciceParam.BiometricVersion + "|" + value + "|" + ret);
 
             ret = STD_Comm.GetSysOption("BiometricMaxCount", out value);
             if (ret >= (int)ST_ErrorCode.Correct)
             {
                 objDevciceParam.BiometricMaxCount = value;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("生物模板最大值：" + objDevciceParam.BiometricMaxCount + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("生物模板最大值：" + objDevciceParam.BiometricMaxCount + "|" + value + "|" + ret);
 
             ret = STD_Comm.GetSysOption("BiometricUsedCount", out value);
             if (ret >= (int)ST_ErrorCode.Correct)
             {
                 objDevciceParam.BiometricUsedCount = value;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("生物模人员数量：" + objDevciceParam.BiometricUsedCount + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("生物模人员数量：" + objDevciceParam.BiometricUsedCount + "|" + value + "|" + ret);
 
             //是否为彩屏机表示
             objDevciceParam.PinWidth = STD_Comm.PinWidth;
             //添加逻辑处理只能验证媒质的机器——卡操作模式(0-卡验证模式，1-卡和密码验证分开，2-CombineVerifyType)
             objDevciceParam.UserExtFmt = STD_Comm.Device.UserExtFmt;
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("获取工号长度与验证模式完成：" + objDevciceParam.UserExtFmt + "|" + objDevciceParam.PinWidth +"|"+ ret);
+            if (isPrint) Log.LogHelper.Error("获取工号长度与验证模式完成：" + objDevciceParam.UserExtFmt + "|" + objDevciceParam.PinWidth +"|"+ ret);
             // On failure valueBool is not copied, and IsTFTMachine stays false. That decides which
             // idle option is read further down.
             ret = STD_Comm.IsTFTMachine(out valueBool);
@@ -628,7 +628,7 @@ namespace OBMEVAN.MachinesManager
             {
                 objDevciceParam.IsTFTMachine = valueBool;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("是否为彩屏机：" + objDevciceParam.IsTFTMachine + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("是否为彩屏机：" + objDevciceParam.IsTFTMachine + "|" + value + "|" + ret);
 
             //机器的平台和设备名称
             ret = STD_Comm.GetSysOption("~Platform", out value);
@@ -636,13 +636,13 @@ namespace OBMEVAN.MachinesManager
             {
                 objDevciceParam.Platform = value;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("获取平台：" + objDevciceParam.Platform + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("获取平台：" + objDevciceParam.Platform + "|" + value + "|" + ret);
             ret = STD_Comm.GetSysOption("~DeviceName", out value);
             if (ret >= (int)ST_ErrorCode.Correct)
             {
                 objDevciceParam.DeviceName = value;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("获取设备名称：" + objDevciceParam.DeviceName + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("获取设备名称：" + objDevciceParam.DeviceName + "|" + value + "|" + ret);
 
             //指纹模板容量
             ret = STD_Comm.GetDeviceStatus(OBMEVAN.Data.Model.PullSDK.MachineDataStatusCode.FpCapacity, out val);
@@ -650,7 +650,7 @@ namespace OBMEVAN.MachinesManager
             {
                 objDevciceParam.MaxUserFingerCount = val;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("获取指纹容量：" + objDevciceParam.MaxUserFingerCount + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("获取指纹容量：" + objDevciceParam.MaxUserFingerCount + "|" + value + "|" + ret);
 
             //指纹模板数
             ret = STD_Comm.GetDeviceStatus(OBMEVAN.Data.Model.PullSDK.MachineDataStatusCode.TemplateCount, out val);
@@ -658,7 +658,7 @@ namespace OBMEVAN.MachinesManager
             {
                 objDevciceParam.TemplateCount = val;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("获取指纹数：" + objDevciceParam.TemplateCount + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("获取指纹数：" + objDevciceParam.TemplateCount + "|" + value + "|" + ret);
 
             //人脸模板数
             ret = STD_Comm.GetDeviceStatus(OBMEVAN.Data.Model.PullSDK.MachineDataStatusCode.FaceCount, out val);
@@ -666,7 +666,7 @@ namespace OBMEVAN.MachinesManager
             {
                 objDevciceParam.FaceCount = val;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("获取人脸数：" + objDevciceParam.FaceCount + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("获取人脸数：" + objDevciceParam.FaceCount + "|" + value + "|" + ret);
 
             //用户容量，此参数用于判定设备是否支持自动更换工号
             ret = STD_Comm.GetDeviceStatus(OBMEVAN.Data.Model.PullSDK.MachineDataStatusCode.UserCapacity, out val);
@@ -674,7 +674,7 @@ namespace OBMEVAN.MachinesManager
             {
                 objDevciceParam.MaxUserCount = val;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("获取用户容量：" + objDevciceParam.MaxUserCount + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("获取用户容量：" + objDevciceParam.MaxUserCount + "|" + value + "|" + ret);
 
             //用户数
             ret = STD_Comm.GetDeviceStatus(OBMEVAN.Data.Model.PullSDK.MachineDataStatusCode.UserCount, out val);
@@ -682,7 +682,7 @@ namespace OBMEVAN.MachinesManager
             {
                 objDevciceParam.UserCount = val;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("获取用户数：" + objDevciceParam.UserCount + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("获取用户数：" + objDevciceParam.UserCount + "|" + value + "|" + ret);
             
             //判定是否支持门禁
             ret = STD_Comm.GetDeviceACFun(out val);
@@ -690,7 +690,7 @@ namespace OBMEVAN.MachinesManager
             {
                 objDevciceParam.AcFun = val;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("获取机器是否具有门禁功能：" + objDevciceParam.AcFun + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("获取机器是否具有门禁功能：" + objDevciceParam.AcFun + "|" + value + "|" + ret);
             //是否支持门禁LockFunOn，原来只支持Acfun=1或2，LockFunOn=20，且Master=1；现在Acfun=新7进制、LockFunOn=20且Master=1支持
             ret = STD_Comm.GetSysOption("~LockFunOn", out value);
             // When LockFunOn holds a value, it replaces the AcFun read just above. Convert.ToInt32
@@ -699,7 +699,7 @@ namespace OBMEVAN.MachinesManager
             {
                 objDevciceParam.AcFun = Convert.ToInt32(value);
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("获取机器是否具有门禁功能：" + objDevciceParam.AcFun + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("获取机器是否具有门禁功能：" + objDevciceParam.AcFun + "|" + value + "|" + ret);
 
             //固件版本
             ret = STD_Comm.GetFirmwareVersion(out value);
@@ -707,7 +707,7 @@ namespace OBMEVAN.MachinesManager
             {
                 objDevciceParam.FirmVer = value;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("获取固件版本：" + objDevciceParam.FirmVer + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("获取固件版本：" + objDevciceParam.FirmVer + "|" + value + "|" + ret);
             //固件版本(VersionNum)
             ret = STD_Comm.GetSysOption("BuildVersion", out value);
             // BuildVersion takes priority over the plain firmware version whenever it is not
@@ -716,14 +716,14 @@ namespace OBMEVAN.MachinesManager
             {
                 objDevciceParam.FirmVer = value;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("获取固件版本：" + objDevciceParam.FirmVer + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("获取固件版本：" + objDevciceParam.FirmVer + "|" + value + "|" + ret);
             //序列化
             ret = STD_Comm.GetSerialNumber(out value);
             if (ret >= (int)ST_ErrorCode.Correct)
             {
                 objDevciceParam.SerialNumber = value;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("获取序列号：" + objDevciceParam.SerialNumber + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("获取序列号：" + objDevciceParam.SerialNumber + "|" + value + "|" + ret);
             
             //开启了此开关之后才允许加载Mifire卡，第一次升级时使用。（通过<<Set Option CardFun=1>>来开启此开关）
             ret = STD_Comm.GetCardFun(out val);
@@ -731,7 +731,7 @@ namespace OBMEVAN.MachinesManager
             {
                 objDevciceParam.CardFun = val;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("获取CardFun：" + objDevciceParam.CardFun + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("获取CardFun：" + objDevciceParam.CardFun + "|" + value + "|" + ret);
             //表示是否使用人脸识别算法
             ret = STD_Comm.GetSysOption("FaceFunOn", out value);
             // Only numeric text is taken. Otherwise FaceFunOn keeps its default.
@@ -740,7 +740,7 @@ namespace OBMEVAN.MachinesManager
                 if (int.TryParse(value, out val))
                     objDevciceParam.FaceFunOn = val;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("获取FaceFunOn：" + objDevciceParam.FaceFunOn + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("获取FaceFunOn：" + objDevciceParam.FaceFunOn + "|" + value + "|" + ret);
 
             //表示是否使用指静脉算法
             ret = STD_Comm.GetSysOption("FvFunOn", out value);
@@ -749,14 +749,14 @@ namespace OBMEVAN.MachinesManager
                 if (int.TryParse(value, out val))
                     objDevciceParam.FvFunOn = val;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("获取FvFunOn：" + objDevciceParam.FvFunOn + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("获取FvFunOn：" + objDevciceParam.FvFunOn + "|" + value + "|" + ret);
             //获取IP，子网掩码和网关
             ret = STD_Comm.GetDeviceIP(out value);
             if (ret >= (int)ST_ErrorCode.Correct)
             {
                 objDevciceParam.IPAddress = value;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("获取IP：" + objDevciceParam.IPAddress + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("获取IP：" + objDevciceParam.IPAddress + "|" + value + "|" + ret);
 
             ret = STD_Comm.GetSysOption("NetMask", out value);
             if (ret >= (int)ST_ErrorCode.Correct )
@@ -769,7 +769,7 @@ namespace OBMEVAN.MachinesManager
                     objDevciceParam.NetMask = value;
                 }
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("获取子网掩码：" + objDevciceParam.NetMask + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("获取子网掩码：" + objDevciceParam.NetMask + "|" + value + "|" + ret);
 
             ret = STD_Comm.GetSysOption("GATEIPAddress", out value);
             if (ret >= (int)ST_ErrorCode.Correct)
@@ -780,7 +780,7 @@ namespace OBMEVAN.MachinesManager
                     objDevciceParam.GATEIPAddress = value;
                 }
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("获取网关地址：" + objDevciceParam.GATEIPAddress + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("获取网关地址：" + objDevciceParam.GATEIPAddress + "|" + value + "|" + ret);
 
             //机器类型，是否为二代门禁机时会用到
             ret = STD_Comm.GetSysOption("MachineType", out value);
@@ -788,21 +788,21 @@ namespace OBMEVAN.MachinesManager
             {
                 objDevciceParam.MachineType = value;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("获取机器类型：" + objDevciceParam.MachineType + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("获取机器类型：" + objDevciceParam.MachineType + "|" + value + "|" + ret);
             //获取指纹版本
             ret = STD_Comm.GetSysOption("~ZKFPVersion", out value);
             if (ret >= (int)ST_ErrorCode.Correct)
             {
                 objDevciceParam.ZKFPVersion = value;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("获取指纹版本：" + objDevciceParam.ZKFPVersion + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("获取指纹版本：" + objDevciceParam.ZKFPVersion + "|" + value + "|" + ret);
             //设备号
             ret = STD_Comm.GetDeviceInfo(OBMEVAN.Data.Model.PullSDK.DeviceInfoCode.MachineNumber, out val);
             if (ret >= (int)ST_ErrorCode.Correct)
             {
                 objDevciceParam.MachineNumber = val;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("获取机器号：" + objDevciceParam.MachineNumber + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("获取机器号：" + objDevciceParam.MachineNumber + "|" + value + "|" + ret);
             //波特率
             ret = STD_Comm.GetDeviceInfo(OBMEVAN.Data.Model.PullSDK.DeviceInfoCode.RS232BaudRate, out val);
             if (ret >= (int)ST_ErrorCode.Correct)
@@ -839,28 +839,28 @@ namespace OBMEVAN.MachinesManager
             }
             //非彩屏在上面取到数据值，其实RS232BaudRate为空;
             objDevciceParam.RS232BaudRate = objDevciceParam.RS232BaudRate ?? "0";
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("获取波特率：" + objDevciceParam.RS232BaudRate + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("获取波特率：" + objDevciceParam.RS232BaudRate + "|" + value + "|" + ret);
             //只用1:1比对
             ret = STD_Comm.GetDeviceInfo(OBMEVAN.Data.Model.PullSDK.DeviceInfoCode.Only1_1Mode, out val);
             if (ret >= (int)ST_ErrorCode.Correct)
             {
                 objDevciceParam.Only1_1Mode = val;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("只用1:1比对：" + objDevciceParam.Only1_1Mode + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("只用1:1比对：" + objDevciceParam.Only1_1Mode + "|" + value + "|" + ret);
             //只验证卡
             ret = STD_Comm.GetDeviceInfo(OBMEVAN.Data.Model.PullSDK.DeviceInfoCode.OnlyCheckCard, out val);
             if (ret >= (int)ST_ErrorCode.Correct)
             {
                 objDevciceParam.OnlyCheckCard = val;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("只验证号码卡：" + objDevciceParam.OnlyCheckCard + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("只验证号码卡：" + objDevciceParam.OnlyCheckCard + "|" + value + "|" + ret);
             //Mifire卡必须注册
             ret = STD_Comm.GetDeviceInfo(OBMEVAN.Data.Model.PullSDK.DeviceInfoCode.MifireMustRegistered, out val);
             if (ret >= (int)ST_ErrorCode.Correct)
             {
                 objDevciceParam.MifireMustRegistered = val;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("Mifire卡必须注册：" + objDevciceParam.MifireMustRegistered + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("Mifire卡必须注册：" + objDevciceParam.MifireMustRegistered + "|" + value + "|" + ret);
             //Mifire加密形式
             ret = STD_Comm.GetSysOption("~RFCardOn", out value);
             if (ret >= (int)ST_ErrorCode.Correct)
@@ -868,7 +868,7 @@ namespace OBMEVAN.MachinesManager
                 if (int.TryParse(value, out val))
                     objDevciceParam.RFCardOn = val;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("RFCardOn：" + objDevciceParam.RFCardOn + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("RFCardOn：" + objDevciceParam.RFCardOn + "|" + value + "|" + ret);
             //Mifire加密形式
 
             ret = STD_Comm.GetSysOption("~MIFARE", out value);
@@ -877,7 +877,7 @@ namespace OBMEVAN.MachinesManager
                 if (int.TryParse(value, out val))
                     objDevciceParam.Mifire = val;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("MIFARE：" + objDevciceParam.Mifire + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("MIFARE：" + objDevciceParam.Mifire + "|" + value + "|" + ret);
             //卡类型
 
             ret = STD_Comm.GetSysOption("~MIFAREID", out value);
@@ -886,7 +886,7 @@ namespace OBMEVAN.MachinesManager
                 if (int.TryParse(value, out val))
                     objDevciceParam.MifireId = val;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("MIFAREID：" + objDevciceParam.MifireId + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("MIFAREID：" + objDevciceParam.MifireId + "|" + value + "|" + ret);
 
             // Colour-screen models keep their idle setting in the FreeTime option. Other models
             // use the IdleType and IdleTime device info codes, and only they set FreeType.
@@ -898,7 +898,7 @@ namespace OBMEVAN.MachinesManager
                     if (int.TryParse(value, out val))
                         objDevciceParam.FreeTime = val;
                 }
-                if (isPrint) OBMEVAN.Log.LogHelper.Error("空闲设置：" + objDevciceParam.FreeTime + "|" + value + "|" + ret);
+                if (isPrint) Log.LogHelper.Error("空闲设置：" + objDevciceParam.FreeTime + "|" + value + "|" + ret);
             }
             else
             {
@@ -909,7 +909,7 @@ namespace OBMEVAN.MachinesManager
                 {
                     objDevciceParam.FreeType = val;
                 }
-                if (isPrint) OBMEVAN.Log.LogHelper.Error("空闲方式：" + objDevciceParam.FreeType + "|" + value + "|" + ret);
+                if (isPrint) Log.LogHelper.Error("空闲方式：" + objDevciceParam.FreeType + "|" + value + "|" + ret);
                 //空闲时间
 
                 ret = STD_Comm.GetDeviceInfo(OBMEVAN.Data.Model.PullSDK.DeviceInfoCode.IdleTime, out val);
@@ -917,7 +917,7 @@ namespace OBMEVAN.MachinesManager
                 {
                     objDevciceParam.FreeTime = val;
                 }
-                if (isPrint) OBMEVAN.Log.LogHelper.Error("空闲时间：" + objDevciceParam.FreeTime + "|" + value + "|" + ret);
+                if (isPrint) Log.LogHelper.Error("空闲时间：" + objDevciceParam.FreeTime + "|" + value + "|" + ret);
             }
             //日期格式
 
@@ -926,7 +926,7 @@ namespace OBMEVAN.MachinesManager
             {
                 objDevciceParam.DateFormat = val;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("日期格式：" + objDevciceParam.DateFormat + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("日期格式：" + objDevciceParam.DateFormat + "|" + value + "|" + ret);
             //NoDisplayFun
             ret = STD_Comm.GetSysOption("NoDisplayFun", out value);
             if (ret >= (int)ST_ErrorCode.Correct)
@@ -934,7 +934,7 @@ namespace OBMEVAN.MachinesManager
                 if (int.TryParse(value, out val))
                     objDevciceParam.NoDisplayFun = val;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("NoDisplayFun：" + objDevciceParam.NoDisplayFun + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("NoDisplayFun：" + objDevciceParam.NoDisplayFun + "|" + value + "|" + ret);
             //语言编号
 
             value = objDevciceParam.NoDisplayFun == 1 ? "NewVoice" : "NewLng";
@@ -947,7 +947,7 @@ namespace OBMEVAN.MachinesManager
                 if (int.TryParse(value, out val))
                     objDevciceParam.UILanguage = val;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("语言：" + objDevciceParam.UILanguage + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("语言：" + objDevciceParam.UILanguage + "|" + value + "|" + ret);
             //语音提示
 
             ret = STD_Comm.GetDeviceInfo(OBMEVAN.Data.Model.PullSDK.DeviceInfoCode.VoiceTipsOn, out val);
@@ -955,7 +955,7 @@ namespace OBMEVAN.MachinesManager
             {
                 objDevciceParam.VoiceTipsOn = val;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("语音提示：" + objDevciceParam.VoiceTipsOn + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("语音提示：" + objDevciceParam.VoiceTipsOn + "|" + value + "|" + ret);
             //验证语音
 
             ret = STD_Comm.GetSysOption("VRYVH", out value);
@@ -964,7 +964,7 @@ namespace OBMEVAN.MachinesManager
                 if (int.TryParse(value, out val))
                     objDevciceParam.VRYVH = val;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("验证语音：" + objDevciceParam.VRYVH + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("验证语音：" + objDevciceParam.VRYVH + "|" + value + "|" + ret);
             //键盘语音
 
             ret = STD_Comm.GetSysOption("KeyPadBeep", out value);
@@ -973,7 +973,7 @@ namespace OBMEVAN.MachinesManager
                 if (int.TryParse(value, out val))
                     objDevciceParam.KeyPadBeep = val;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("键盘语音：" + objDevciceParam.KeyPadBeep + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("键盘语音：" + objDevciceParam.KeyPadBeep + "|" + value + "|" + ret);
             //菜单超时时间
 
             ret = STD_Comm.GetSysOption("TOMenu", out value);
@@ -982,7 +982,7 @@ namespace OBMEVAN.MachinesManager
                 if (int.TryParse(value, out val))
                     objDevciceParam.TOMenu = val;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("菜单超时时间：" + objDevciceParam.TOMenu + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("菜单超时时间：" + objDevciceParam.TOMenu + "|" + value + "|" + ret);
             //音量
 
             ret = STD_Comm.GetSysOption("VOLUME", out value);
@@ -991,7 +991,7 @@ namespace OBMEVAN.MachinesManager
                 if (int.TryParse(value, out val))
                     objDevciceParam.VOLUME = val;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("音量：" + objDevciceParam.VOLUME + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("音量：" + objDevciceParam.VOLUME + "|" + value + "|" + ret);
             //网络功能启用
 
             ret = STD_Comm.GetDeviceInfo(OBMEVAN.Data.Model.PullSDK.DeviceInfoCode.NetworkOn, out val);
@@ -999,7 +999,7 @@ namespace OBMEVAN.MachinesManager
             {
                 objDevciceParam.NetOn = val;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("网络功能是否启用：" + objDevciceParam.NetOn + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("网络功能是否启用：" + objDevciceParam.NetOn + "|" + value + "|" + ret);
 
             //RS232功能启用
 
@@ -1008,7 +1008,7 @@ namespace OBMEVAN.MachinesManager
             {
                 objDevciceParam.RS232On = val;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("RS232功能是否启用：" + objDevciceParam.RS232On + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("RS232功能是否启用：" + objDevciceParam.RS232On + "|" + value + "|" + ret);
             //RS485功能启用
 
             ret = STD_Comm.GetDeviceInfo(OBMEVAN.Data.Model.PullSDK.DeviceInfoCode.RS485On, out val);
@@ -1016,7 +1016,7 @@ namespace OBMEVAN.MachinesManager
             {
                 objDevciceParam.RS485On = val;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("RS485功能是否启用：" + objDevciceParam.RS485On + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("RS485功能是否启用：" + objDevciceParam.RS485On + "|" + value + "|" + ret);
 
             //是否为固件新架构  OptionValue=1为旧架构，OptionValue=0为新架构	
             ret = STD_Comm.GetSysOption("CompatOldFirmware", out value);
@@ -1026,7 +1026,7 @@ namespace OBMEVAN.MachinesManager
             }
             // Only "0" counts as the newer firmware here. A failed read or any other value skips
             // the FingerFunOn query below.
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("是否为固件新架构：" + value + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("是否为固件新架构：" + value + "|" + value + "|" + ret);
 
             /*******设备型号单独处理得到，特别针对CompatOldFirmware处理*******/
             //判断是否支持指纹：FingerFunOn=1表示支持，FingerFunOn=0表示不支持,不读取或读取失败为旧固件
@@ -1037,7 +1037,7 @@ namespace OBMEVAN.MachinesManager
                 {
                     objDevciceParam.FingerFunOn = value;
                 }
-                if (isPrint) OBMEVAN.Log.LogHelper.Error("判断固件新架构的机器是否支持指纹：" + objDevciceParam.FingerFunOn + "|" + value + "|" + ret);
+                if (isPrint) Log.LogHelper.Error("判断固件新架构的机器是否支持指纹：" + objDevciceParam.FingerFunOn + "|" + value + "|" + ret);
             }
 
             /****无线模块的相关选项****/
@@ -1052,7 +1052,7 @@ namespace OBMEVAN.MachinesManager
                     val = 0;
             }
             objDevciceParam.WIFI = val;
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("WIFI：" + objDevciceParam.WIFI + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("WIFI：" + objDevciceParam.WIFI + "|" + value + "|" + ret);
 
             //判断无线模块是否开启了
             ret = STD_Comm.GetSysOption("WifiOn", out value);
@@ -1063,7 +1063,7 @@ namespace OBMEVAN.MachinesManager
                     val = 0;
             }
             objDevciceParam.WIFIOn = val;
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("WifiOn：" + objDevciceParam.WIFIOn + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("WifiOn：" + objDevciceParam.WIFIOn + "|" + value + "|" + ret);
 
             //是否开启DHCP
             ret = STD_Comm.GetSysOption("WirelessDHCP", out value);
@@ -1074,7 +1074,7 @@ namespace OBMEVAN.MachinesManager
                     val = 0;
             }
             objDevciceParam.WIFIDHCP = val;
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("WirelessDHCP：" + objDevciceParam.WIFIDHCP + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("WirelessDHCP：" + objDevciceParam.WIFIDHCP + "|" + value + "|" + ret);
 
             //SSID
             ret = STD_Comm.GetSysOption("WirelessSSID", out value);
@@ -1082,7 +1082,7 @@ namespace OBMEVAN.MachinesManager
             {
                 objDevciceParam.WirelessSSID = value;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("WirelessSSID：" + objDevciceParam.WirelessSSID + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("WirelessSSID：" + objDevciceParam.WirelessSSID + "|" + value + "|" + ret);
 
             //密码
             ret = STD_Comm.GetSysOption("WirelessKey", out value);
@@ -1090,7 +1090,7 @@ namespace OBMEVAN.MachinesManager
             {
                 objDevciceParam.WirelessKey = value;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("WirelessKey：" + objDevciceParam.WirelessKey + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("WirelessKey：" + objDevciceParam.WirelessKey + "|" + value + "|" + ret);
 
             //无线模块IP地址
             ret = STD_Comm.GetSysOption("WirelessAddr", out value);
@@ -1098,7 +1098,7 @@ namespace OBMEVAN.MachinesManager
             {
                 objDevciceParam.WirelessAddr = value;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("WirelessAddr：" + objDevciceParam.WirelessAddr + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("WirelessAddr：" + objDevciceParam.WirelessAddr + "|" + value + "|" + ret);
 
             //无线模块子网掩码
             ret = STD_Comm.GetSysOption("WirelessMask", out value);
@@ -1106,7 +1106,7 @@ namespace OBMEVAN.MachinesManager
             {
                 objDevciceParam.WirelessMask = value;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("WirelessMask：" + objDevciceParam.WirelessMask + "|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("WirelessMask：" + objDevciceParam.WirelessMask + "|" + value + "|" + ret);
 
             //无线模块的网关
             ret = STD_Comm.GetSysOption("WirelessGateWay", out value);
@@ -1114,7 +1114,7 @@ namespace OBMEVAN.MachinesManager
             {
                 objDevciceParam.WirelessGateWay = value;
             }
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("获取wifi结束|" + value + "|" + ret);
+            if (isPrint) Log.LogHelper.Error("获取wifi结束|" + value + "|" + ret);
             /**********************************赋值给Model**********************************/
             Model.BiometricType = objDevciceParam.BiometricType;	//设置生物模板类型
             Model.BiometricVersion = objDevciceParam.BiometricVersion;		//设置生物模族版本
@@ -1201,7 +1201,7 @@ namespace OBMEVAN.MachinesManager
             Model.CompatOldFirmware = objDevciceParam.CompatOldFirmware;
             Model.FingerFunOn = objDevciceParam.FingerFunOn;
             Model.FvFunOn = objDevciceParam.FvFunOn;
-            if (isPrint) OBMEVAN.Log.LogHelper.Error("赋值给Model结束|" + ret);
+            if (isPrint) Log.LogHelper.Error("赋值给Model结束|" + ret);
             // The value returned is the result of the last read, a BuildVersion-style option such
             // as the Wi-Fi gateway. It does not say whether every read succeeded.
             return ret;
@@ -1227,28 +1227,28 @@ namespace OBMEVAN.MachinesManager
             ret = STD_Comm.SetSysOption("~ZKFPVersion", Model.FpVersion.ToString(), true);
             if (ret < (int)ST_ErrorCode.Correct)
             {
-                OBMEVAN.Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "ZKFPVersion", ret));
+                Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "ZKFPVersion", ret));
                 return ret;
             }
             //只用1:1比对
             ret = STD_Comm.SetDeviceInfo(OBMEVAN.Data.Model.PullSDK.DeviceInfoCode.Only1_1Mode, Model.Only1_1Mode);
             if (ret < (int)ST_ErrorCode.Correct)
             {
-                OBMEVAN.Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "Only1_1Mode", ret));
+                Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "Only1_1Mode", ret));
                 return ret;
             }
             //只验证卡
             ret = STD_Comm.SetDeviceInfo(OBMEVAN.Data.Model.PullSDK.DeviceInfoCode.OnlyCheckCard, Model.OnlyCheckCard);
             if (ret < (int)ST_ErrorCode.Correct)
             {
-                OBMEVAN.Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "OnlyCheckCard", ret));
+                Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "OnlyCheckCard", ret));
                 return ret;
             }
             //Mifire卡必须注册
             ret = STD_Comm.SetDeviceInfo(OBMEVAN.Data.Model.PullSDK.DeviceInfoCode.MifireMustRegistered, Model.MifireMustRegistered);
             if (ret < (int)ST_ErrorCode.Correct)
             {
-                OBMEVAN.Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "MifareCardHaveToRegister", ret));
+                Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "MifareCardHaveToRegister", ret));
                 return ret;
             }
             //空闲
@@ -1257,7 +1257,7 @@ namespace OBMEVAN.MachinesManager
                 ret = STD_Comm.SetSysOption("FreeTime", Model.FreeTime.ToString(), true);
                 if (ret < (int)ST_ErrorCode.Correct)
                 {
-                    OBMEVAN.Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "FreeTime", ret));
+                    Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "FreeTime", ret));
                     return ret;
                 }
             }
@@ -1266,13 +1266,13 @@ namespace OBMEVAN.MachinesManager
                 ret = STD_Comm.SetDeviceInfo(OBMEVAN.Data.Model.PullSDK.DeviceInfoCode.IdleType, Model.FreeType);
                 if (ret < (int)ST_ErrorCode.Correct)
                 {
-                    OBMEVAN.Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "IdleType", ret));
+                    Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "IdleType", ret));
                     return ret;
                 }
                 ret = STD_Comm.SetDeviceInfo(OBMEVAN.Data.Model.PullSDK.DeviceInfoCode.IdleTime, Model.FreeTime);
                 if (ret < (int)ST_ErrorCode.Correct)
                 {
-                    OBMEVAN.Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "IdleTime", ret));
+                    Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "IdleTime", ret));
                     return ret;
                 }
             }
@@ -1280,63 +1280,63 @@ namespace OBMEVAN.MachinesManager
             ret = STD_Comm.SetDeviceInfo(OBMEVAN.Data.Model.PullSDK.DeviceInfoCode.DateFormat, Model.DateFormat);
             if (ret < (int)ST_ErrorCode.Correct)
             {
-                OBMEVAN.Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "DateFormat", ret));
+                Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "DateFormat", ret));
                 return ret;
             }
             //语音提示
             ret = STD_Comm.SetDeviceInfo(OBMEVAN.Data.Model.PullSDK.DeviceInfoCode.VoiceTipsOn, Model.VoiceTipsOn);
             if (ret < (int)ST_ErrorCode.Correct)
             {
-                OBMEVAN.Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "VoiceEnabled", ret));
+                Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "VoiceEnabled", ret));
                 return ret;
             }
             //验证语音
             ret = STD_Comm.SetSysOption("VRYVH", Model.VRYVH.ToString(), true);
             if (ret < (int)ST_ErrorCode.Correct)
             {
-                OBMEVAN.Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "VRYVH", ret));
+                Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "VRYVH", ret));
                 return ret;
             }
             //键盘语音
             ret = STD_Comm.SetSysOption("KeyPadBeep", Model.KeyPadBeep.ToString(), true);
             if (ret < (int)ST_ErrorCode.Correct)
             {
-                OBMEVAN.Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "KeyPadBeep", ret));
+                Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "KeyPadBeep", ret));
                 return ret;
             }
             //菜单超时时间
             ret = STD_Comm.SetSysOption("TOMenu", Model.TOMenu.ToString(), true);
             if (ret < (int)ST_ErrorCode.Correct)
             {
-                OBMEVAN.Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "TOMenu", ret));
+                Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "TOMenu", ret));
                 return ret;
             }
             //音量
             ret = STD_Comm.SetSysOption("VOLUME", Model.VOLUME.ToString(), true);
             if (ret < (int)ST_ErrorCode.Correct)
             {
-                OBMEVAN.Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "VOLUME", ret));
+                Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "VOLUME", ret));
                 return ret;
             }
             //网络功能启用
             ret = STD_Comm.SetDeviceInfo(OBMEVAN.Data.Model.PullSDK.DeviceInfoCode.NetworkOn, Model.NetOn);
             if (ret < (int)ST_ErrorCode.Correct)
             {
-                OBMEVAN.Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "NetworkEnabled", ret));
+                Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "NetworkEnabled", ret));
                 return ret;
             }
             //RS232功能启用
             ret = STD_Comm.SetDeviceInfo(OBMEVAN.Data.Model.PullSDK.DeviceInfoCode.RS232On, Model.RS232On);
             if (ret < (int)ST_ErrorCode.Correct)
             {
-                OBMEVAN.Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "RS232Enabled", ret));
+                Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "RS232Enabled", ret));
                 return ret;
             }
             //RS485功能启用
             ret = STD_Comm.SetDeviceInfo(OBMEVAN.Data.Model.PullSDK.DeviceInfoCode.RS485On, Model.RS485On);
             if (ret < (int)ST_ErrorCode.Correct)
             {
-                OBMEVAN.Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "RS485Enabled", ret));
+                Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "RS485Enabled", ret));
                 return ret;
             }
             return ret;
@@ -1473,47 +1473,47 @@ namespace OBMEVAN.MachinesManager
             ret = STD_Comm.SetSysOption("DSM", doorsensor.ToString(), true);
             if (ret < (int)ST_ErrorCode.Correct)
             {
-                OBMEVAN.Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "DSM", ret));
+                Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "DSM", ret));
                 return ret;
             }
             //门超时END_OPENDOOR_DELAY：门被打开，但在故障未被触发之前
             ret = STD_Comm.SetSysOption("ODD", objDoorParam.sensor_delay.ToString(), true);
             if (ret < (int)ST_ErrorCode.Correct)
             {
-                OBMEVAN.Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "ODD", ret));
+                Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "ODD", ret));
                 return ret;
             }
             //控制主机认证成功时输出闭锁时间，0表示关闭闭锁控制，非0表示闭锁输出保持时间(3-10, 0 to disable)
             ret = STD_Comm.SetSysOption("MasterState", objDoorParam.readerIOState.ToString(), true);//门禁主机控制器锁定状态
             if (ret < (int)ST_ErrorCode.Correct)
             {
-                OBMEVAN.Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "MasterState", ret));
+                Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "MasterState", ret));
                 return ret;
             }
             //开门延迟时间门被打开，但在故障未被触发之前。门动作从通过识别到释放开关状态就是开门延迟时间
             ret = STD_Comm.SetDeviceInfo(OBMEVAN.Data.Model.PullSDK.DeviceInfoCode.LockDrivTime, objDoorParam.lock_delay);
             if (ret < (int)ST_ErrorCode.Correct)
             {
-                OBMEVAN.Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "LockDrivingTime", ret));
+                Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "LockDrivingTime", ret));
                 return ret;
             }
             ret = STD_Comm.SetSysOption("DoorSensorTimeout", objDoorParam.DoorSensorTimeout.ToString(), true);
             if (ret < (int)ST_ErrorCode.Correct)
             {
-                OBMEVAN.Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "DoorSensorTimeout", ret));
+                Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "DoorSensorTimeout", ret));
                 return ret;
             }
             ret = STD_Comm.SetSysOption("ERRTimes", objDoorParam.ERRTimes.ToString(), true);
             if (ret < (int)ST_ErrorCode.Correct)
             {
-                OBMEVAN.Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "ERRTimes", ret));
+                Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "ERRTimes", ret));
                 return ret;
             }
             //门欠开闭锁报警(15-60 secs, 0 to disable)
             ret = STD_Comm.SetSysOption("SRBOn", objDoorParam.SRBOn.ToString(), true);
             if (ret < (int)ST_ErrorCode.Correct)
             {
-                OBMEVAN.Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "SRBOn", ret));
+                Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "SRBOn", ret));
                 return ret;
             }
             //设置开门时间段
@@ -1522,7 +1522,7 @@ namespace OBMEVAN.MachinesManager
                 ret = STD_SetOpenTimeZone(objDoorParam.NormalOpenTZ);
                 if (ret < (int)ST_ErrorCode.Correct)
                 {
-                    OBMEVAN.Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "NormalOpenTZ", ret));
+                    Log.LogHelper.Error(string.Format("Set {0} error. Error code is {1}", "NormalOpenTZ", ret));
                     return ret;
                 }
             }

@@ -6,7 +6,6 @@ using OBMEVAN.Data.Model.StdUDiskModel;
 using OBMEVAN.Data.Model.PullSDK;
 using OBMEVAN.Data.Model;
 using System.Data;
-using OBMEVAN.Data.BLL.UDisk;
 using OBMEVAN.Data.IDAL.UDisk;
 using Log;
 using FaceTemp = OBMEVAN.Data.Model.FaceTemp;
