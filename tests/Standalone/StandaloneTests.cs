@@ -226,6 +226,82 @@ namespace OBMEVAN.Tests.Standalone
         }
 
         [Fact]
+        public void UDiskFilesOfTheTerminalExportAndImportBack()
+        {
+            STDDevServer server = Start(4405);
+            server.STD_GetDeviceParam(server.DevInfo);
+            Machines tft = server.DevInfo, bw = new Machines() { FpVersion = 9 };
+            Assert.True(tft.IsTFTMachine && tft.FpVersion == 10);
+            List<UserInfo> users = new List<UserInfo>()
+            {
+                new UserInfo() { UserId = 1, BadgeNumber = "1001", Name = "Ann", PassWord = "12", CardNo = "123", Privilege = 14 },
+                new UserInfo() { UserId = 2, BadgeNumber = "1002", Name = "Bo" }
+            };
+            Assert.Equal(0, server.STD_SetUserInfo(users, null));
+            Assert.Equal(0, server.STD_GetAllUserInfo(out users));
+            users[0].UserId = 1;
+            users[1].UserId = 2;
+
+            string disk = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            DirectoryInfo dir = Directory.CreateDirectory(disk);
+            Environment.SetEnvironmentVariable("UDISK_FOLDER", disk);
+            try
+            {
+                StdUDiskDal dal = new StdUDiskDal();
+                List<UserInfo> read;
+                foreach (Machines machine in new[] { tft, bw })
+                {
+                    Assert.Equal(2, dal.ExportUserInfo(users, dir, machine, null));
+                    Assert.Equal(2, dal.ImportUserInfo(out read, 9, machine.IsTFTMachine));
+                    Assert.Equal(new[] { "1001|Ann|12|123|1", "1002|Bo|||2" }, read.Select(u => string.Join("|", u.BadgeNumber, u.Name, u.PassWord, u.CardNo, u.UserId)));
+                    Assert.Equal(machine.IsTFTMachine ? 14 : 3, read[0].Privilege);
+                }
+
+                byte[] finger = { 8, 1, 2, 3, 4, 5, 6, 7 };
+                List<Template> templates;
+                foreach (Machines machine in new[] { tft, bw })
+                {
+                    Template template = new Template() { USERID = 2, FINGERID = 4, Flag = 3, TEMPLATE3 = finger, TEMPLATE4 = finger };
+                    Assert.Equal(1, dal.ExportFingerPrint(new List<Template>() { template }, dir, machine));
+                    Assert.Equal(1, dal.ImportFingerPrint(machine.FpVersion, out templates));
+                    Assert.Equal(new[] { 2, 4, 3 }, new[] { templates[0].USERID, templates[0].FINGERID, (int)templates[0].Flag });
+                    Assert.Equal(finger, machine.FpVersion == 10 ? templates[0].TEMPLATE4 : templates[0].TEMPLATE3);
+                }
+
+                List<FingerVein> veins;
+                byte[] vein = { 5, 0, 5 };
+                dal.ExportFingerVein(new List<FingerVein>() { new FingerVein() { Pin = "1002", FingerID = 3, Fv_ID_Index = 1, Template = vein, Size = 3 } }, dir, tft);
+                Assert.Equal(1, dal.ImportFingerVein(out veins));
+                Assert.Equal(new object[] { "1002", 3, 1, 3 }, new object[] { veins[0].Pin, veins[0].FingerID, veins[0].Fv_ID_Index, veins[0].Size });
+                Assert.Equal(vein, veins[0].Template);
+
+                List<BioTemplate> bio;
+                dal.ExportBioTemplateData(new List<BioTemplate>() { new BioTemplate() { UserID = 1, BadgeNumber = "1001", TemplateNO = 1, ValidFlag = "1",
+                    IsDuress = "0", Version = "12", DataFormat = 0, TemplateData = "QUI=" } }, BioTemplateType.Fvfp, dir, tft);
+                Assert.Equal(1, dal.ImportBioTemplate(BioTemplateType.Fvfp, out bio));
+                Assert.Equal(new object[] { "1001", 1, 1, "12.0", "QUI=" }, new object[] { bio[0].BadgeNumber, bio[0].TemplateNO, bio[0].BioType, bio[0].Version, bio[0].TemplateData });
+
+                // A merged face goes to the U-disk as its photos and comes back as them.
+                List<FaceTemp> faces;
+                Assert.Equal(1, dal.ExportFaceTemplate(new List<FaceTemp>() { FaceDataConverter.MergeDBFace(new List<FaceTemp>() { Photo(0, 6), Photo(1, 7) }) }, dir, tft));
+                Assert.Equal(2, dal.ImportFaceTemplate(out faces));
+                Assert.Equal(new[] { "1|0|300", "1|1|300" }, faces.Select(f => string.Join("|", f.UserId, f.FaceId, f.Size)));
+                Assert.Equal(Photo(1, 7).Template, faces[1].Template);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("UDISK_FOLDER", null);
+            }
+
+            List<ObjTransAction> log;
+            string attlog = Path.Combine(disk, "1_attlog.dat");
+            File.WriteAllText(attlog, "1001\t2020-01-02 08:00:00\t1\t1\t0\t0\r\n1002\t2020-01-02 18:00:00\t1\t7\t1\t0\n1003\tbroken\r\n");
+            Assert.Equal(2, new StdUDiskDal().ImportTransaction(attlog, out log, tft));
+            Assert.Equal(new[] { "1001|2020-01-02 08:00:00|17|FP", "1002|2020-01-02 18:00:00|114|Card" },
+                log.Select(t => string.Join("|", t.Pin, t.Time_second, t.InOutState, t.Verified)));
+        }
+
+        [Fact]
         public void NothingReachesTheTerminalBeforeInitDevice()
         {
             STDDevServer server = new STDDevServer();
