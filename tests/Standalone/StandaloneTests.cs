@@ -15,6 +15,7 @@ namespace OBMEVAN.Tests.Standalone
     /// Standalone terminals through the started program (SDKType=StandaloneSDK): each test reaches its
     /// own in-memory terminal at 127.0.0.1 on a port of its own.
     /// </summary>
+    [Collection("Start")]
     public class StandaloneTests
     {
         static STDDevServer Start(int port)

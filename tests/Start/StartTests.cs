@@ -75,7 +75,7 @@ namespace OBMEVAN.Tests.Start
             object[] before = DataServices().Select(app.GetService).ToArray();
             app.Plugins[0].Load();
             Assert.Equal(before, DataServices().Select(app.GetService).ToArray());
-            Assert.Single(app.Plugins);
+            Assert.Equal(2, app.Plugins.Count); // the data plug-in and MachinesManagerPlug
         }
 
         [Fact]

@@ -8,6 +8,7 @@ using OBMEVAN.Data.Model;
 using OBMEVAN.Data.OleDbDAL;
 using OBMEVAN.Data.SqlDbDAL;
 using OBMEVAN.Framework;
+using OBMEVAN.MachinesManager;
 
 namespace OBMEVAN
 {
@@ -66,6 +67,8 @@ namespace OBMEVAN
                 app.LoadPlugin(new OleDalPlug());
             else
                 app.LoadPlugin(new SqlDalPlug());
+            // The device plug-in: DevServer for the door controllers, STDDevServer for StandaloneSDK.
+            app.LoadPlugin(new MachinesManagerPlug(sdkType));
 
             if (Setting(settings, "FirstRun") == "1")
             {
