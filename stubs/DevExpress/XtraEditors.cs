@@ -70,6 +70,7 @@ namespace DevExpress.XtraEditors
     {
         public LabelControl()
         {
+            AutoSize = true;
             Appearance.Changed += (s, e) =>
             {
                 if (Appearance.BackColor != Color.Empty)
@@ -110,7 +111,7 @@ namespace DevExpress.XtraEditors
 
         public override string Text
         {
-            get { return caption; }
+            get { return base.Text; }
             set { caption = value ?? ""; base.Text = showCaption ? caption : ""; }
         }
 

@@ -121,21 +121,32 @@ namespace DevExpress.XtraGrid.Columns
         public bool AllowEdit { get; set; } = true;
     }
 
+    /// <summary>
+    /// A column of a view; a new caption or width shows at once.
+    /// </summary>
     public class GridColumn
     {
         string caption;
+        int width = 75;
+
+        internal BaseView View;
 
         public string Caption
         {
             get { return caption ?? FieldName; }
-            set { caption = value; }
+            set { caption = value; View?.RefreshData(); }
+        }
+
+        public int Width
+        {
+            get { return width; }
+            set { width = value; View?.RefreshData(); }
         }
 
         public string FieldName { get; set; }
         public string Name { get; set; }
         public bool Visible { get; set; }
         public int VisibleIndex { get; set; }
-        public int Width { get; set; } = 75;
         public RepositoryItem ColumnEdit { get; set; }
         public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
         public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
@@ -143,6 +154,24 @@ namespace DevExpress.XtraGrid.Columns
 
     public class GridColumnCollection : List<GridColumn>
     {
+        readonly BaseView view;
+
+        internal GridColumnCollection(BaseView view)
+        {
+            this.view = view;
+        }
+
+        public new void Add(GridColumn column)
+        {
+            base.Add(column);
+            column.View = view;
+        }
+
+        public new void AddRange(IEnumerable<GridColumn> columns)
+        {
+            foreach (GridColumn column in columns)
+                Add(column);
+        }
     }
 }
 
@@ -172,7 +201,12 @@ namespace DevExpress.XtraGrid.Views.Grid
     /// </summary>
     public class GridView : BaseView
     {
-        public GridColumnCollection Columns { get; } = new GridColumnCollection();
+        public GridView()
+        {
+            Columns = new GridColumnCollection(this);
+        }
+
+        public GridColumnCollection Columns { get; private set; }
         public GridOptionsCustomization OptionsCustomization { get; } = new GridOptionsCustomization();
         public GridOptionsView OptionsView { get; } = new GridOptionsView();
         public GridOptionsBehavior OptionsBehavior { get; } = new GridOptionsBehavior();

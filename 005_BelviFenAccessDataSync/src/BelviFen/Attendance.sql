@@ -73,3 +73,18 @@ CREATE TABLE att_employee_temp_shift (
   id INTEGER PRIMARY KEY AUTOINCREMENT,
   employee_id INTEGER REFERENCES hr_employee(id)
 );
+CREATE TABLE att_workcode (
+  id INTEGER PRIMARY KEY AUTOINCREMENT,
+  wc_code INTEGER NOT NULL,
+  wc_name TEXT
+);
+CREATE TABLE att_workstate (
+  id INTEGER PRIMARY KEY AUTOINCREMENT,
+  ws_code INTEGER NOT NULL,
+  ws_alias TEXT
+);
+CREATE TABLE att_paycode (
+  id INTEGER PRIMARY KEY AUTOINCREMENT,
+  pc_desc TEXT,
+  export_code TEXT
+);

@@ -1,3 +1,5 @@
+using System;
+
 namespace BelviFen.Log
 {
     /// <summary>
@@ -8,6 +10,11 @@ namespace BelviFen.Log
         public static void Error(string message)
         {
             global::Log.LogHelper.Error(message);
+        }
+
+        public static void Error(string message, Exception ex)
+        {
+            global::Log.LogHelper.Error(message, ex);
         }
     }
 }
