@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -37,6 +38,7 @@ namespace OBMEVAN.Tests.Wizards
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         private readonly string oldDir = Environment.CurrentDirectory;
+        private readonly CultureInfo oldCulture = CultureInfo.CurrentCulture;
         private readonly List<string> messages = new List<string>();
 
         public WizardTests()
@@ -44,6 +46,7 @@ namespace OBMEVAN.Tests.Wizards
             Directory.CreateDirectory(dir);
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CustomField.xml"), Path.Combine(dir, "CustomField.xml"));
             Environment.CurrentDirectory = dir;
+            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
             DBHelper.ConnectString = "Data Source=" + Path.Combine(dir, "att.db");
             Exec(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Attendance.sql")) +
                  "insert into hr_department(dept_code, dept_name) values(1, 'Sales');" +
@@ -58,6 +61,7 @@ namespace OBMEVAN.Tests.Wizards
         public void Dispose()
         {
             Environment.CurrentDirectory = oldDir;
+            CultureInfo.CurrentCulture = oldCulture;
         }
 
         private string Exec(string sql)
@@ -275,5 +279,14 @@ namespace OBMEVAN.Tests.Wizards
             Assert.Equal(new[] { "Please set export file" }, messages);
             Assert.Empty(Directory.GetFiles(dir, "*.csv"));
         }
+    }
+
+    /// <summary>
+    /// DBHelper.ConnectString and the current directory belong to the whole process: the classes
+    /// that set them run alone.
+    /// </summary>
+    [CollectionDefinition("DBHelper", DisableParallelization = true)]
+    public class DBHelperCollection
+    {
     }
 }
