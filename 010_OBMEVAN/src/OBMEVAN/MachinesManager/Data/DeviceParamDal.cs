@@ -372,7 +372,7 @@ namespace OBMEVAN.MachinesManager.Data
             // An empty table leaves dstime unchanged and still returns the non-negative device
             // result.
             if (string.IsNullOrEmpty(table)) return nRet;
-            string[] rows = table.Split(Environment.NewLine.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+            string[] rows = table.Split("\r\n".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
             if (rows == null || rows.Length == 0) return nRet;
             // Row 0 is the header. For each later row that holds "start,end", the model is
             // overwritten, so the last valid row is kept.
@@ -420,7 +420,7 @@ namespace OBMEVAN.MachinesManager.Data
                     {
                         // Splitting on both '\r' and '\n' with empty entries removed turns CRLF
                         // line endings into one break per row.
-                        string[] rows = doorValue.Split(Environment.NewLine.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                        string[] rows = doorValue.Split("\r\n".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
                         if (rows == null || rows.Length == 0) return nRet;
                         // Rows start at 1 because row 0 is the column header ("Name\tValue")
                         // returned by the table query.
@@ -431,11 +431,7 @@ namespace OBMEVAN.MachinesManager.Data
                             // option keeps its current model value.
                             string[] vars = rows[i].Split('\t');
                             if (vars == null || vars.Length != 2 || string.IsNullOrEmpty(vars[1])) continue;
-                            // The name is lower-cased before it is searched, but this pattern has
-                            // capitals, so IndexOf returns -1 here and this branch is never taken.
-                            // The branches with all-lowercase patterns are the only ones that can
-                            // match.
-                            if (vars[0].ToLower().IndexOf("DoorForcePassWord") > 0)
+                            if (vars[0].ToLower().IndexOf("doorforcepassword") >= 0)
                             {
                                 model.DoorForcePassWord = vars[1];
                             }
@@ -443,51 +439,51 @@ namespace OBMEVAN.MachinesManager.Data
                             {
                                 model.DoorCancelKeepOpenDay = int.Parse(vars[1]);
                             }
-                            else if (vars[0].ToLower().IndexOf("DoorCloseAndLock") > 0)
+                            else if (vars[0].ToLower().IndexOf("doorcloseandlock") >= 0)
                             {
                                 model.DoorCloseAndLock = int.Parse(vars[1]);
                             }
-                            else if (vars[0].ToLower().IndexOf("DoorDetectortime") > 0)
+                            else if (vars[0].ToLower().IndexOf("doordetectortime") >= 0)
                             {
                                 model.DoorDetectortime = int.Parse(vars[1]);
                             }
-                            else if (vars[0].ToLower().IndexOf("DoorDrivertime") > 0)
+                            else if (vars[0].ToLower().IndexOf("doordrivertime") >= 0)
                             {
                                 model.DoorDrivertime = int.Parse(vars[1]);
                             }
-                            else if (vars[0].ToLower().IndexOf("DoorFirstCardOpenDoor") > 0)
+                            else if (vars[0].ToLower().IndexOf("doorfirstcardopendoor") >= 0)
                             {
                                 model.DoorFirstCardOpenDoor = int.Parse(vars[1]);
                             }
-                            else if (vars[0].ToLower().IndexOf("DoorIntertime") > 0)
+                            else if (vars[0].ToLower().IndexOf("doorintertime") >= 0)
                             {
                                 model.DoorIntertime = int.Parse(vars[1]);
                             }
-                            else if (vars[0].ToLower().IndexOf("DoorMultiCardInterTime") > 0)
+                            else if (vars[0].ToLower().IndexOf("doormulticardintertime") >= 0)
                             {
                                 model.DoorMultiCardInterTime = int.Parse(vars[1]);
                             }
-                            else if (vars[0].ToLower().IndexOf("DoorKeepOpenTimeZone") > 0)
+                            else if (vars[0].ToLower().IndexOf("doorkeepopentimezone") >= 0)
                             {
                                 model.DoorKeepOpenTimeZone = int.Parse(vars[1]);
                             }
-                            else if (vars[0].ToLower().IndexOf("DoorMultiCardOpenDoor") > 0)
+                            else if (vars[0].ToLower().IndexOf("doormulticardopendoor") >= 0)
                             {
                                 model.DoorMultiCardOpenDoor = int.Parse(vars[1]);
                             }
-                            else if (vars[0].ToLower().IndexOf("DoorSensorType") > 0)
+                            else if (vars[0].ToLower().IndexOf("doorsensortype") >= 0)
                             {
                                 model.DoorSensorType = int.Parse(vars[1]);
                             }
-                            else if (vars[0].ToLower().IndexOf("DoorSupperPassWord") > 0)
+                            else if (vars[0].ToLower().IndexOf("doorsupperpassword") >= 0)
                             {
                                 model.DoorSupperPassWord = vars[1];
                             }
-                            else if (vars[0].ToLower().IndexOf("DoorValidTZ") > 0)
+                            else if (vars[0].ToLower().IndexOf("doorvalidtz") >= 0)
                             {
                                 model.DoorValidTZ = int.Parse(vars[1]);
                             }
-                            else if (vars[0].ToLower().IndexOf("DoorVerifyType") > 0)
+                            else if (vars[0].ToLower().IndexOf("doorverifytype") >= 0)
                             {
                                 model.DoorVerifyType = int.Parse(vars[1]);
                             }
@@ -687,7 +683,7 @@ namespace OBMEVAN.MachinesManager.Data
             ret = System.Text.Encoding.Default.GetString(ipByte);
             // Row 0 is the header. rows[1] is the first door's verify type and must parse as a
             // 16-bit integer.
-            string[] rows = ret.Split(Environment.NewLine.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+            string[] rows = ret.Split("\r\n".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
             model.DoorVerifyType = Convert.ToInt16(rows[1]);
             return 1;
         }
