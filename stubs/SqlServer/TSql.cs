@@ -1,11 +1,12 @@
 // Stand-in for Microsoft SQL Server (see README): splits a T-SQL batch into statements and rewrites
-// the T-SQL that the program sends into SQLite: TOP n (also nested), N'…', @@IDENTITY,
+// the T-SQL that the program sends into SQLite: TOP n (also nested), N'…', date literals, @@IDENTITY,
 // SCOPE_IDENTITY(), + on text, TRUNCATE TABLE, IF … ELSE, SELECT … INTO, syscolumns/object_id and
 // IDENTITY columns in CREATE TABLE. ISNUMERIC, REPLICATE and LEN are SQLite functions (Engine.cs).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
-using System.Text;
+using System.Text.RegularExpressions;
 
 namespace SqlServerStandIn
 {
@@ -36,6 +37,8 @@ namespace SqlServerStandIn
     {
         static readonly string[] StatementWords = { "select", "insert", "update", "delete", "truncate", "create", "drop", "alter", "set", "if", "begin", "exec" };
         static readonly string[] TextFunctions = { "replicate", "lower", "upper", "ltrim", "rtrim", "substring", "replace", "left", "right" };
+        /// <summary>A date as the program writes one ('2025-1-5 00:00:00'): compared as the stored text of a date.</summary>
+        static readonly Regex DateLiteral = new Regex(@"^'\d{4}[-/]\d{1,2}[-/]\d{1,2}( \d{1,2}:\d{1,2}(:\d{1,2}(\.\d{1,3})?)?)?'$");
         const string SysColumns = "(SELECT lower(m.name) AS id, c.name AS name FROM sqlite_master m JOIN pragma_table_info(m.name) c WHERE m.type = 'table')";
 
         public static List<Tok> Tokenize(string s)
@@ -201,6 +204,8 @@ namespace SqlServerStandIn
                 }
                 else if (t.Kind == K.Op && t.Text == "+" && (IsText(toks, Prev(toks, i), true) || IsText(toks, Next(toks, i), false)))
                     toks[i] = new Tok(K.Op, "||");
+                else if (t.Kind == K.Str && DateLiteral.IsMatch(t.Text))
+                    toks[i] = new Tok(K.Str, DateTime.Parse(t.Text.Trim('\''), CultureInfo.InvariantCulture).ToString("\\'yyyy-MM-dd HH:mm:ss.fff\\'", CultureInfo.InvariantCulture));
                 else if (t.Kind == K.Param && !step.Params.Contains(t.Text, StringComparer.OrdinalIgnoreCase))
                     step.Params.Add(t.Text);
             }
