@@ -1,6 +1,6 @@
 // Stand-in for Microsoft SQL Server (see README): splits a T-SQL batch into statements and rewrites
-// the T-SQL that the program sends into SQLite: TOP n (also nested), N'…', date literals, @@IDENTITY,
-// SCOPE_IDENTITY(), + on text, TRUNCATE TABLE, IF … ELSE, SELECT … INTO, syscolumns/object_id and
+// the T-SQL that the program sends into SQLite: TOP n (also nested), date literals, @@IDENTITY,
+// + on text, TRUNCATE TABLE, IF … ELSE, SELECT … INTO, syscolumns/object_id and
 // IDENTITY columns in CREATE TABLE. ISNUMERIC, REPLICATE and LEN are SQLite functions (Engine.cs).
 using System;
 using System.Collections.Generic;
@@ -35,7 +35,7 @@ namespace SqlServerStandIn
 
     static class TSql
     {
-        static readonly string[] StatementWords = { "select", "insert", "update", "delete", "truncate", "create", "drop", "alter", "set", "if", "begin", "exec" };
+        static readonly string[] StatementWords = { "select", "insert", "update", "delete", "truncate", "create", "drop", "alter", "set", "if", "begin" };
         static readonly string[] TextFunctions = { "replicate", "lower", "upper", "ltrim", "rtrim", "substring", "replace", "left", "right" };
         /// <summary>A date as the program writes one ('2025-1-5 00:00:00'): compared as the stored text of a date.</summary>
         static readonly Regex DateLiteral = new Regex(@"^'\d{4}[-/]\d{1,2}[-/]\d{1,2}( \d{1,2}:\d{1,2}(:\d{1,2}(\.\d{1,3})?)?)?'$");
@@ -65,9 +65,8 @@ namespace SqlServerStandIn
                     i = end < 0 ? s.Length : end + 2;
                     toks.Add(new Tok(K.Space, " "));
                 }
-                else if (c == '\'' || ((c == 'N' || c == 'n') && i + 1 < s.Length && s[i + 1] == '\''))
+                else if (c == '\'')
                 {
-                    if (c != '\'') start = ++i;
                     i++;
                     while (i < s.Length && !(s[i] == '\'' && (i + 1 >= s.Length || s[i + 1] != '\''))) i += s[i] == '\'' ? 2 : 1;
                     i++;
@@ -188,8 +187,6 @@ namespace SqlServerStandIn
                 Tok t = toks[i];
                 if (t.Kind == K.Var && t.Text.Equals("@@identity", StringComparison.OrdinalIgnoreCase))
                     toks[i] = new Tok(K.Word, "last_insert_rowid()");
-                else if (t.Is("scope_identity") && Next(toks, i) > 0 && toks[Next(toks, i)].Kind == K.LParen)
-                    toks[i] = new Tok(K.Word, "last_insert_rowid");
                 else if (t.Is("syscolumns"))
                     toks[i] = new Tok(K.Word, SysColumns);
                 else if (t.Is("object_id") && Next(toks, i) > 0 && toks[Next(toks, i)].Kind == K.LParen)
