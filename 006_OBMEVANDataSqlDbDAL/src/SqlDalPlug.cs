@@ -141,6 +141,10 @@ namespace OBMEVAN.Data.SqlDbDAL
                     ((IServiceContainer)this.Application).AddService(typeof(ICustomReport), dalImp43);
                     IReportField dalImp44 = new ReportFieldDAL();
                     ((IServiceContainer)this.Application).AddService(typeof(IReportField), dalImp44);
+                    IAlarmLog dalImp45 = new AlarmLogDal();
+                    ((IServiceContainer)this.Application).AddService(typeof(IAlarmLog), dalImp45);
+                    ISystemLog dalImp46 = new SystemLogDal();
+                    ((IServiceContainer)this.Application).AddService(typeof(ISystemLog), dalImp46);
                 }
             }
 		}

@@ -40,7 +40,7 @@ namespace OBMEVAN.Tests.Access
             group.accdoor_no_exp = 5;
             Assert.True(doorGroups.Update(group));
             Assert.Equal(5, doorGroups.GetModel(group.id).accdoor_no_exp);
-            Assert.Equal(new List<int> { level }, doorGroups.GetLevelsetMachineIdDic()[1]);
+            Assert.Equal(new List<int> { 1 }, doorGroups.GetLevelsetMachineIdDic()[level]);
             IAccLevelsetEmp levelEmps = app.Get<IAccLevelsetEmp>();
             levelEmps.Add(new List<AccLevelsetEmp> { new AccLevelsetEmp { acclevelset_id = level, employee_id = 7 } });
             Assert.True(levelEmps.AccLevelsetEmp_Addnew(new List<AccLevelsetEmp> { new AccLevelsetEmp { acclevelset_id = level, employee_id = 8 } }));

@@ -43,8 +43,7 @@ namespace OBMEVAN.Tests.SqlServer
             monitor.InitTableTmp();
             Assert.Equal(0, DbHelperSQL.Query("select * from acc_monitor_logTmp").Tables[0].Rows.Count);
 
-            // No plug-in registers the alarm and system logs: their Dals are made here.
-            IAlarmLog alarms = new AlarmLogDal();
+            IAlarmLog alarms = app.Get<IAlarmLog>();
             alarms.InitTable();
             Assert.Equal(1, alarms.Add(new AlarmLog { Operator = "admin", EnrollNumber = "901", LogTime = start, AlarmType = 2 }));
             Assert.Equal(2, alarms.GetModel(alarms.GetMaxId() - 1).AlarmType);
@@ -54,7 +53,7 @@ namespace OBMEVAN.Tests.SqlServer
             Assert.Equal(1, actions.Add(new ActionLog { action_time = start.AddDays(10), user_id = 1, change_message = "new" }));
             Assert.Equal(1, actions.DeleteDateTime("action_time < '2025-03-05'"));
             Assert.Equal("new", actions.DataConvert(actions.GetList("").Tables[0].Rows[0]).change_message);
-            ISystemLog system = new SystemLogDal();
+            ISystemLog system = app.Get<ISystemLog>();
             system.InitTable();
             Assert.Equal(1, system.Add(new SystemLog { Operator = "admin", LogTime = start, LogDescr = "start", LogTag = 4 }));
             Assert.Equal(start, system.DataConvert(system.GetList("LogDescr='start'").Tables[0].Rows[0]).LogTime);

@@ -17,19 +17,20 @@ namespace OBMEVAN.Tests.Start
     [Collection("Start")]
     public class StartTests
     {
+        // FirstRun = 1 only for access: the schema of SQL Server would wait for a server that isn't there.
         static string WriteIni(string data, string connectionString)
         {
             string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, "appconfig.ini"), "[System]\r\nFirstRun = 1\r\ndata = " + data + "\r\nConnectionString = " + connectionString + "\r\nLanguage = en-US\r\n");
+            File.WriteAllText(Path.Combine(dir, "appconfig.ini"), "[System]\r\nFirstRun = " + (data == "access" ? 1 : 0) + "\r\ndata = " + data + "\r\nConnectionString = " + connectionString + "\r\nLanguage = en-US\r\n");
             return dir;
         }
 
-        // Every Dal interface that the data plug-ins register (AlarmLog and SystemLog are not registered).
+        // Every Dal interface that the data plug-ins register.
         static Type[] DataServices()
         {
             return typeof(IAccDoor).Assembly.GetTypes()
-                .Where(t => t.IsInterface && t.Namespace == "OBMEVAN.Data.IDAL" && t != typeof(IAlarmLog) && t != typeof(ISystemLog))
+                .Where(t => t.IsInterface && t.Namespace == "OBMEVAN.Data.IDAL")
                 .ToArray();
         }
 
@@ -49,7 +50,7 @@ namespace OBMEVAN.Tests.Start
         {
             PluginApplication app = Program.Start(WriteIni(data, "Data Source=127.0.0.1,14330;Initial Catalog=OBMEVAN;User ID=sa;Password=x"));
             Type[] services = DataServices();
-            Assert.Equal(44, services.Length);
+            Assert.Equal(46, services.Length);
             foreach (Type service in services)
             {
                 object dal = app.GetService(service);
