@@ -115,7 +115,7 @@ namespace OBMEVAN.Tests.Controller
             Assert.Equal(new object[] { 7, 15, "911", 6 }, new object[] { read.DoorDrivertime, read.DoorDetectortime, read.DoorForcePassWord, read.DoorVerifyType });
 
             param.SetDateTime(new DateTime(2001, 2, 3, 4, 5, 6));
-            param.SetCommunication("", "", "192.168.0.1", "255.255.0.0");
+            param.SetCommunication("", "", "127.0.0.254", "255.255.0.0");
             param.SetAntiPassback(2);
             param.SetInterLock(1);
             param.SetPasswd("1234");
@@ -129,10 +129,10 @@ namespace OBMEVAN.Tests.Controller
 
             // The Wi-Fi settings go out as a broadcast that only the controller with that MAC takes.
             param.GetParamsValues("MAC", out values);
-            Assert.Equal(0, param.SetWifiInfo(new ObjDeviceWifi { MAC = values.Substring(4), WirelessSSID = "door-net", WirelessAddr = "10.0.0.9" }));
+            Assert.Equal(0, param.SetWifiInfo(new ObjDeviceWifi { MAC = values.Substring(4), WirelessSSID = "door-net", WirelessAddr = "127.0.0.9" }));
             ObjDeviceWifi wifi = new ObjDeviceWifi();
             param.GetWifiInfo(wifi);
-            Assert.Equal("door-net 10.0.0.9", wifi.WirelessSSID + " " + wifi.WirelessAddr);
+            Assert.Equal("door-net 127.0.0.9", wifi.WirelessSSID + " " + wifi.WirelessAddr);
             Assert.True(param.SetWifiInfo(new ObjDeviceWifi { MAC = "02:FF:FF:FF:FF:FF" }) < 0);
         }
 
