@@ -12,8 +12,8 @@
  *   Filters and delete conditions are key=value pairs (tab- or comma-separated), all must match.
  * - parameters: name=value, names compared without case and without their '~' mark.
  * - ControlDevice: operation 1 drives door output param1 for param3 seconds (0 closes it),
- *   2 cancels the alarm, 3 restarts, 4 switches door param1's normal-open state to param2;
- *   each door action queues a real-time event (the door opened or closed) that GetRTLog hands out once:
+ *   4 switches door param1's normal-open state to param2; each door action queues a real-time
+ *   event (the door opened or closed) that GetRTLog hands out once:
  *   "yyyy-mm-dd hh:mm:ss,pin,cardno,door,event,inout,verify" (events as EventType numbers).
  * - the U-disk converters: ProtocolDataToBuffer lays text rows out in this stand-in's own byte
  *   layout (a record of the column names, then one record a row; each field ends with a zero
@@ -265,7 +265,7 @@ int ControlDevice(void *h, int operationID, int param1, int param2, int param3, 
     else if (operationID == 4)
         add_event(c, param1, param2 ? EV_REMOTE_OPEN : EV_CLOSE_DOOR);
     pthread_mutex_unlock(&lock);
-    return operationID >= 1 && operationID <= 4 ? 0 : ERR_PARAM;
+    return operationID == 1 || operationID == 4 ? 0 : ERR_PARAM;
 }
 
 int SetDeviceData(void *h, const char *tableName, const char *data, const char *options)
@@ -395,21 +395,18 @@ int GetRTLog(void *h, char *buffer, int bufferSize)
     return i;
 }
 
-/* A broadcast (255.255.255.255) reaches the controllers whose MAC is in buffer, any other address
-   the controllers with that IPAddress; the other fields of buffer become their parameters. */
+/* The broadcast reaches the controllers whose MAC is in buffer; the other fields of buffer become
+   their parameters. */
 int ModifyIPAddress(const char *commType, const char *address, const char *buffer)
 {
-    (void)commType;
-    if (!address || !buffer) return ERR_PARAM;
+    (void)commType; (void)address;
+    if (!buffer) return ERR_PARAM;
     row p = { 0 };
     int found = 0;
     parse_fields(&p, buffer, strlen(buffer), ",");
     pthread_mutex_lock(&lock);
     for (ctl *c = controllers; c; c = c->next) {
-        if (strcmp(address, "255.255.255.255") == 0
-                ? strcasecmp(row_get(&c->params, "MAC"), row_get(&p, "MAC")) != 0
-                : strcasecmp(row_get(&c->params, "IPAddress"), address) != 0)
-            continue;
+        if (strcasecmp(row_get(&c->params, "MAC"), row_get(&p, "MAC")) != 0) continue;
         for (int i = 0; i < p.n; i++)
             if (strcasecmp(p.f[i].k, "MAC") != 0) set_param(c, p.f[i].k, p.f[i].v);
         found++;

@@ -18,7 +18,7 @@ namespace zkemkeeper
     public class CZKEM
     {
         const int ErrNotConnected = -1, ErrPassword = -2, ErrNoData = -100;
-        const int UserCapacity = 3000, FingerCapacity = 3000, FaceCapacity = 400, LogCapacity = 100000;
+        const int UserCapacity = 3000, FingerCapacity = 3000, LogCapacity = 100000;
 
         static readonly Dictionary<string, Terminal> terminals = new Dictionary<string, Terminal>();
 
@@ -325,8 +325,7 @@ namespace zkemkeeper
         }
 
         /// <summary>
-        /// 1 administrators, 2 users, 3 fingerprints, 4 passwords, 6 attendance records, 7 fingerprint
-        /// capacity, 8 user capacity, 9 record capacity, 21 faces (users with a face), 22 face capacity.
+        /// 2 users, 3 fingerprints, 7 fingerprint capacity, 8 user capacity, 21 faces (users with a face).
         /// </summary>
         public bool GetDeviceStatus(int dwMachineNumber, int dwStatus, ref int dwValue)
         {
@@ -334,16 +333,11 @@ namespace zkemkeeper
                 return false;
             switch (dwStatus)
             {
-                case 1: dwValue = terminal.Users.Values.Count(u => u.Privilege != 0); break;
                 case 2: dwValue = terminal.Users.Count; break;
                 case 3: dwValue = terminal.Rows(null, 1).Count(); break;
-                case 4: dwValue = terminal.Users.Values.Count(u => u.Password != ""); break;
-                case 6: dwValue = terminal.Log.Count; break;
                 case 7: dwValue = FingerCapacity; break;
                 case 8: dwValue = UserCapacity; break;
-                case 9: dwValue = LogCapacity; break;
                 case 21: dwValue = terminal.Rows(null, 2).Select(r => r["Pin"]).Distinct().Count(); break;
-                case 22: dwValue = FaceCapacity; break;
                 default: return Fail(ErrNoData);
             }
             return Done();
@@ -522,26 +516,18 @@ namespace zkemkeeper
         }
 
         /// <summary>
-        /// BackupNumber 0-9 deletes that fingerprint, 10 the password, 11 all fingerprints, 12 the user
-        /// with everything enrolled.
+        /// BackupNumber 12: the user with everything enrolled.
         /// </summary>
         public bool SSR_DeleteEnrollData(int dwMachineNumber, string dwEnrollNumber, int dwBackupNumber)
         {
             if (!Ready())
                 return false;
             User user = GetUser(dwEnrollNumber);
-            if (user == null)
+            if (user == null || dwBackupNumber != 12)
                 return Fail(ErrNoData);
-            if (dwBackupNumber == 12)
-            {
-                terminal.Users.Remove(user.Pin);
-                terminal.Photos.Remove(user.Pin);
-                terminal.Bio.RemoveAll(r => r["Pin"] == user.Pin);
-            }
-            else if (dwBackupNumber == 10)
-                user.Password = "";
-            else
-                terminal.Bio.RemoveAll(r => r["Pin"] == user.Pin && r["Type"] == "1" && (dwBackupNumber == 11 || r["No"] == dwBackupNumber.ToString()));
+            terminal.Users.Remove(user.Pin);
+            terminal.Photos.Remove(user.Pin);
+            terminal.Bio.RemoveAll(r => r["Pin"] == user.Pin);
             return Done();
         }
 
@@ -659,16 +645,6 @@ namespace zkemkeeper
                 return false;
             return terminal.Bio.RemoveAll(r => r["Pin"] == dwEnrollNumber && r["Type"] == "1" && r["No"] == dwFingerIndex.ToString()) > 0
                 ? Done() : Fail(ErrNoData);
-        }
-
-        public bool GetUserFaceStr(int dwMachineNumber, string dwEnrollNumber, int dwFaceIndex, ref string TmpData, ref int TmpLength)
-        {
-            Dictionary<string, string> row = Ready() ? terminal.Row(dwEnrollNumber, 2, dwFaceIndex) : null;
-            if (row == null)
-                return terminal != null && Fail(ErrNoData);
-            TmpData = row["Tmp"];
-            TmpLength = Convert.FromBase64String(TmpData).Length;
-            return Done();
         }
 
         public bool SetUserFaceStr(int dwMachineNumber, string dwEnrollNumber, int dwFaceIndex, string TmpData, int TmpLength)
