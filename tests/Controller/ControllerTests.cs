@@ -81,9 +81,9 @@ namespace OBMEVAN.Tests.Controller
             Assert.Equal("3", log.GetList(ref ret).Single().Pin);
 
             ITemplateV10 fingers = Get<ITemplateV10>(app);
-            fingers.Add(new ObjTemplateV10 { Pin = "2", FingerID = (FingerType)6, Valid = ValidType.Normal, Template = "AAEC", Size = 3, UID = 2 });
-            Assert.Equal((FingerType)6, fingers.GetList(ref ret).Single().FingerID);
-            Assert.Equal(0, fingers.Delete(new ObjTemplateV10 { Pin = "2", FingerID = (FingerType)6 }));
+            fingers.Add(new ObjTemplateV10 { Pin = "2", FingerID = FingerType.ldms1, Valid = ValidType.Normal, Template = "AAEC", Size = 3, UID = 2 });
+            Assert.Equal(FingerType.ldms1, fingers.GetList(ref ret).Single().FingerID);
+            Assert.Equal(0, fingers.Delete(new ObjTemplateV10 { Pin = "2", FingerID = FingerType.ldms1 }));
             Assert.Equal(0, fingers.GetAllCount());
 
             Get<IFVTemplate>(app).Add(new ObjFVTemplate { Pin2 = "2", FingerID = 1, Fv_ID_Index = 0, Fv = "AAEC", Size = 3 });
