@@ -1,9 +1,7 @@
 // Stand-in for System.IO.DriveInfo (mscorlib), compiled into OBMEVAN.exe where it wins over mscorlib's
 // (CS0436), for a U-disk: Mono never reports a removable drive, so the folder named by the environment
-// setting UDISK_FOLDER stands for the root of one. The machine's own drives are passed on as Mono
-// reports them. Only the members RemovableDiskDataManager and StdUDiskDal use.
-using System.Collections.Generic;
-
+// setting UDISK_FOLDER stands for the root of one. Its callers look at removable drives alone, so it
+// reports no other. Only the members RemovableDiskDataManager and StdUDiskDal use.
 namespace System.IO
 {
     public sealed class DriveInfo
@@ -25,15 +23,10 @@ namespace System.IO
 
         public static DriveInfo[] GetDrives()
         {
-            List<DriveInfo> drives = new List<DriveInfo>();
-            Type system = typeof(FileInfo).Assembly.GetType("System.IO.DriveInfo");
-            foreach (object drive in (Array)system.GetMethod("GetDrives").Invoke(null, null))
-                drives.Add(new DriveInfo((string)system.GetProperty("Name").GetValue(drive, null),
-                    (DriveType)system.GetProperty("DriveType").GetValue(drive, null)));
             string folder = Environment.GetEnvironmentVariable("UDISK_FOLDER");
-            if (!string.IsNullOrEmpty(folder) && Directory.Exists(folder))
-                drives.Add(new DriveInfo(Path.GetFullPath(folder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, DriveType.Removable));
-            return drives.ToArray();
+            if (string.IsNullOrEmpty(folder) || !Directory.Exists(folder))
+                return new DriveInfo[0];
+            return new[] { new DriveInfo(Path.GetFullPath(folder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, DriveType.Removable) };
         }
     }
 }
