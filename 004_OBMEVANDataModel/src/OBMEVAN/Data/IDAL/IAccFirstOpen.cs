@@ -21,5 +21,6 @@ namespace OBMEVAN.Data.IDAL
         AccFirstOpen DataConvert(DataRow dr);
         AccFirstOpen GetModel(int id);
         DataSet GetList(string strWhere);
+        void InitTable();
     }
 }

@@ -25,5 +25,6 @@ namespace OBMEVAN.Data.IDAL
         AccFirstOpenEmp DataConvert(DataRow dr);
         AccFirstOpenEmp GetModel(int id);
         DataSet GetList(string strWhere);
+        void InitTable();
     }
 }
