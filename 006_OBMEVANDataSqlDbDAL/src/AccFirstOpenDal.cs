@@ -174,14 +174,13 @@ namespace OBMEVAN.Data.SqlDbDAL
         /// </summary>
         public bool DeleteByTimeId(int id)
         {
-            DataSet ds = GetList("timeseg_id=" + id);
-
             StringBuilder strSql = new StringBuilder();
             strSql.Append("delete from acc_firstopen ");
             strSql.Append(" where timeseg_id=@p_id");
             SqlParameter[] parameters = {
 					new SqlParameter("@p_id", SqlDbType.Int,4)			};
             parameters[0].Value = id;
+            DataSet ds = DbHelperSQL.Query("select id from acc_firstopen where timeseg_id=@p_id", parameters);
 
             int rows = DbHelperSQL.ExecuteSql(strSql.ToString(), parameters);
             if (rows > 0)
@@ -201,14 +200,13 @@ namespace OBMEVAN.Data.SqlDbDAL
         /// </summary>
         public bool DeleteByDoorId(int id)
         {
-            DataSet ds = GetList("door_id=" + id);
-
             StringBuilder strSql = new StringBuilder();
             strSql.Append("delete from acc_firstopen ");
             strSql.Append(" where door_id=@p_id");
             SqlParameter[] parameters = {
 					new SqlParameter("@p_id", SqlDbType.Int,4)			};
             parameters[0].Value = id;
+            DataSet ds = DbHelperSQL.Query("select id from acc_firstopen where door_id=@p_id", parameters);
 
             int rows = DbHelperSQL.ExecuteSql(strSql.ToString(), parameters);
             if (rows > 0)
@@ -309,8 +307,11 @@ namespace OBMEVAN.Data.SqlDbDAL
             strSql.Append("select  ");
             strSql.Append(" id,change_operator,change_time,create_operator,create_time,delete_operator,delete_time,status,door_id,timeseg_id ");
             strSql.Append(" from acc_firstopen ");
-            strSql.Append(" where id=" + id + "");
-            DataSet ds = DbHelperSQL.Query(strSql.ToString());
+            strSql.Append(" where id=@p_id");
+            SqlParameter[] parameters = {
+					new SqlParameter("@p_id", SqlDbType.Int,4)			};
+            parameters[0].Value = id;
+            DataSet ds = DbHelperSQL.Query(strSql.ToString(), parameters);
             if (ds != null)
             {
                 if (ds.Tables.Count > 0)

@@ -201,8 +201,11 @@ namespace OBMEVAN.Data.SqlDbDAL
             }
             StringBuilder strSql = new StringBuilder();
             strSql.Append("delete from acc_firstopen_emp ");
-            strSql.Append(" where accfirstopen_id=" + fid + " and  employee_id in (" + uidlist + ")  ");
-            int rows = DbHelperSQL.ExecuteSql(strSql.ToString());
+            strSql.Append(" where accfirstopen_id=@p_fid and  employee_id in (" + uidlist + ")  ");
+            SqlParameter[] parameters = {
+					new SqlParameter("@p_fid", SqlDbType.Int,4)			};
+            parameters[0].Value = fid;
+            int rows = DbHelperSQL.ExecuteSql(strSql.ToString(), parameters);
             if (rows > 0)
             {
                 return true;
@@ -333,8 +336,11 @@ namespace OBMEVAN.Data.SqlDbDAL
             strSql.Append("select  ");
             strSql.Append(" id,accfirstopen_id,employee_id ");
             strSql.Append(" from acc_firstopen_emp ");
-            strSql.Append(" where id=" + id + "");
-            DataSet ds = DbHelperSQL.Query(strSql.ToString());
+            strSql.Append(" where id=@p_id");
+            SqlParameter[] parameters = {
+					new SqlParameter("@p_id", SqlDbType.Int,4)			};
+            parameters[0].Value = id;
+            DataSet ds = DbHelperSQL.Query(strSql.ToString(), parameters);
             if (ds != null)
             {
                 if (ds.Tables.Count > 0)

@@ -153,9 +153,12 @@ namespace OBMEVAN.Data.SqlDbDAL
 			strSql.Append("select  ");
 			strSql.Append(" PARANAME,PARATYPE,PARAVALUE ");
 			strSql.Append(" from AttParam ");
-			strSql.Append(" where PARANAME='"+(PARANAME ?? "").Replace("'", "''")+"' ");
-			
-			DataSet ds = DbHelperSQL.Query(strSql.ToString());
+			strSql.Append(" where PARANAME=@p_PARANAME");
+			SqlParameter[] parameters = {
+					new SqlParameter("@p_PARANAME", SqlDbType.NVarChar,20)			};
+			parameters[0].Value = PARANAME;
+
+			DataSet ds = DbHelperSQL.Query(strSql.ToString(), parameters);
 
 			if (ds != null)
             {
