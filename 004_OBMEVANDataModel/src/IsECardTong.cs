@@ -5,7 +5,6 @@ namespace OBMEVAN.Data.Model
     /// </summary>
     public enum IsECardTong
     {
-        No = 0,
         Yes = 1
     }
 }

@@ -10,7 +10,7 @@ namespace Log
     {
         static readonly object s_lock = new object();
 
-        public static string LogFile
+        static string LogFile
         {
             get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log.txt"); }
         }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.IO;
-using System.Text;
 using System.Text.RegularExpressions;
 using OBMEVAN.ConfigManager;
 using OBMEVAN.Data.DBUtility;
