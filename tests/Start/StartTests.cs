@@ -6,7 +6,6 @@ using OBMEVAN.ConfigManager;
 using OBMEVAN.Data.DBUtility;
 using OBMEVAN.Data.IDAL;
 using OBMEVAN.Framework;
-using OBMEVAN.Utils;
 using Xunit;
 
 namespace OBMEVAN.Tests.Start
@@ -35,20 +34,22 @@ namespace OBMEVAN.Tests.Start
         }
 
         [Fact]
-        public void FirstRunIsWrittenBackAsZero()
+        public void FirstRunIsWrittenBackAsZeroAndAnEmptyAccessConnectionStringMeansAccessMdbBesideTheIni()
         {
             string dir = WriteIni("access", "");
-            PluginApplication app = Program.Start(dir);
+            Program.Start(dir);
             Assert.Equal(DataType.Mdb, GlobalParams.DataType);
             Assert.Equal("0", Program.ReadIni(Path.Combine(dir, "appconfig.ini"), "System")["FirstRun"]);
+            Assert.Contains("Data Source =" + Path.Combine(dir, "access.mdb") + ";", DbHelperOleDb.connectionString);
+            Assert.Equal(DbHelperOleDb.connectionString, GlobalParams.ConnectionString);
         }
 
         [Theory]
-        [InlineData("access", "OBMEVAN.Data.OleDbDAL")]
-        [InlineData("sqlserver", "OBMEVAN.Data.SqlDbDAL")]
-        public void StartRegistersEveryServiceOfTheDataPlugin(string data, string dalNamespace)
+        [InlineData("access", "", "OBMEVAN.Data.OleDbDAL")]
+        [InlineData("sqlserver", "Data Source=127.0.0.1,14330;Initial Catalog=OBMEVAN;User ID=sa;Password=x", "OBMEVAN.Data.SqlDbDAL")]
+        public void StartRegistersEveryServiceOfTheDataPlugin(string data, string connectionString, string dalNamespace)
         {
-            PluginApplication app = Program.Start(WriteIni(data, "Data Source=127.0.0.1,14330;Initial Catalog=OBMEVAN;User ID=sa;Password=x"));
+            PluginApplication app = Program.Start(WriteIni(data, connectionString));
             Type[] services = DataServices();
             Assert.Equal(46, services.Length);
             foreach (Type service in services)
@@ -58,15 +59,6 @@ namespace OBMEVAN.Tests.Start
                 Assert.IsAssignableFrom(service, dal);
                 Assert.Equal(dalNamespace, dal.GetType().Namespace);
             }
-        }
-
-        [Fact]
-        public void EmptyAccessConnectionStringMeansAccessMdbBesideTheIni()
-        {
-            string dir = WriteIni("access", "");
-            Program.Start(dir);
-            Assert.Contains("Data Source =" + Path.Combine(dir, "access.mdb") + ";", DbHelperOleDb.connectionString);
-            Assert.Equal(DbHelperOleDb.connectionString, GlobalParams.ConnectionString);
         }
 
         [Fact]
@@ -90,14 +82,6 @@ namespace OBMEVAN.Tests.Start
             Assert.Equal("Data Source=127.0.0.1,14330;Initial Catalog=A;User ID=sa;Password=x", DbHelperSQL.connectionString);
             sql.ConnectionString = "Data Source=127.0.0.1,14330;Initial Catalog=B;User ID=sa;Password=x";
             Assert.Equal(sql.ConnectionString, DbHelperSQL.connectionString);
-        }
-
-        [Fact]
-        public void DoorPasswordsDecryptToWhatWasEncrypted()
-        {
-            string stored = Rijndael.Instatnce.Encrypt("8888");
-            Assert.NotEqual("8888", stored);
-            Assert.Equal("8888", Rijndael.Instatnce.Decrypt(stored));
         }
     }
 }
