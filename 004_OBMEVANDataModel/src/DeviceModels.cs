@@ -1,7 +1,8 @@
 namespace OBMEVAN.Data.Model
 {
     /// <summary>
-    /// Controller models by device_type (the number in the model's name), where the code tells them apart.
+    /// Controller models by device_type, where the code tells them apart. OPC80 is type 15, the extended
+    /// device whose door settings AccDoor and DeviceParamDal both write as DoorParameters rows.
     /// </summary>
     public enum DeviceModels
     {
@@ -9,6 +10,6 @@ namespace OBMEVAN.Data.Model
         OC30 = 30,
         OC60 = 60,
         OC80 = 80,
-        OPC80 = 180
+        OPC80 = 15
     }
 }
