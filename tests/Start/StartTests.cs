@@ -5,6 +5,7 @@ using OBMEVAN;
 using OBMEVAN.ConfigManager;
 using OBMEVAN.Data.DBUtility;
 using OBMEVAN.Data.IDAL;
+using OBMEVAN.Data.IDAL.PullSDK;
 using OBMEVAN.Framework;
 using Xunit;
 
@@ -33,6 +34,14 @@ namespace OBMEVAN.Tests.Start
                 .ToArray();
         }
 
+        // What MachinesManagerPlug registers: the device server and its data services.
+        static Type[] DeviceServices()
+        {
+            return typeof(IDeviceServer).Assembly.GetTypes()
+                .Where(t => t.IsInterface && t.Namespace == "OBMEVAN.Data.IDAL.PullSDK" && !t.IsGenericType && t != typeof(IDeviceRTServer))
+                .ToArray();
+        }
+
         [Fact]
         public void FirstRunIsWrittenBackAsZeroAndAnEmptyAccessConnectionStringMeansAccessMdbBesideTheIni()
         {
@@ -47,7 +56,7 @@ namespace OBMEVAN.Tests.Start
         [Theory]
         [InlineData("access", "", "OBMEVAN.Data.OleDbDAL")]
         [InlineData("sqlserver", "Data Source=127.0.0.1,14330;Initial Catalog=OBMEVAN;User ID=sa;Password=x", "OBMEVAN.Data.SqlDbDAL")]
-        public void StartRegistersEveryServiceOfTheDataPlugin(string data, string connectionString, string dalNamespace)
+        public void StartRegistersEveryServiceOfTheLoadedPlugins(string data, string connectionString, string dalNamespace)
         {
             PluginApplication app = Program.Start(WriteIni(data, connectionString));
             Type[] services = DataServices();
@@ -59,6 +68,9 @@ namespace OBMEVAN.Tests.Start
                 Assert.IsAssignableFrom(service, dal);
                 Assert.Equal(dalNamespace, dal.GetType().Namespace);
             }
+            Assert.Equal(14, DeviceServices().Length);
+            foreach (Type service in DeviceServices())
+                Assert.IsAssignableFrom(service, app.GetService(service));
         }
 
         [Fact]
