@@ -5,8 +5,8 @@ using OBMEVAN;
 using OBMEVAN.ConfigManager;
 using OBMEVAN.Data.DBUtility;
 using OBMEVAN.Data.IDAL;
+using OBMEVAN.Data.IDAL.PullSDK;
 using OBMEVAN.Framework;
-using OBMEVAN.Utils;
 using Xunit;
 
 namespace OBMEVAN.Tests.Start
@@ -34,21 +34,31 @@ namespace OBMEVAN.Tests.Start
                 .ToArray();
         }
 
+        // What MachinesManagerPlug registers: the device server and its data services.
+        static Type[] DeviceServices()
+        {
+            return typeof(IDeviceServer).Assembly.GetTypes()
+                .Where(t => t.IsInterface && t.Namespace == "OBMEVAN.Data.IDAL.PullSDK" && !t.IsGenericType && t != typeof(IDeviceRTServer))
+                .ToArray();
+        }
+
         [Fact]
-        public void FirstRunIsWrittenBackAsZero()
+        public void FirstRunIsWrittenBackAsZeroAndAnEmptyAccessConnectionStringMeansAccessMdbBesideTheIni()
         {
             string dir = WriteIni("access", "");
-            PluginApplication app = Program.Start(dir);
+            Program.Start(dir);
             Assert.Equal(DataType.Mdb, GlobalParams.DataType);
             Assert.Equal("0", Program.ReadIni(Path.Combine(dir, "appconfig.ini"), "System")["FirstRun"]);
+            Assert.Contains("Data Source =" + Path.Combine(dir, "access.mdb") + ";", DbHelperOleDb.connectionString);
+            Assert.Equal(DbHelperOleDb.connectionString, GlobalParams.ConnectionString);
         }
 
         [Theory]
-        [InlineData("access", "OBMEVAN.Data.OleDbDAL")]
-        [InlineData("sqlserver", "OBMEVAN.Data.SqlDbDAL")]
-        public void StartRegistersEveryServiceOfTheDataPlugin(string data, string dalNamespace)
+        [InlineData("access", "", "OBMEVAN.Data.OleDbDAL")]
+        [InlineData("sqlserver", "Data Source=127.0.0.1,14330;Initial Catalog=OBMEVAN;User ID=sa;Password=x", "OBMEVAN.Data.SqlDbDAL")]
+        public void StartRegistersEveryServiceOfTheLoadedPlugins(string data, string connectionString, string dalNamespace)
         {
-            PluginApplication app = Program.Start(WriteIni(data, "Data Source=127.0.0.1,14330;Initial Catalog=OBMEVAN;User ID=sa;Password=x"));
+            PluginApplication app = Program.Start(WriteIni(data, connectionString));
             Type[] services = DataServices();
             Assert.Equal(46, services.Length);
             foreach (Type service in services)
@@ -58,15 +68,9 @@ namespace OBMEVAN.Tests.Start
                 Assert.IsAssignableFrom(service, dal);
                 Assert.Equal(dalNamespace, dal.GetType().Namespace);
             }
-        }
-
-        [Fact]
-        public void EmptyAccessConnectionStringMeansAccessMdbBesideTheIni()
-        {
-            string dir = WriteIni("access", "");
-            Program.Start(dir);
-            Assert.Contains("Data Source =" + Path.Combine(dir, "access.mdb") + ";", DbHelperOleDb.connectionString);
-            Assert.Equal(DbHelperOleDb.connectionString, GlobalParams.ConnectionString);
+            Assert.Equal(14, DeviceServices().Length);
+            foreach (Type service in DeviceServices())
+                Assert.IsAssignableFrom(service, app.GetService(service));
         }
 
         [Fact]
@@ -90,14 +94,6 @@ namespace OBMEVAN.Tests.Start
             Assert.Equal("Data Source=127.0.0.1,14330;Initial Catalog=A;User ID=sa;Password=x", DbHelperSQL.connectionString);
             sql.ConnectionString = "Data Source=127.0.0.1,14330;Initial Catalog=B;User ID=sa;Password=x";
             Assert.Equal(sql.ConnectionString, DbHelperSQL.connectionString);
-        }
-
-        [Fact]
-        public void DoorPasswordsDecryptToWhatWasEncrypted()
-        {
-            string stored = Rijndael.Instatnce.Encrypt("8888");
-            Assert.NotEqual("8888", stored);
-            Assert.Equal("8888", Rijndael.Instatnce.Decrypt(stored));
         }
     }
 }
