@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using OBMEVAN.Framework.DAL.SQLServer;
 using OBMEVAN.Data.Model.PullSDK;
 using OBMEVAN.Framework;
 using OBMEVAN.Data.IDAL.PullSDK;

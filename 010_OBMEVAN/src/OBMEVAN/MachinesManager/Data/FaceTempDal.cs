@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using OBMEVAN.Framework.DAL.SQLServer;
 using OBMEVAN.Data.Model.PullSDK;
 using OBMEVAN.Framework;
 using OBMEVAN.Data.IDAL.PullSDK;

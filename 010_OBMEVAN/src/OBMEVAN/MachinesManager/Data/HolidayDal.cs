@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Text;
-using OBMEVAN.Framework.DAL.SQLServer;
 using OBMEVAN.Data.Model.PullSDK;
 using OBMEVAN.Framework;
 using OBMEVAN.Data.IDAL.PullSDK;

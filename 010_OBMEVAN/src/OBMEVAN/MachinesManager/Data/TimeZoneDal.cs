@@ -4,8 +4,6 @@ using System.Linq;
 using System.Text;
 
 using OBMEVAN.Framework;
-using OBMEVAN.Data.Model.BioGtid;
-using OBMEVAN.Data.Model.BioGtid.Device;
 using OBMEVAN.Data.IDAL.PullSDK;
 using OBMEVAN.Data.Model.PullSDK;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using OBMEVAN.Data.Model.Privilege;
 using System.Data;
 using System.IO;
 using OBMEVAN.Data.Model.PullSDK;
