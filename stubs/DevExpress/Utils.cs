@@ -5,9 +5,9 @@ using System.Drawing;
 
 namespace DevExpress.Utils
 {
-    public enum FormatType { None, Numeric, DateTime, Custom }
-    public enum HorzAlignment { Default, Near, Center, Far }
-    public enum VertAlignment { Default, Top, Center, Bottom }
+    public enum FormatType { None, Numeric }
+    public enum HorzAlignment { Default, Far }
+    public enum VertAlignment { Default, Top }
     public enum WordWrap { Default, Wrap, NoWrap }
 
     public class BaseObject
@@ -19,10 +19,7 @@ namespace DevExpress.Utils
     {
         public LocalizableAttribute(bool isLocalizable)
         {
-            IsLocalizable = isLocalizable;
         }
-
-        public bool IsLocalizable { get; private set; }
     }
 
     public class FormatInfo

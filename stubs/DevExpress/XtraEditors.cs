@@ -13,7 +13,7 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
 {
-    public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
+    public enum LabelAutoSizeMode { Default, None }
 
     public class XtraForm : Form
     {
@@ -305,22 +305,22 @@ namespace DevExpress.XtraEditors
 
 namespace DevExpress.XtraEditors.Controls
 {
-    public enum BorderStyles { Default, NoBorder, Simple }
-    public enum ButtonPredefines { Glyph, Combo, SpinUp, SpinDown }
+    public enum BorderStyles { Default, NoBorder }
+    public enum ButtonPredefines { Combo }
     public enum TextEditStyles { Standard, DisableTextEditor }
 
+    /// <summary>
+    /// A button of an editor; the WinForms controls draw their own.
+    /// </summary>
     public class EditorButton
     {
-        public EditorButton() : this(ButtonPredefines.Glyph)
+        public EditorButton()
         {
         }
 
         public EditorButton(ButtonPredefines kind)
         {
-            Kind = kind;
         }
-
-        public ButtonPredefines Kind { get; private set; }
     }
 
     public class EditorButtonCollection : List<EditorButton>
