@@ -26,7 +26,7 @@ namespace System.Management
         {
             Match m = Regex.Match(query, @"^\s*SELECT\s+(.+?)\s+FROM\s+(\w+)\s*$", RegexOptions.IgnoreCase);
             if (!m.Success || !m.Groups[2].Value.Equals("Win32_Process", StringComparison.OrdinalIgnoreCase))
-                throw new ManagementException("Invalid query");
+                throw new NotSupportedException(query);
             List<ManagementObject> list = new List<ManagementObject>();
             foreach (Process p in Process.GetProcesses())
             {
@@ -101,13 +101,6 @@ namespace System.Management
         public object this[string propertyName]
         {
             get { return values[propertyName]; }
-        }
-    }
-
-    public class ManagementException : Exception
-    {
-        public ManagementException(string message) : base(message)
-        {
         }
     }
 }
