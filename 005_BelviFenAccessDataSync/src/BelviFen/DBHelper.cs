@@ -50,12 +50,12 @@ namespace BelviFen
             return BatchAddEntity(new List<object> { entity });
         }
 
+        /// <summary>
+        /// The callers pass no id: the entity's own is used.
+        /// </summary>
         public static bool UpdateEntity(object entity, object id)
         {
-            return Write(new List<object> { entity }, (session, o) =>
-            {
-                if (id == null) session.Update(o); else session.Update(o, id);
-            });
+            return BatchUpdateEntity(new List<object> { entity });
         }
 
         public static bool DeleteEntity(object entity)
