@@ -59,7 +59,7 @@ namespace OBMEVAN.Tests.Sync
 
         private AccessSyncData StartWithCompany()
         {
-            Exec("insert into hr_company(cmp_name) values('C')");
+            Exec("insert into hr_company default values");
             return new AccessSyncData(connectString);
         }
 

@@ -1,8 +1,7 @@
 -- The attendance database of the BelviFen data layer (DBHelper), SQLite; the tables the
 -- mappings and the raw SQL name.
 CREATE TABLE hr_company (
-  id INTEGER PRIMARY KEY AUTOINCREMENT,
-  cmp_name TEXT
+  id INTEGER PRIMARY KEY AUTOINCREMENT
 );
 CREATE TABLE hr_department (
   id INTEGER PRIMARY KEY AUTOINCREMENT,
@@ -53,13 +52,11 @@ CREATE TABLE att_punches (
 );
 CREATE TABLE att_day_details (
   id INTEGER PRIMARY KEY AUTOINCREMENT,
-  employee_id INTEGER REFERENCES hr_employee(id),
-  att_date DATETIME
+  employee_id INTEGER REFERENCES hr_employee(id)
 );
 CREATE TABLE att_day_summary (
   id INTEGER PRIMARY KEY AUTOINCREMENT,
-  employee_id INTEGER REFERENCES hr_employee(id),
-  att_date DATETIME
+  employee_id INTEGER REFERENCES hr_employee(id)
 );
 CREATE TABLE att_exceptionassign (
   id INTEGER PRIMARY KEY AUTOINCREMENT,

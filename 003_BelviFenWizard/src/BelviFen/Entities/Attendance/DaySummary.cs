@@ -9,7 +9,6 @@ namespace BelviFen.Entities.Attendance
     /// </summary>
     public class DaySummary
     {
-        public int id { get; set; }
         public DateTime att_date { get; set; }
         public Employee employee { get; set; }
         public ShiftTimetable timetable { get; set; }

@@ -5,7 +5,6 @@ namespace BelviFen.Entities.Attendance
     /// </summary>
     public class ShiftTimetable
     {
-        public int id { get; set; }
         public Timetable timetable_info { get; set; }
     }
 }
