@@ -12,9 +12,6 @@ namespace OBMEVAN.Utils
     /// </summary>
     public class SysPrint
     {
-        private static Font _sFont = new Font(FontFamily.GenericSansSerif, 9f);
-        private static Font _titleFont = new Font(FontFamily.GenericSansSerif, 12f, FontStyle.Bold);
-
         private PrintDocument _document = new PrintDocument();
         private PrintInfos _titleData = new PrintInfos();
         private PageDateSet _pageSet;
@@ -29,18 +26,10 @@ namespace OBMEVAN.Utils
         }
 
         /// <summary> 明细文字字体 </summary>
-        public static Font SFont
-        {
-            get { return _sFont; }
-            set { _sFont = value; }
-        }
+        public static Font SFont { get; } = new Font(FontFamily.GenericSansSerif, 9f);
 
         /// <summary> 标题字体 </summary>
-        public static Font TitleFont
-        {
-            get { return _titleFont; }
-            set { _titleFont = value; }
-        }
+        public static Font TitleFont { get; } = new Font(FontFamily.GenericSansSerif, 12f, FontStyle.Bold);
 
         /// <summary> 打印前是否显示打印设置 </summary>
         public bool IsShowPrintSet { get; set; }
@@ -101,8 +90,8 @@ namespace OBMEVAN.Utils
                 Bitmap back = _pageSet.PageBackImage ?? BackImage;
                 if (_pageSet.IsPrintBackImage && back != null)
                     e.Graphics.DrawImage(back, e.MarginBounds);
-                Draw(e.Graphics, _titleData, _titleFont);
-                Draw(e.Graphics, _pageSet.CurrPageData, _sFont);
+                Draw(e.Graphics, _titleData, TitleFont);
+                Draw(e.Graphics, _pageSet.CurrPageData, SFont);
             }
             _pageSet.CurrPageIndex++;
             e.HasMorePages = _pageSet.IsNext;
