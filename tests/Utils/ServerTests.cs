@@ -45,8 +45,8 @@ namespace OBMEVAN.Tests.Utils
         [Fact]
         public void IpCheckHexAndDeviceTime()
         {
-            Assert.True(RegexServer.IsIPAddress("192.168.1.201"));
-            Assert.False(RegexServer.IsIPAddress("192.168.1"));
+            Assert.True(RegexServer.IsIPAddress("127.0.0.1"));
+            Assert.False(RegexServer.IsIPAddress("127.0.0"));
             Assert.False(RegexServer.IsIPAddress("a.b.c.d.e.f"));
 
             Assert.Equal("AB0C7F", HexHelper.Bytes2HexString(new byte[] { 0xAB, 0x0C, 0x7F }));
