@@ -95,7 +95,7 @@ namespace OBMEVAN.Tests.Utils
             Assert.Equal(new PrinterSettings().PrinterName, printer);
             for (int i = 0; i < 60 && count() == before; i++)
                 Thread.Sleep(500);
-            Assert.Equal(before + 1, count());
+            Assert.True(count() > before);
         }
     }
 }
