@@ -12,14 +12,14 @@ using System.Text.RegularExpressions;
 
 namespace ADODB
 {
-    public enum CommandTypeEnum { adCmdUnspecified = -1, adCmdText = 1, adCmdTable = 2, adCmdStoredProc = 4, adCmdUnknown = 8 }
-    public enum CursorTypeEnum { adOpenUnspecified = -1, adOpenForwardOnly = 0, adOpenKeyset = 1, adOpenDynamic = 2, adOpenStatic = 3 }
-    public enum LockTypeEnum { adLockUnspecified = -1, adLockReadOnly = 1, adLockPessimistic = 2, adLockOptimistic = 3, adLockBatchOptimistic = 4 }
+    public enum CommandTypeEnum { adCmdText = 1, adCmdTable = 2 }
+    public enum CursorTypeEnum { adOpenKeyset = 1 }
+    public enum LockTypeEnum { adLockReadOnly = 1, adLockOptimistic = 3 }
     public enum ExecuteOptionEnum { adOptionUnspecified = -1, adExecuteNoRecords = 128 }
     public enum ObjectStateEnum { adStateClosed = 0, adStateOpen = 1 }
-    public enum SearchDirectionEnum { adSearchBackward = -1, adSearchForward = 1 }
-    public enum ParameterDirectionEnum { adParamUnknown = 0, adParamInput = 1, adParamOutput = 2, adParamInputOutput = 3, adParamReturnValue = 4 }
-    public enum EventStatusEnum { adStatusOK = 1, adStatusErrorsOccurred = 2, adStatusCantDeny = 3, adStatusCancel = 4, adStatusUnwantedEvent = 5 }
+    public enum SearchDirectionEnum { adSearchForward = 1 }
+    public enum ParameterDirectionEnum { adParamInput = 1 }
+    public enum EventStatusEnum { adStatusOK = 1 }
     public enum DataTypeEnum
     {
         adEmpty = 0, adSmallInt = 2, adInteger = 3, adSingle = 4, adDouble = 5, adCurrency = 6, adDate = 7, adBSTR = 8,
@@ -31,10 +31,7 @@ namespace ADODB
         adLongVarBinary = 205, adArray = 0x2000
     }
 
-    public class Error
-    {
-        public string Description { get; set; }
-    }
+    public class Error { }
 
     public delegate void ConnectionEvents_BeginTransCompleteEventHandler(int TransactionLevel, Error pError, ref EventStatusEnum adStatus, Connection pConnection);
     public delegate void ConnectionEvents_CommitTransCompleteEventHandler(Error pError, ref EventStatusEnum adStatus, Connection pConnection);
@@ -159,10 +156,10 @@ namespace ADODB
         public int State { get; private set; }
         public Fields Fields { get; private set; }
         public int RecordCount { get { return rows.Count; } }
-        public bool BOF { get { return rows.Count == 0 || pos < 0; } }
+        public bool BOF { get { return rows.Count == 0; } }
         public bool EOF { get { return rows.Count == 0 || pos >= rows.Count; } }
 
-        public void Open(object Source, object ActiveConnection, CursorTypeEnum CursorType = CursorTypeEnum.adOpenUnspecified, LockTypeEnum LockType = LockTypeEnum.adLockUnspecified, int Options = -1)
+        public void Open(object Source, object ActiveConnection, CursorTypeEnum CursorType, LockTypeEnum LockType, int Options)
         {
             conn = (Connection)ActiveConnection;
             string src = Convert.ToString(Source).Trim();
@@ -260,16 +257,14 @@ namespace ADODB
         public void MoveFirst() { CancelUpdate(); pos = 0; }
         public void MoveNext() { CancelUpdate(); if (pos < rows.Count) pos++; }
 
-        /// <summary>Criteria "column=value" (the value optionally quoted), searched from the current row.</summary>
-        public void Find(string Criteria, int SkipRecords = 0, SearchDirectionEnum SearchDirection = SearchDirectionEnum.adSearchForward, object Start = null)
+        /// <summary>Criteria "column=value" (the value optionally quoted), searched forward from the current row.</summary>
+        public void Find(string Criteria, int SkipRecords, SearchDirectionEnum SearchDirection, object Start)
         {
             CancelUpdate();
             Match m = Regex.Match(Criteria, @"^\s*\[?(\w+)\]?\s*=\s*'?(.*?)'?\s*$");
             Field f = this.Fields[m.Groups[1].Value];
-            int step = SearchDirection == SearchDirectionEnum.adSearchBackward ? -1 : 1;
-            for (pos += step * SkipRecords; pos >= 0 && pos < rows.Count; pos += step)
+            for (pos += SkipRecords; pos < rows.Count; pos++)
                 if (string.Equals(Convert.ToString(rows[pos][f.Index]), m.Groups[2].Value, StringComparison.OrdinalIgnoreCase)) return;
-            pos = step > 0 ? rows.Count : -1;
         }
 
         public void Close()

@@ -69,8 +69,7 @@ namespace System.Data.OleDb
     {
         private readonly List<OleDbParameter> items = new List<OleDbParameter>();
 
-        public OleDbParameter Add(OleDbParameter value) { items.Add(value); return value; }
-        public new OleDbParameter this[int index] { get { return items[index]; } set { items[index] = value; } }
+        public new OleDbParameter this[int index] { get { return items[index]; } }
         public override int Count { get { return items.Count; } }
         public override object SyncRoot { get { return items; } }
         public override int Add(object value) { items.Add((OleDbParameter)value); return items.Count - 1; }
@@ -96,7 +95,6 @@ namespace System.Data.OleDb
     {
         internal SqliteConnection Sqlite;
 
-        public OleDbConnection() { }
         public OleDbConnection(string connectionString) { ConnectionString = connectionString; }
 
         public override string ConnectionString { get; set; }
@@ -212,7 +210,6 @@ namespace System.Data.OleDb
         public override UpdateRowSource UpdatedRowSource { get; set; }
         public new OleDbConnection Connection { get; set; }
         public new OleDbTransaction Transaction { get; set; }
-        public new OleDbParameterCollection Parameters { get { return parameters; } }
         protected override DbConnection DbConnection { get { return Connection; } set { Connection = (OleDbConnection)value; } }
         protected override DbTransaction DbTransaction { get { return Transaction; } set { Transaction = (OleDbTransaction)value; } }
         protected override DbParameterCollection DbParameterCollection { get { return parameters; } }
@@ -271,7 +268,6 @@ namespace System.Data.OleDb
     {
         public OleDbDataAdapter(OleDbCommand selectCommand) { SelectCommand = selectCommand; }
         public OleDbDataAdapter(string selectCommandText, OleDbConnection selectConnection) : this(new OleDbCommand(selectCommandText, selectConnection)) { }
-        public new OleDbCommand SelectCommand { get { return (OleDbCommand)base.SelectCommand; } set { base.SelectCommand = value; } }
     }
 
     /// <summary>
