@@ -301,14 +301,6 @@ namespace System.Data.OleDb
 
         public override Type GetFieldType(int i) { return AsInt32(i) ? typeof(int) : inner.GetFieldType(i); }
 
-        public override DataTable GetSchemaTable()
-        {
-            DataTable t = inner.GetSchemaTable();
-            if (t != null && t.Columns.Contains("DataType"))
-                for (int i = 0; i < t.Rows.Count && i < FieldCount; i++) t.Rows[i]["DataType"] = GetFieldType(i);
-            return t;
-        }
-
         public override object this[int ordinal] { get { return GetValue(ordinal); } }
         public override object this[string name] { get { return GetValue(GetOrdinal(name)); } }
         public override int Depth { get { return inner.Depth; } }
