@@ -1,8 +1,8 @@
 // Part of the System.Data.OleDb stand-in (see OleDb.cs): turns the Jet SQL that the callers send into SQLite.
 // Parameters bind by position, as Jet binds them: each new @name (or a bare name in a VALUES list, which Jet
-// also takes for a parameter) and each ? takes the next value; a name used again reuses its value. TOP n (also nested) becomes LIMIT n at the end of its
-// SELECT, #date# a date text, & concatenation ||, val(x) CAST(x AS REAL), "text" 'text', and COUNTER in
-// CREATE TABLE the INTEGER key that SQLite numbers itself.
+// also takes for a parameter, as MachinesDal.Add's WIFIDHCP) takes the next value; a name used again reuses its
+// value. TOP n (also nested) becomes LIMIT n at the end of its SELECT, #date# a date text, & concatenation ||,
+// val(x) CAST(x AS REAL), and COUNTER in CREATE TABLE the INTEGER key that SQLite numbers itself.
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text.RegularExpressions;
@@ -11,7 +11,7 @@ namespace System.Data.OleDb
 {
     internal static class JetSql
     {
-        private static readonly Regex Token = new Regex(@"'(?:[^']|'')*'|""(?:[^""]|"""")*""|\[[^\]]*\]|#[^#']*#|@\w+|\?|\w+|\s+|.", RegexOptions.Singleline);
+        private static readonly Regex Token = new Regex(@"'(?:[^']|'')*'|\[[^\]]*\]|#[^#']*#|@\w+|\w+|\s+|.", RegexOptions.Singleline);
 
         internal static string Mark(int i) { return "@__p" + i; }
 
@@ -33,9 +33,8 @@ namespace System.Data.OleDb
                 char c = s[0];
                 if (c == '(') depth++;
                 else if (c == ')') { if (depth == valuesDepth) valuesDepth = -1; depth--; }
-                else if (c == '"') t[i] = "'" + s.Substring(1, s.Length - 2).Replace("\"\"", "\"").Replace("'", "''") + "'";
                 else if (c == '&') t[i] = "||";
-                else if (c == '@' || c == '?') t[i] = Param(s, names, ref marks);
+                else if (c == '@') t[i] = Param(s, names, ref marks);
                 else if (c == '#')
                 {
                     DateTime d;
@@ -59,10 +58,10 @@ namespace System.Data.OleDb
         private static string Param(string name, Dictionary<string, int> names, ref int marks)
         {
             int mark;
-            if (name == "?" || !names.TryGetValue(name.TrimStart('@'), out mark))
+            if (!names.TryGetValue(name.TrimStart('@'), out mark))
             {
                 mark = marks++;
-                if (name != "?") names[name.TrimStart('@')] = mark;
+                names[name.TrimStart('@')] = mark;
             }
             return Mark(mark);
         }
