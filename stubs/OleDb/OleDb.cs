@@ -60,7 +60,6 @@ namespace System.Data.OleDb
             if (v is DateTime) return JetSql.DateText((DateTime)v);
             if (v is bool) return (bool)v ? 1 : 0;
             if (v is Enum) return Convert.ToInt64(v, CultureInfo.InvariantCulture);
-            if (v is char || v is TimeSpan || v is Guid) return v.ToString();
             return v;
         }
     }
