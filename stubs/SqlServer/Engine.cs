@@ -134,7 +134,6 @@ namespace SqlServerStandIn
             if (v == null) return DBNull.Value;
             if (v is bool) return (bool)v ? 1L : 0L;
             if (v is DateTime) return ((DateTime)v).ToString(DateFormat, CultureInfo.InvariantCulture);
-            if (v is decimal) return (double)(decimal)v;
             return v;
         }
 
@@ -156,7 +155,6 @@ namespace SqlServerStandIn
             {
                 if (values.Any() && values.All(v => v is long))
                     d = values.All(v => (long)v >= int.MinValue && (long)v <= int.MaxValue) ? "int" : "bigint";
-                else if (values.Any() && values.All(v => v is long || v is double)) d = "float";
                 else if (values.Any() && values.All(v => v is byte[])) d = "varbinary";
             }
             if (d.Contains("bigint")) Set(c, 0x26, 8);
@@ -165,14 +163,6 @@ namespace SqlServerStandIn
             else if (d.Contains("int")) Set(c, 0x26, 4);
             else if (d.Contains("bit")) Set(c, 0x68, 1);
             else if (d.Contains("date") || d.Contains("time")) Set(c, 0x6F, 8);
-            else if (d.Contains("float") || d.Contains("double")) Set(c, 0x6D, 8);
-            else if (d.Contains("real")) Set(c, 0x6D, 4);
-            else if (d.Contains("dec") || d.Contains("numeric") || d.Contains("money"))
-            {
-                Set(c, 0x6A, 17);
-                int comma = d.IndexOf(',');
-                c.Scale = comma > 0 ? byte.Parse(d.Substring(comma + 1).Trim(' ', ')')) : d.Contains("money") ? (byte)4 : (byte)0;
-            }
             else if (d.Contains("bin") || d.Contains("image") || d.Contains("blob")) Set(c, 0xA5, 0);
             else Set(c, 0xE7, 0);
             try
@@ -204,8 +194,6 @@ namespace SqlServerStandIn
                         throw new OverflowException();
                     return n;
                 case 0x68: return Convert.ToBoolean(v, inv);
-                case 0x6D: return Convert.ToDouble(v, inv);
-                case 0x6A: return Convert.ToDecimal(v, inv);
                 case 0x6F: return v is DateTime ? v : DateTime.Parse(Convert.ToString(v, inv), inv);
                 case 0xA5: return v is byte[] ? v : System.Text.Encoding.UTF8.GetBytes(Convert.ToString(v, inv));
                 default:

@@ -4,7 +4,6 @@
 using System;
 using System.Globalization;
 using System.IO;
-using System.Numerics;
 using System.Text;
 
 namespace SqlServerStandIn
@@ -104,7 +103,6 @@ namespace SqlServerStandIn
                 w.Write(c.Type);
                 switch (c.Type)
                 {
-                    case 0x6A: w.Write((byte)17); w.Write((byte)38); w.Write(c.Scale); break;
                     case 0xE7: w.Write((ushort)0xFFFF); w.Write(Collation); break;
                     case 0xA5: w.Write((ushort)0xFFFF); break;
                     default: w.Write(c.Length); break;
@@ -142,22 +140,6 @@ namespace SqlServerStandIn
                         else w.Write(n);
                         break;
                     case 0x68: w.Write((byte)1); w.Write((bool)v ? (byte)1 : (byte)0); break;
-                    case 0x6D:
-                        w.Write(c.Length);
-                        if (c.Length == 4) w.Write((float)(double)v); else w.Write((double)v);
-                        break;
-                    case 0x6A:
-                        {
-                            decimal d = (decimal)v;
-                            BigInteger mantissa = new BigInteger(Math.Abs(d) * (decimal)Math.Pow(10, c.Scale));
-                            byte[] bytes = new byte[16];
-                            byte[] raw = mantissa.ToByteArray();
-                            Buffer.BlockCopy(raw, 0, bytes, 0, Math.Min(raw.Length, 16));
-                            w.Write((byte)17);
-                            w.Write(d < 0 ? (byte)0 : (byte)1);
-                            w.Write(bytes);
-                            break;
-                        }
                     case 0x6F:
                         {
                             DateTime t = (DateTime)v;
@@ -221,16 +203,7 @@ namespace SqlServerStandIn
         {
             switch (type)
             {
-                case 0x1F: return null;                             // NULLTYPE
-                case 0x30: return (long)Byte();                      // INT1
-                case 0x32: return Byte() != 0;                       // BIT
-                case 0x34: p += 2; return (long)BitConverter.ToInt16(b, p - 2);
-                case 0x38: return (long)Int();
-                case 0x7F: return Long();
-                case 0x3B: p += 4; return (double)BitConverter.ToSingle(b, p - 4);
-                case 0x3E: p += 8; return BitConverter.ToDouble(b, p - 8);
-                case 0x3D: return DateTimeValue(8);
-                case 0x26: case 0x68: case 0x6D: case 0x6F: case 0x6E: case 0x24:
+                case 0x26: case 0x68: case 0x6F:                     // INTN, BITN, DATETIMN
                     {
                         Byte(); // max length
                         int length = Byte();
@@ -239,23 +212,8 @@ namespace SqlServerStandIn
                         {
                             case 0x26: return length == 1 ? Byte() : length == 2 ? (short)UShort() : length == 4 ? (long)Int() : Long();
                             case 0x68: return Byte() != 0;
-                            case 0x6D: return length == 4 ? Value(0x3B) : Value(0x3E);
-                            case 0x6F: return DateTimeValue(length);
-                            case 0x6E: return length == 4 ? Int() / 10000m : (((long)Int() << 32) | (uint)Int()) / 10000m;
-                            default: return new Guid(Bytes(16)).ToString();
+                            default: return DateTimeValue();
                         }
-                    }
-                case 0x6A: case 0x6C:                                // DECIMALN, NUMERICN
-                    {
-                        Byte(); Byte(); // max length, precision
-                        int scale = Byte();
-                        int length = Byte();
-                        if (length == 0) return null;
-                        bool positive = Byte() == 1;
-                        byte[] mantissa = Bytes(length - 1);
-                        Array.Resize(ref mantissa, mantissa.Length + 1); // unsigned
-                        decimal d = (decimal)new BigInteger(mantissa) / (decimal)Math.Pow(10, scale);
-                        return positive ? d : -d;
                     }
                 case 0xA5: case 0xAD:                                // BIGVARBINARY, BIGBINARY
                     return VarLength(UShort() == 0xFFFF, null);
@@ -285,10 +243,8 @@ namespace SqlServerStandIn
             }
         }
 
-        DateTime DateTimeValue(int length)
+        DateTime DateTimeValue()
         {
-            if (length == 4)
-                return SqlEpoch.AddDays(UShort()).AddMinutes(UShort());
             int days = Int();
             uint ticks = (uint)Int();
             return SqlEpoch.AddDays(days).AddMilliseconds(Math.Round(ticks / 0.3));

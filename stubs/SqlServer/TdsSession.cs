@@ -307,8 +307,7 @@ namespace SqlServerStandIn
     class Column
     {
         public string Name;
-        public byte Type;      // 0x26 INTN, 0x68 BITN, 0x6D FLTN, 0x6A DECIMALN, 0x6F DATETIMN, 0xE7 NVARCHAR(max), 0xA5 VARBINARY(max)
-        public byte Length;    // INTN / FLTN size
-        public byte Scale;     // DECIMALN
+        public byte Type;      // 0x26 INTN, 0x68 BITN, 0x6F DATETIMN, 0xE7 NVARCHAR(max), 0xA5 VARBINARY(max)
+        public byte Length;    // INTN size
     }
 }
