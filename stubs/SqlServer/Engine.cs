@@ -53,7 +53,6 @@ namespace SqlServerStandIn
                 Run(yes ? step.Then : step.Else, parameters, results);
                 return;
             }
-            if (step.Sql == null) return;
             if (step.Truncate != null)
             {
                 Scalar(step, parameters);

@@ -24,7 +24,7 @@ namespace SqlServerStandIn
     /// <summary>One statement for SQLite, or an IF with its branches.</summary>
     class Step
     {
-        public string Sql;              // null: nothing to run (SET options)
+        public string Sql;              // the statement for SQLite
         public ushort CurCmd;           // 0xC1 select, 0xC3 insert, 0xC4 delete, 0xC5 update; 0: no row count
         public List<string> Params = new List<string>();
         public Step Condition;          // IF: Sql of Condition is an expression; Then/Else the branches
@@ -36,7 +36,7 @@ namespace SqlServerStandIn
     static class TSql
     {
         static readonly string[] StatementWords = { "select", "insert", "update", "delete", "truncate", "create", "drop", "alter", "set", "if", "begin" };
-        static readonly string[] TextFunctions = { "replicate", "lower", "upper", "ltrim", "rtrim", "substring", "replace", "left", "right" };
+        static readonly string[] TextFunctions = { "replicate" };
         /// <summary>A date as the program writes one ('2025-1-5 00:00:00'): compared as the stored text of a date.</summary>
         static readonly Regex DateLiteral = new Regex(@"^'\d{4}[-/]\d{1,2}[-/]\d{1,2}( \d{1,2}:\d{1,2}(:\d{1,2}(\.\d{1,3})?)?)?'$");
         const string SysColumns = "(SELECT lower(m.name) AS id, c.name AS name FROM sqlite_master m JOIN pragma_table_info(m.name) c WHERE m.type = 'table')";
@@ -57,12 +57,6 @@ namespace SqlServerStandIn
                 else if (c == '-' && i + 1 < s.Length && s[i + 1] == '-')
                 {
                     while (i < s.Length && s[i] != '\n') i++;
-                    toks.Add(new Tok(K.Space, " "));
-                }
-                else if (c == '/' && i + 1 < s.Length && s[i + 1] == '*')
-                {
-                    int end = s.IndexOf("*/", i + 2, StringComparison.Ordinal);
-                    i = end < 0 ? s.Length : end + 2;
                     toks.Add(new Tok(K.Space, " "));
                 }
                 else if (c == '\'')
@@ -173,7 +167,6 @@ namespace SqlServerStandIn
                 case "insert": step.CurCmd = 0xC3; break;
                 case "delete": step.CurCmd = 0xC4; break;
                 case "update": step.CurCmd = 0xC5; break;
-                case "set": return step;
                 case "truncate":
                     {
                         Tok table = toks.Last(t => t.Kind == K.Word || t.Kind == K.Quoted);
@@ -269,58 +262,38 @@ namespace SqlServerStandIn
             return null;
         }
 
-        /// <summary>TOP n after SELECT [DISTINCT] becomes LIMIT n at the end of that SELECT.</summary>
+        /// <summary>TOP n after SELECT becomes LIMIT n at the end of that SELECT.</summary>
         static void Top(List<Tok> toks)
         {
             for (int s = toks.Count - 1; s >= 0; s--)
             {
                 if (!toks[s].Is("select")) continue;
                 int t = Next(toks, s);
-                if (t > 0 && (toks[t].Is("distinct") || toks[t].Is("all"))) t = Next(toks, t);
                 if (t < 0 || !toks[t].Is("top")) continue;
-                int n = Next(toks, t), last = n;
+                int n = Next(toks, t);
                 string count = toks[n].Text;
-                if (toks[n].Kind == K.LParen)
-                {
-                    count = toks[Next(toks, n)].Text;
-                    last = Next(toks, Next(toks, n));
-                }
-                toks.RemoveRange(t, last - t + 1);
+                toks.RemoveRange(t, n - t + 1);
                 int depth = 0, end = s + 1;
                 for (; end < toks.Count; end++)
                 {
                     if (toks[end].Kind == K.LParen) depth++;
                     if (toks[end].Kind == K.RParen && --depth < 0) break;
-                    if (depth == 0 && (toks[end].Kind == K.Semi || toks[end].Is("union") || toks[end].Is("except") || toks[end].Is("intersect"))) break;
+                    if (depth == 0 && toks[end].Kind == K.Semi) break;
                 }
                 toks.Insert(end, new Tok(K.Word, " LIMIT " + count + " "));
             }
         }
 
-        /// <summary>CREATE TABLE: "int IDENTITY(1,1) … PRIMARY KEY" becomes "INTEGER PRIMARY KEY AUTOINCREMENT".</summary>
+        /// <summary>CREATE TABLE: "int IDENTITY(1,1) PRIMARY KEY", as the schema writes its keys, becomes "INTEGER PRIMARY KEY AUTOINCREMENT".</summary>
         static void Identity(List<Tok> toks)
         {
             for (int i = 0; i < toks.Count; i++)
             {
                 if (!toks[i].Is("identity")) continue;
-                int type = Prev(toks, i);
-                toks[type] = new Tok(K.Word, "INTEGER");
-                int end = i;
-                if (Next(toks, i) > 0 && toks[Next(toks, i)].Kind == K.LParen)
-                    end = toks.FindIndex(i, t => t.Kind == K.RParen);
+                toks[Prev(toks, i)] = new Tok(K.Word, "INTEGER");
+                int end = toks.FindIndex(i, t => t.Kind == K.RParen);
+                toks.Insert(Next(toks, Next(toks, end)) + 1, new Tok(K.Word, " AUTOINCREMENT"));
                 toks.RemoveRange(i, end - i + 1);
-                toks.Insert(i, new Tok(K.Word, "PRIMARY KEY AUTOINCREMENT"));
-                for (int j = i + 1, depth = 0; j < toks.Count && depth >= 0 && !(depth == 0 && toks[j].Kind == K.Comma); j++)
-                {
-                    if (toks[j].Kind == K.LParen) depth++;
-                    if (toks[j].Kind == K.RParen) depth--;
-                    if (toks[j].Is("primary") && toks[Next(toks, j)].Is("key"))
-                    {
-                        int k = Next(toks, j);
-                        if (Next(toks, k) > 0 && (toks[Next(toks, k)].Is("clustered") || toks[Next(toks, k)].Is("nonclustered"))) k = Next(toks, k);
-                        toks.RemoveRange(j, k - j + 1);
-                    }
-                }
             }
         }
     }

@@ -1,6 +1,6 @@
 // Stand-in for Microsoft SQL Server (see README): one client connection speaking TDS 7.4 as far as
 // SqlClient needs it: pre-login (no encryption), LOGIN7, SQL batches, RPC sp_executesql, transaction
-// manager requests (begin, commit, rollback) and attention. Written from [MS-TDS].
+// manager requests (begin, commit, rollback). Written from [MS-TDS].
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -11,10 +11,10 @@ namespace SqlServerStandIn
 {
     class TdsSession
     {
-        const byte SqlBatch = 0x01, Rpc = 0x03, TabularResult = 0x04, Attention = 0x06, Login7 = 0x10,
+        const byte SqlBatch = 0x01, Rpc = 0x03, TabularResult = 0x04, Login7 = 0x10,
             TransactionManager = 0x0E, PreLogin = 0x12;
         // DONE status bits
-        const ushort DoneMore = 0x1, DoneError = 0x2, DoneCount = 0x10, DoneAttn = 0x20;
+        const ushort DoneMore = 0x1, DoneError = 0x2, DoneCount = 0x10;
 
         readonly TcpClient client;
         readonly Stream net;
@@ -116,13 +116,6 @@ namespace SqlServerStandIn
                     }
                 case Rpc: Send(TabularResult, RunRpc(message)); break;
                 case TransactionManager: Send(TabularResult, RunTransactionRequest(message)); break;
-                case Attention:
-                    {
-                        TokenWriter w = new TokenWriter();
-                        w.Done(DoneAttn, 0, 0, 0xFD);
-                        Send(TabularResult, w.ToArray());
-                        break;
-                    }
                 default: throw new IOException("TDS message type " + type + " is not served");
             }
         }
