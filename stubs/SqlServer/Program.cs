@@ -19,7 +19,7 @@ namespace SqlServerStandIn
         {
             if (args.Length < 1)
             {
-                Console.Error.WriteLine("usage: SqlServer.exe <port> [<folder for the database files>]");
+                Console.Error.WriteLine("usage: SqlServer.exe <port> [<folder for the database files> [<pid to outlive>]]");
                 return 2;
             }
             string folder = Path.GetFullPath(args.Length > 1 ? args[1] : ".");
