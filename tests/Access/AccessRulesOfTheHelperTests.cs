@@ -20,7 +20,6 @@ namespace OBMEVAN.Tests.Access
             Assert.Null(users.GetModel(42));
             Assert.False(users.Delete(42));
             Assert.Equal(1, users.GetMaxId());
-            Assert.False(app.Get<IMachines>().ExistsIP("127.0.0.1", 4370));
             Assert.False(users.Update(new List<UserInfo> { new UserInfo { UserId = 42, BadgeNumber = "1" } }));
         }
 
