@@ -60,7 +60,6 @@ namespace System.Data.OleDb
             if (v is DateTime) return JetSql.DateText((DateTime)v);
             if (v is bool) return (bool)v ? 1 : 0;
             if (v is Enum) return Convert.ToInt64(v, CultureInfo.InvariantCulture);
-            if (v is char || v is TimeSpan || v is Guid) return v.ToString();
             return v;
         }
     }
@@ -69,8 +68,7 @@ namespace System.Data.OleDb
     {
         private readonly List<OleDbParameter> items = new List<OleDbParameter>();
 
-        public OleDbParameter Add(OleDbParameter value) { items.Add(value); return value; }
-        public new OleDbParameter this[int index] { get { return items[index]; } set { items[index] = value; } }
+        public new OleDbParameter this[int index] { get { return items[index]; } }
         public override int Count { get { return items.Count; } }
         public override object SyncRoot { get { return items; } }
         public override int Add(object value) { items.Add((OleDbParameter)value); return items.Count - 1; }
@@ -96,7 +94,6 @@ namespace System.Data.OleDb
     {
         internal SqliteConnection Sqlite;
 
-        public OleDbConnection() { }
         public OleDbConnection(string connectionString) { ConnectionString = connectionString; }
 
         public override string ConnectionString { get; set; }
@@ -212,7 +209,6 @@ namespace System.Data.OleDb
         public override UpdateRowSource UpdatedRowSource { get; set; }
         public new OleDbConnection Connection { get; set; }
         public new OleDbTransaction Transaction { get; set; }
-        public new OleDbParameterCollection Parameters { get { return parameters; } }
         protected override DbConnection DbConnection { get { return Connection; } set { Connection = (OleDbConnection)value; } }
         protected override DbTransaction DbTransaction { get { return Transaction; } set { Transaction = (OleDbTransaction)value; } }
         protected override DbParameterCollection DbParameterCollection { get { return parameters; } }
@@ -271,7 +267,6 @@ namespace System.Data.OleDb
     {
         public OleDbDataAdapter(OleDbCommand selectCommand) { SelectCommand = selectCommand; }
         public OleDbDataAdapter(string selectCommandText, OleDbConnection selectConnection) : this(new OleDbCommand(selectCommandText, selectConnection)) { }
-        public new OleDbCommand SelectCommand { get { return (OleDbCommand)base.SelectCommand; } set { base.SelectCommand = value; } }
     }
 
     /// <summary>
@@ -304,14 +299,6 @@ namespace System.Data.OleDb
         }
 
         public override Type GetFieldType(int i) { return AsInt32(i) ? typeof(int) : inner.GetFieldType(i); }
-
-        public override DataTable GetSchemaTable()
-        {
-            DataTable t = inner.GetSchemaTable();
-            if (t != null && t.Columns.Contains("DataType"))
-                for (int i = 0; i < t.Rows.Count && i < FieldCount; i++) t.Rows[i]["DataType"] = GetFieldType(i);
-            return t;
-        }
 
         public override object this[int ordinal] { get { return GetValue(ordinal); } }
         public override object this[string name] { get { return GetValue(GetOrdinal(name)); } }
