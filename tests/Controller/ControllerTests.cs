@@ -114,6 +114,14 @@ namespace OBMEVAN.Tests.Controller
             param.GetDoorInfo(read);
             Assert.Equal(new object[] { 7, 15, "911", 6 }, new object[] { read.DoorDrivertime, read.DoorDetectortime, read.DoorForcePassWord, read.DoorVerifyType });
 
+            // An extended OPC80 keeps its door settings as DoorParameters rows.
+            server.DevInfo.IsExtend = 1;
+            server.DevInfo.device_type = (int)DeviceModels.OPC80;
+            Assert.True(param.SetDoorParam(new ObjDoorInfo(DoorType.DoorTwo) { DoorForcePassWord = "9090", DoorDrivertime = 6, DoorDetectortime = 25 }, server.DevInfo) >= 0);
+            read = new ObjDoorInfo(DoorType.DoorTwo);
+            param.GetDoorInfoC2(read);
+            Assert.Equal(new object[] { "9090", 6, 25 }, new object[] { read.DoorForcePassWord, read.DoorDrivertime, read.DoorDetectortime });
+
             param.SetDateTime(new DateTime(2001, 2, 3, 4, 5, 6));
             param.SetCommunication("", "", "127.0.0.254", "255.255.0.0");
             param.SetAntiPassback(2);
@@ -211,14 +219,14 @@ namespace OBMEVAN.Tests.Controller
             Assert.True(udisk.ExportHoliday(new List<AccHolidays> { new AccHolidays { start_date = new DateTime(2024, 5, 1), end_date = new DateTime(2024, 5, 3), holiday_type = 1, loop_by_year = 1 } }, dir, machine) >= 0);
             Assert.True(udisk.ExportFirstCard(new List<ObjFirstCard> { new ObjFirstCard { Pin = "15", DoorID = 1, TimezoneID = 1 } }, dir, machine) >= 0);
             Assert.True(udisk.ExportMultiCard(new List<ObjMultimCard> { new ObjMultimCard { Index = "1", DoorId = "1", Group1 = "1" } }, dir, machine) >= 0);
-            Assert.True(udisk.ExportInOutFun(new List<ObjInOutFun> { new ObjInOutFun { Index = "1", OutTime = 5 } }, dir, machine) >= 0);
+            Assert.True(udisk.ExportInOutFun(new List<ObjInOutFun> { new ObjInOutFun { Index = "1", EventType = EventType.DoorException, InAddr = InAddrType.Input3, OutType = OutType.Auxiliary, OutAddr = OutAddrType.Output2, OutTime = 5 } }, dir, machine) >= 0);
 
             Dictionary<string, string> desc = RemovableDiskDataManager.GetTableDescDictionary(dir);
             DataTable holidays, linkage;
             RemovableDiskDataManager.ImportUData(Path.Combine(dir.FullName, "holiday.u"), desc["holiday"], out holidays, null);
             RemovableDiskDataManager.ImportUData(Path.Combine(dir.FullName, "inoutfun.u"), desc["inoutfun"], out linkage, null);
             Assert.Equal(new[] { "20240501", "20240502", "20240503" }, holidays.Rows.Cast<DataRow>().Select(r => (string)r["Holiday"]));
-            Assert.Equal("5", linkage.Rows[0]["OutTime"]);
+            Assert.Equal("6 3 1 2 5", string.Join(" ", linkage.Rows[0].ItemArray.Skip(1).Take(5)));
 
             // The folder stands for a removable drive (stubs/UDisk) that holds 3_UData.
             Environment.SetEnvironmentVariable("UDISK_FOLDER", dir.Parent.FullName);
@@ -232,6 +240,9 @@ namespace OBMEVAN.Tests.Controller
                 Assert.Equal("15 Ann 777 3 2024-01-02", string.Join(" ", users[0].BadgeNumber, users[0].Name, users[0].CardNo, users[0].Privilege, users[0].AccStartDate.Value.ToString("yyyy-MM-dd")));
                 Assert.Equal(1, udisk.ImportFingerPrint(10, out templates));
                 Assert.Equal(new[] { 5, 2, 3, 1, 2, 3 }, new[] { templates[0].USERID, templates[0].FINGERID, templates[0].Valid }.Concat(templates[0].TEMPLATE4.Select(b => (int)b)));
+                Assert.Equal(1, udisk.ExportFingerPrintTemplate(new List<BioTemplate> { new BioTemplate { UserID = 5, BadgeNumber = "15", TemplateNO = 2, ValidFlag = "1", IsDuress = "0", TemplateData = "AQID" } }, dir, machine));
+                Assert.Equal(1, udisk.ImportFingerPrint(10, out templates));
+                Assert.Equal(new[] { 2, 1 }, new[] { templates[0].FINGERID, templates[0].Valid });
                 Assert.Equal(1, udisk.ImportFingerVein(out veins));
                 Assert.Equal(new byte[] { 4, 5 }, veins[0].Template);
                 Assert.Equal(1, udisk.ImportFaceTemplate(out faces));

@@ -267,6 +267,9 @@ namespace OBMEVAN.Tests.Standalone
                     Assert.Equal(1, dal.ImportFingerPrint(machine.FpVersion, out templates));
                     Assert.Equal(new[] { 2, 4, 3 }, new[] { templates[0].USERID, templates[0].FINGERID, (int)templates[0].Flag });
                     Assert.Equal(finger, machine.FpVersion == 10 ? templates[0].TEMPLATE4 : templates[0].TEMPLATE3);
+                    dal.ExportFingerPrintTemplate(new List<BioTemplate>() { new BioTemplate() { UserID = 2, TemplateNO = 4, ValidFlag = "1", IsDuress = "0", TemplateData = Convert.ToBase64String(finger) } }, dir, machine);
+                    Assert.Equal(1, dal.ImportFingerPrint(machine.FpVersion, out templates));
+                    Assert.Equal(1, (int)templates[0].Flag);
                 }
 
                 List<FingerVein> veins;

@@ -422,14 +422,14 @@ namespace OBMEVAN.MachinesManager.Data
                         // line endings into one break per row.
                         string[] rows = doorValue.Split("\r\n".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
                         if (rows == null || rows.Length == 0) return nRet;
-                        // Rows start at 1 because row 0 is the column header ("Name\tValue")
+                        // Rows start at 1 because row 0 is the column header ("Name,Value")
                         // returned by the table query.
                         for (int i = 1; i < rows.Length; i++)
                         {
-                            // Each data row is tab-separated Name and Value. Rows without exactly
+                            // Each data row is comma-separated Name and Value. Rows without exactly
                             // two fields, or with an empty value, are skipped, so an unset door
                             // option keeps its current model value.
-                            string[] vars = rows[i].Split('\t');
+                            string[] vars = rows[i].Split(',');
                             if (vars == null || vars.Length != 2 || string.IsNullOrEmpty(vars[1])) continue;
                             if (vars[0].ToLower().IndexOf("doorforcepassword") >= 0)
                             {

@@ -481,10 +481,9 @@ namespace OBMEVAN.MachinesManager.UDisk
                 dr["UID"] = tmp.UserID;
                 dr["Pin"] = tmp.BadgeNumber;
                 // Same duress packing as the Template export, but keyed on the string IsDuress
-                // equal to "1" rather than a numeric flag of 3. The raw IsDuress string is also
-                // written to Valid.
+                // equal to "1" rather than a numeric flag of 3. Valid is the ValidFlag string.
                 dr["FingerID"] = tmp.TemplateNO | (tmp.IsDuress == "1" ? 0x10 : 0);
-                dr["Valid"] = tmp.IsDuress;
+                dr["Valid"] = tmp.ValidFlag;
                 if (tmp.TemplateData == null)
                 {
                     continue;
@@ -928,10 +927,10 @@ namespace OBMEVAN.MachinesManager.UDisk
                 tmpois = lstInOutFun[i];
                 DataRow dr = dt.NewRow();
                 dr["Index"] = tmpois.Index;
-                dr["EventType"] = tmpois.EventType;
-                dr["InAddr"] = tmpois.InAddr;
-                dr["OutType"] = tmpois.OutType;
-                dr["OutAddr"] = tmpois.OutAddr;
+                dr["EventType"] = (int)tmpois.EventType;
+                dr["InAddr"] = (int)tmpois.InAddr;
+                dr["OutType"] = (int)tmpois.OutType;
+                dr["OutAddr"] = (int)tmpois.OutAddr;
                 dr["OutTime"] = tmpois.OutTime;
 
                 dt.Rows.Add(dr);

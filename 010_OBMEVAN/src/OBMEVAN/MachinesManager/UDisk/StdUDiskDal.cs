@@ -678,7 +678,7 @@ namespace OBMEVAN.MachinesManager.UDisk
                     objTempTemplate10.FingerID = (byte)(temp.TemplateNO | (temp.IsDuress == "1" ? 0x10 : 0));
                     objTempTemplate10.PIN = (ushort)temp.UserID;
                     objTempTemplate10.Template = Convert.FromBase64String(temp.TemplateData);
-                    objTempTemplate10.Valid = (byte)Convert.ToInt32(temp.IsDuress);
+                    objTempTemplate10.Valid = (byte)Convert.ToInt32(temp.ValidFlag);
                     length += objTempTemplate10.Size;
                     tmp = objTempTemplate10.ToByteArray();
                     lstByteTemp.Add(tmp);
@@ -708,7 +708,7 @@ namespace OBMEVAN.MachinesManager.UDisk
                     objTempTemplate9.FingerID = (byte)(temp.TemplateNO | (temp.IsDuress == "1" ? 0x10 : 0));
                     objTempTemplate9.PIN = (ushort)temp.UserID;
                     objTempTemplate9.Template = Convert.FromBase64String(temp.TemplateData);
-                    objTempTemplate9.Valid = (byte)Convert.ToInt32(temp.IsDuress);  //使用标志   1为有效，非1为无效，但不能为零
+                    objTempTemplate9.Valid = (byte)Convert.ToInt32(temp.ValidFlag);  //使用标志   1为有效，非1为无效，但不能为零
                     lstTemp.Add(objTempTemplate9);
                 }
                 tmp = StructureHelper.Struct2Bytes<Template9>(lstTemp);
