@@ -783,7 +783,7 @@ CREATE TABLE [personnel_issuecard] (
 GO
 
 CREATE TABLE [ReaderProperty] (
-    [id] int IDENTITY(1,1) PRIMARY KEY,
+    [id] int PRIMARY KEY,
     [DevID] int,
     [DoorID] int,
     [Address] int,

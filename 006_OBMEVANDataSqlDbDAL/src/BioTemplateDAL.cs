@@ -28,7 +28,7 @@ namespace OBMEVAN.Data.SqlDbDAL
             SqlParameter[] parameters;
             GetInsertSQLFromModel(model, out strSql, out parameters);
 
-            object obj = DbHelperSQL.ExecuteSql(strSql.ToString(), parameters);
+            object obj = DbHelperSQL.GetSingle(strSql.ToString(), parameters);
             if (obj == null)
             {
                 return 0;

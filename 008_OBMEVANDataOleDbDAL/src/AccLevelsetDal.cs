@@ -208,6 +208,8 @@ namespace OBMEVAN.Data.OleDbDAL
             int rows = DbHelperOleDb.ExecuteSql(strSql.ToString(), parameters);
             if (rows > 0)
             {
+                DbHelperOleDb.ExecuteSql("delete from acc_levelset_emp where acclevelset_id in (" + names.ToString() + ")", parameters);
+                DbHelperOleDb.ExecuteSql("delete from acc_levelset_door_group where acclevelset_id in (" + names.ToString() + ")", parameters);
                 return true;
             }
             else

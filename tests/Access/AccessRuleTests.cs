@@ -45,6 +45,9 @@ namespace OBMEVAN.Tests.Access
             levelEmps.Add(new List<AccLevelsetEmp> { new AccLevelsetEmp { acclevelset_id = level, employee_id = 7 } });
             Assert.True(levelEmps.AccLevelsetEmp_Addnew(new List<AccLevelsetEmp> { new AccLevelsetEmp { acclevelset_id = level, employee_id = 8 } }));
             Assert.Equal(2, levelEmps.GetUserLevelsetIdDic().Count);
+            Assert.True(levels.DeleteList(level.ToString()));
+            Assert.Empty(levelEmps.GetUserLevelsetIdDic());
+            Assert.False(doorGroups.GetLevelsetMachineIdDic().ContainsKey(level));
 
             IAccAntiback antiback = app.Get<IAccAntiback>();
             Assert.Equal(1, antiback.Add(new AccAntiback { device_id = 1, two_mode = true, AntibackType = 2 }));

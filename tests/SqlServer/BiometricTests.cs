@@ -29,12 +29,13 @@ namespace OBMEVAN.Tests.SqlServer
             Assert.Equal(new byte[] { 9, 8 }, finger.TempPlate);
             Assert.Equal(3, templates.GetModel(templates.GetMaxId() - 1).Flag);
 
-            // "insert …;select @@IDENTITY": the insert's row count comes back.
-            Assert.Equal(1, bio.Add(new BioTemplate { UserID = 4, BadgeNumber = "4", BioType = 1, Version = "12", TemplateNO = 0, TemplateData = "AAAA" }));
             // The batched path: ExecuteMultiSql in one transaction.
             Assert.Equal(2, bio.Add(new List<BioTemplate> {
                 new BioTemplate { UserID = 4, BadgeNumber = "4", BioType = 1, Version = "12", TemplateNO = 1, TemplateData = "BBBB" },
                 new BioTemplate { UserID = 6, BadgeNumber = "6", BioType = 1, Version = "12", TemplateNO = 0, TemplateData = "CCCC" } }));
+            // "insert …;select @@IDENTITY": the new id comes back.
+            int next = bio.GetMaxId();
+            Assert.Equal(next, bio.Add(new BioTemplate { UserID = 4, BadgeNumber = "4", BioType = 1, Version = "12", TemplateNO = 0, TemplateData = "AAAA" }));
             Assert.Equal(2, bio.GetUserPin_BioTemplateCountDic(BioTemplateType.Fvfp, "12")["4"]);
             BioTemplate second = bio.DataRowToModel(bio.GetList("TemplateNO=1").Tables[0].Rows[0]);
             Assert.Equal("BBBB", second.TemplateData);
