@@ -729,12 +729,13 @@ namespace BelviFen.Wizard
             }
 
             //根据被选中的字段，改变列的显示位置
+            int ordinal = 0;
             for (int column = 0; column < selectedFields.Count; column++)
             {
                 string name = crm.GetString(selectedFields[column], selectedFields[column]);
                 if (dtResult.Columns.Contains(name))
                 {
-                    dtResult.Columns[name].SetOrdinal(column);
+                    dtResult.Columns[name].SetOrdinal(ordinal++);
                 }
                 else
                 {

@@ -55,7 +55,8 @@ namespace OBMEVAN.Tests.Wizards
                  "insert into att_workcode(wc_code, wc_name) values(5, 'Meeting');" +
                  "insert into att_workstate(ws_code, ws_alias) values(1, 'Check-Out');" +
                  "insert into att_paycode(pc_desc, export_code) values('Late', 'L01');" +
-                 "insert into att_paycode(pc_desc, export_code) values('Early', '');");
+                 "insert into att_paycode(pc_desc, export_code) values('Early', '');" +
+                 "insert into att_paycode(pc_desc, export_code) values('OT', '');");
         }
 
         public void Dispose()
@@ -244,7 +245,8 @@ namespace OBMEVAN.Tests.Wizards
                 File.ReadAllLines(Path.Combine(dir, "p.txt")));
 
             // Calculated results to xls: one row per employee and day, the pay code's export code as
-            // header; the PIN length saved by the punches export holds.
+            // header; the PIN length saved by the punches export holds. Absent, listed but not in the
+            // database, is left out and Overtime keeps its place after it.
             Paycode late = new Paycode { id = 1, pc_desc = "Late" }, early = new Paycode { id = 2, pc_desc = "Early" };
             ShiftTimetable day = new ShiftTimetable { timetable_info = new Timetable { timetable_name = "Day" } };
             List<DaySummary> results = new List<DaySummary>
@@ -254,7 +256,7 @@ namespace OBMEVAN.Tests.Wizards
                 new DaySummary { att_date = new DateTime(2024, 1, 15), employee = new EmployeeBLL().GetEmployeeByPin("2"), paycode = late, pc_results = 5 },
             };
             Export("CalculateResult", 0, Path.Combine(dir, "r.xls"), w => w.daySummaryList = results);
-            Assert.Equal("Date,PIN,Name,Timetable,L01,Early Leave;01/15/2024,00001,Ann Lee,Day,00:30,01:30;01/15/2024,00002,Bob Ray,,00:05",
+            Assert.Equal("Date,PIN,Name,Timetable,L01,Early Leave,Overtime;01/15/2024,00001,Ann Lee,Day,00:30,01:30;01/15/2024,00002,Bob Ray,,00:05",
                 Sheet(Path.Combine(dir, "r.xls")));
 
             // The operation log: the caller's grid view to pdf, at the default place (OpLog.pdf here).
@@ -273,9 +275,11 @@ namespace OBMEVAN.Tests.Wizards
         }
 
         [Fact]
-        public void ExportToABlankPathShowsTheError()
+        public void ExportToABlankOrUnwritablePathReportsNoSuccess()
         {
             Export("Employee", 2, "  ", w => w.SelectedEmployees = "1");
+            // A file that can't be written is logged, with no success message.
+            Export("Employee", 2, "/no-such-dir/emp.csv", w => w.SelectedEmployees = "1");
             Assert.Equal(new[] { "Please set export file" }, messages);
             Assert.Empty(Directory.GetFiles(dir, "*.csv"));
         }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Text;
-using BelviFen.Log;
 
 namespace BelviFen.Global.Utilities
 {
@@ -11,31 +10,23 @@ namespace BelviFen.Global.Utilities
     {
         /// <summary>
         /// Writes the table as text, one line per row, cells joined by the separator, the column
-        /// captions first when showHeader is set. False when the file can't be written.
+        /// captions first when showHeader is set. A file that can't be written throws to the caller.
         /// </summary>
         public static bool ExportData(DataTable table, string fileName, string separator, bool showHeader)
         {
-            try
+            using (StreamWriter writer = new StreamWriter(fileName, false, Encoding.UTF8))
             {
-                using (StreamWriter writer = new StreamWriter(fileName, false, Encoding.UTF8))
+                if (showHeader)
                 {
-                    if (showHeader)
-                    {
-                        List<string> captions = new List<string>();
-                        foreach (DataColumn column in table.Columns)
-                            captions.Add(column.Caption);
-                        writer.WriteLine(string.Join(separator, captions));
-                    }
-                    foreach (DataRow row in table.Rows)
-                        writer.WriteLine(string.Join(separator, row.ItemArray));
+                    List<string> captions = new List<string>();
+                    foreach (DataColumn column in table.Columns)
+                        captions.Add(column.Caption);
+                    writer.WriteLine(string.Join(separator, captions));
                 }
-                return true;
+                foreach (DataRow row in table.Rows)
+                    writer.WriteLine(string.Join(separator, row.ItemArray));
             }
-            catch (Exception ex)
-            {
-                LogHelper.Error(ex.Message);
-                return false;
-            }
+            return true;
         }
     }
 }
