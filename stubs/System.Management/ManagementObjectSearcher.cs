@@ -1,7 +1,8 @@
 // Stand-in for System.Management (WMI), whose Mono build throws NotImplementedException: the
 // ManagementObjectSearcher, ManagementObjectCollection and ManagementObject members that
 // istllib's Utility.IsRunning calls. Only "SELECT ... FROM Win32_Process" is answered, from the
-// running processes (ProcessId, ExecutablePath, CommandLine read from /proc where it exists).
+// running processes (ProcessId, ExecutablePath, CommandLine read from /proc where it exists). For a
+// program that the mono runtime runs, ExecutablePath is the .exe that it runs, as on Windows.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -32,29 +33,43 @@ namespace System.Management
             {
                 Dictionary<string, object> values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
                 values["ProcessId"] = (uint)p.Id;
-                values["ExecutablePath"] = ReadProc(p.Id, "exe");
+                values["ExecutablePath"] = ExecutablePath(p.Id);
                 values["CommandLine"] = ReadProc(p.Id, "cmdline");
                 list.Add(new ManagementObject(values));
             }
             return new ManagementObjectCollection(list);
         }
 
+        static string ExecutablePath(int pid)
+        {
+            string exe = ReadProc(pid, "exe");
+            if (exe == null || !Path.GetFileName(exe).StartsWith("mono"))
+                return exe;
+            string cmdline = ReadProc(pid, "cmdline", false);
+            foreach (string arg in (cmdline ?? "").Split('\0'))
+                if (arg.EndsWith(".exe", StringComparison.OrdinalIgnoreCase))
+                    return Path.Combine(ReadProc(pid, "cwd") ?? "/", arg);
+            return exe;
+        }
+
         /// <summary>
-        /// exe is the link to the program file; cmdline holds the arguments separated by NULs.
+        /// exe and cwd are links to the program file and the current folder; cmdline holds the
+        /// arguments separated by NULs (joined by spaces unless joined is false).
         /// Null when the process can't be inspected (gone, or not ours to read).
         /// </summary>
-        static string ReadProc(int pid, string name)
+        static string ReadProc(int pid, string name, bool joined = true)
         {
             string path = "/proc/" + pid + "/" + name;
             try
             {
-                if (name == "exe")
+                if (name != "cmdline")
                 {
-                    StringBuilder target = new StringBuilder(4096);
-                    int n = readlink(path, target, target.Capacity);
-                    return n > 0 ? target.ToString(0, n) : null;
+                    byte[] target = new byte[4096];
+                    int n = readlink(path, target, target.Length);
+                    return n > 0 ? Encoding.UTF8.GetString(target, 0, n) : null;
                 }
-                return File.ReadAllText(path).TrimEnd('\0').Replace('\0', ' ');
+                string text = File.ReadAllText(path).TrimEnd('\0');
+                return joined ? text.Replace('\0', ' ') : text;
             }
             catch (Exception)
             {
@@ -63,7 +78,7 @@ namespace System.Management
         }
 
         [DllImport("libc", SetLastError = true)]
-        static extern int readlink(string path, StringBuilder buf, int bufsiz);
+        static extern int readlink(string path, byte[] buf, int bufsiz);
 
         public void Dispose()
         {

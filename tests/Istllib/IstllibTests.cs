@@ -169,5 +169,29 @@ namespace OBMEVAN.Tests.Istllib
             Assert.Equal("en-us", LanguageSupport.Language);
             Assert.Equal("Completed!", InfoManager.GetInfo(Info.Completed));
         }
+
+        [Fact]
+        public void IsRunningSeesANativeOrMonoProgramUntilItEnds()
+        {
+            // A copy of sh (native) waiting on its input, and a copy of the SQL Server stand-in run
+            // by mono as a relative path; each has printed its first line when it is checked.
+            string folder = Temp(), sh = Path.Combine(folder, "sh"), exe = Path.Combine(folder, "SqlServer.exe");
+            File.Copy("/bin/sh", sh);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SqlServer.exe"), exe);
+            Process.Start("/bin/chmod", "+x \"" + sh + "\"").WaitForExit();
+            foreach (ProcessStartInfo start in new[] { new ProcessStartInfo(sh, "-c \"echo up; read x\""), new ProcessStartInfo("mono", "SqlServer.exe 0 db") })
+            {
+                start.WorkingDirectory = folder;
+                start.UseShellExecute = false;
+                start.RedirectStandardInput = start.RedirectStandardOutput = true;
+                string program = start.FileName == sh ? sh : exe;
+                Process p = Process.Start(start);
+                p.StandardOutput.ReadLine();
+                Assert.True(Utility.IsRunning(program), program);
+                p.Kill();
+                p.WaitForExit();
+                Assert.False(Utility.IsRunning(program), program);
+            }
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -15,16 +16,23 @@ namespace OBMEVAN.Tests.Search
         public void SearchFindsEachTerminalThatAnswersOnLoopback()
         {
             ST_ErrorCode code;
-            using (SearchResponder responder = new SearchResponder())
+            // The terminals: the stand-in program (stubs/SearchResponder), copied beside the tests.
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SearchResponder.exe");
+            Process responder = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" 00:17:61:10:00:01/127.0.0.1/SN0001 00:17:61:10:00:02/127.0.0.1/SN0002 (null)/127.0.0.1/SN0003")
+            { UseShellExecute = false, RedirectStandardOutput = true });
+            try
             {
-                responder.Add("00:17:61:10:00:01", "127.0.0.1", "SN0001");
-                responder.Add("00:17:61:10:00:02", "127.0.0.1", "SN0002");
-                responder.Add("(null)", "127.0.0.1", "SN0003");
+                Assert.Equal("listening on 65535", responder.StandardOutput.ReadLine());
                 List<ZKDeviceInfo> found = new SearchLinuxTerminal().SearchTerminal(out code, "127.0.0.1").Cast<ZKDeviceInfo>().ToList();
                 Assert.Equal(ST_ErrorCode.Correct, code);
                 Assert.Equal(new[] { "SN0001", "SN0002" }, found.Select(f => f.SN).OrderBy(s => s));
                 Assert.Equal("00:17:61:10:00:02", found.Single(f => f.SN == "SN0002").Mac);
                 Assert.All(found, f => Assert.Equal("127.0.0.1", f.IPAddress));
+            }
+            finally
+            {
+                responder.Kill();
+                responder.WaitForExit();
             }
             Assert.Empty(new SearchLinuxTerminal().SearchTerminal(out code, "127.0.0.1"));
         }
