@@ -1,4 +1,6 @@
+using System;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 
@@ -90,14 +92,17 @@ namespace OBMEVAN.Utils
                 Bitmap back = _pageSet.PageBackImage ?? BackImage;
                 if (_pageSet.IsPrintBackImage && back != null)
                     e.Graphics.DrawImage(back, e.MarginBounds);
-                Draw(e.Graphics, _titleData, TitleFont);
-                Draw(e.Graphics, _pageSet.CurrPageData, SFont);
+                // On a printer under Mono, libgdiplus turns lines from 1/100 inch into points but not
+                // text: text is drawn at 72/100 to land on its lines. The preview needs nothing.
+                float textScale = !_document.PrintController.IsPreview && Type.GetType("Mono.Runtime") != null ? 0.72f : 1f;
+                Draw(e.Graphics, _titleData, TitleFont, textScale);
+                Draw(e.Graphics, _pageSet.CurrPageData, SFont, textScale);
             }
             _pageSet.CurrPageIndex++;
             e.HasMorePages = _pageSet.IsNext;
         }
 
-        private static void Draw(Graphics g, PrintInfos infos, Font font)
+        private static void Draw(Graphics g, PrintInfos infos, Font font, float textScale)
         {
             for (int i = 0; i < infos.Count; i++)
             {
@@ -110,7 +115,12 @@ namespace OBMEVAN.Utils
                         g.DrawImage(info.Image, info.X, info.Y);
                 }
                 else if (info.Data != null)
+                {
+                    GraphicsState state = g.Save();
+                    g.ScaleTransform(textScale, textScale);
                     g.DrawString(info.Data, font, Brushes.Black, info.X, info.Y);
+                    g.Restore(state);
+                }
             }
         }
     }

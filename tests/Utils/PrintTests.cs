@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
@@ -88,14 +89,30 @@ namespace OBMEVAN.Tests.Utils
         public void PrintGVPrintsToThePrinter()
         {
             string dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
-            Func<int> count = () => Directory.Exists(dir) ? Directory.GetFiles(dir, "*.pdf").Length : 0;
-            int before = count();
+            Func<string[]> files = () => Directory.Exists(dir) ? Directory.GetFiles(dir, "*.pdf") : new string[0];
+            string[] before = files();
             string printer = "";
-            PrintGV.Print(Grid(3), "Staff", false, false, ref printer);
+            string lastOfPage1 = null;
+            GetCurrPageDatahandle record = p => lastOfPage1 = lastOfPage1 ?? p.CurrPageData.GetAt(p.CurrPageData.Count - 2).Data;
+            PrintGV.LVPrint.GetCurrPageDataEvent += record;
+            PrintGV.Print(Grid(50), "Staff", false, false, ref printer);
+            PrintGV.LVPrint.GetCurrPageDataEvent -= record;
             Assert.Equal(new PrinterSettings().PrinterName, printer);
-            for (int i = 0; i < 60 && count() == before; i++)
+
+            // Page 1 of the PDF (pdftotext keeps only what lies on the page) ends with its last row and the footer.
+            string footer = PrintGV.LVPrint.TitleData.GetAt(2).Data.Trim().Split(' ').Last(), text = "";
+            for (int i = 0; i < 60 && !text.Contains(footer); i++)
+            {
                 Thread.Sleep(500);
-            Assert.True(count() > before);
+                foreach (string pdf in files().Except(before))
+                {
+                    Process pdftotext = Process.Start(new ProcessStartInfo("pdftotext", "-f 1 -l 1 \"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+                    text = pdftotext.StandardOutput.ReadToEnd();
+                    pdftotext.WaitForExit();
+                }
+            }
+            Assert.Contains(footer, text);
+            Assert.Contains(lastOfPage1, text.Split('\n').Select(l => l.Trim()));
         }
     }
 }
