@@ -16,7 +16,8 @@ static class SearchResponder
 
     static int Main(string[] args)
     {
-        if (args.Length < 1 || Array.Exists(args, a => a.Split('/').Length != 3))
+        string[][] terminals = Array.ConvertAll(args, a => a.Split('/'));
+        if (args.Length < 1 || Array.Exists(terminals, t => t.Length != 3))
         {
             Console.Error.WriteLine("usage: SearchResponder.exe MAC/IP/SN [MAC/IP/SN ...]");
             return 2;
@@ -30,9 +31,8 @@ static class SearchResponder
             byte[] request = udp.Receive(ref from);
             if (request.Length != 1 || request[0] != 'X')
                 continue;
-            foreach (string terminal in args)
+            foreach (string[] t in terminals)
             {
-                string[] t = terminal.Split('/');
                 byte[] reply = Encoding.ASCII.GetBytes("X" + t[0] + "/" + t[1] + "/x/" + t[2]);
                 udp.Send(reply, reply.Length, from);
             }

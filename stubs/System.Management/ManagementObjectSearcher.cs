@@ -33,19 +33,19 @@ namespace System.Management
             {
                 Dictionary<string, object> values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
                 values["ProcessId"] = (uint)p.Id;
-                values["ExecutablePath"] = ExecutablePath(p.Id);
-                values["CommandLine"] = ReadProc(p.Id, "cmdline");
+                string cmdline = ReadProc(p.Id, "cmdline");
+                values["ExecutablePath"] = ExecutablePath(p.Id, cmdline);
+                values["CommandLine"] = cmdline == null ? null : cmdline.Replace('\0', ' ');
                 list.Add(new ManagementObject(values));
             }
             return new ManagementObjectCollection(list);
         }
 
-        static string ExecutablePath(int pid)
+        static string ExecutablePath(int pid, string cmdline)
         {
             string exe = ReadProc(pid, "exe");
             if (exe == null || !Path.GetFileName(exe).StartsWith("mono"))
                 return exe;
-            string cmdline = ReadProc(pid, "cmdline", false);
             foreach (string arg in (cmdline ?? "").Split('\0'))
                 if (arg.EndsWith(".exe", StringComparison.OrdinalIgnoreCase))
                     return Path.Combine(ReadProc(pid, "cwd") ?? "/", arg);
@@ -54,10 +54,10 @@ namespace System.Management
 
         /// <summary>
         /// exe and cwd are links to the program file and the current folder; cmdline holds the
-        /// arguments separated by NULs (joined by spaces unless joined is false).
+        /// arguments separated by NULs.
         /// Null when the process can't be inspected (gone, or not ours to read).
         /// </summary>
-        static string ReadProc(int pid, string name, bool joined = true)
+        static string ReadProc(int pid, string name)
         {
             string path = "/proc/" + pid + "/" + name;
             try
@@ -68,8 +68,7 @@ namespace System.Management
                     int n = readlink(path, target, target.Length);
                     return n > 0 ? Encoding.UTF8.GetString(target, 0, n) : null;
                 }
-                string text = File.ReadAllText(path).TrimEnd('\0');
-                return joined ? text.Replace('\0', ' ') : text;
+                return File.ReadAllText(path).TrimEnd('\0');
             }
             catch (Exception)
             {
