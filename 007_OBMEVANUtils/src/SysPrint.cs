@@ -67,7 +67,10 @@ namespace OBMEVAN.Utils
             using (PrintPreviewDialog dialog = new PrintPreviewDialog())
             {
                 dialog.Document = _document;
+                // Mono's preview leaves its own PrintController on the document; a later Print() needs the old one back.
+                PrintController controller = _document.PrintController;
                 dialog.ShowDialog();
+                _document.PrintController = controller;
             }
         }
 

@@ -92,6 +92,8 @@ namespace OBMEVAN.Tests.Utils
             Func<string[]> files = () => Directory.Exists(dir) ? Directory.GetFiles(dir, "*.pdf") : new string[0];
             string[] before = files();
             string printer = "";
+            // A preview first: the print after it must still reach the printer.
+            Preview(PrintGV.LVPrint, () => PrintGV.Print(Grid(4), "Staff", false, true, ref printer));
             string lastOfPage1 = null;
             GetCurrPageDatahandle record = p => lastOfPage1 = lastOfPage1 ?? p.CurrPageData.GetAt(p.CurrPageData.Count - 2).Data;
             PrintGV.LVPrint.GetCurrPageDataEvent += record;
