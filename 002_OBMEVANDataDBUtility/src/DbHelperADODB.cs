@@ -444,7 +444,7 @@ namespace OBMEVAN.Data.DBUtility
                 case ADODB.DataTypeEnum.adChapter:
                     return typeof(object);
                 case ADODB.DataTypeEnum.adChar:
-                    return typeof(char);
+                    return typeof(string);
                 case ADODB.DataTypeEnum.adCurrency:
                     return typeof(decimal);
 
@@ -455,8 +455,8 @@ namespace OBMEVAN.Data.DBUtility
                 case ADODB.DataTypeEnum.adDBTime:
                     return typeof(DateTime);
                 case ADODB.DataTypeEnum.adDBTimeStamp:
-                    // This pairs with GetAdodbType, which sends a TimeSpan as adDBTimeStamp.
-                    return typeof(TimeSpan);
+                    // Columns reported with this type hold date and time values.
+                    return typeof(DateTime);
                 case ADODB.DataTypeEnum.adDecimal:
                     return typeof(decimal);
                 case ADODB.DataTypeEnum.adDouble:
