@@ -666,7 +666,7 @@ namespace OBMEVAN.Data.DBUtility
                                     continue;
                             }
                             catch
-                            { }
+                            { throw; }
                             count += val;
                             // ExcuteEffectRows needs at least one affected row; 0 rolls back
                             // everything already done. A return of 0 therefore means either a
