@@ -102,12 +102,16 @@ namespace OBMEVAN.Data.DBUtility
             }
             else
             {
-                if (m_iOpen == false)
+                if (m_iOpen == false || m_connection.State != ConnectionState.Open)
                 {
                     // If the connection is already open but m_iOpen is false, m_iOpen stays false,
                     // so Close will not close it.
                     if (m_connection.State!=ConnectionState.Open)
                     { 
+                        if (m_connection.State == ConnectionState.Broken)
+                        {
+                            m_connection.Close();
+                        }
                         m_connection.Open();
                         m_iOpen = true;
                     }
