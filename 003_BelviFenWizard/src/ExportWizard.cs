@@ -278,6 +278,7 @@ namespace BelviFen.Wizard
                 // With nothing ticked, every field is exported and also saved as ticked, so the
                 // next load starts with all boxes checked.
                 i = 0;
+                nodeTable.RemoveAll();
                 while (checkedListBoxControl1.GetItem(i) != null)
                 {
                     ComboxData cd = ((CheckedListBoxItem)checkedListBoxControl1.Items[i]).Value as ComboxData;
@@ -649,7 +650,7 @@ namespace BelviFen.Wizard
                 pinLength = Convert.ToInt32(txtPinLength.Text.Trim());
             }
             catch { }
-            char pinPrefix = txtPinPrefix.Text.ToCharArray()[0];
+            char pinPrefix = txtPinPrefix.Text.Length > 0 ? txtPinPrefix.Text[0] : '\0';
             foreach (DaySummary ds in daySummaryList)
             {
                 int pcColumn = -1;
@@ -673,7 +674,7 @@ namespace BelviFen.Wizard
                     }
                     isFirst = false;
                     rowFlag[0] = ds.att_date.ToString(cmbDateFormat.Text.Trim());
-                    if (pinLength > 0)
+                    if (pinLength > 0 && pinPrefix != '\0')
                     {
                         rowFlag[1] = ds.employee.emp_pin.PadLeft(pinLength, pinPrefix);
                     }
@@ -858,6 +859,12 @@ namespace BelviFen.Wizard
                         gv1.ExportToPdf(edtSourceFile.Text, new PdfExportOptions());
                         break;
                 }
+                if (!success)
+                {
+                    XtraMessageBoxHelper.Error(crm.GetString("ExportFailed", "Export failed"));
+                    Cursor.Current = cur;
+                    return false;
+                }
                 // message holds a {0} placeholder that receives the exported row count.
                 XtraMessageBoxHelper.Information(string.Format(message, dt.Rows.Count));
                 return true;
@@ -865,6 +872,7 @@ namespace BelviFen.Wizard
             catch (System.Exception e)
             {
                 LogHelper.Error(e.Message);
+                XtraMessageBoxHelper.Error(e.Message);
             }
             Cursor.Current = cur;
             return false;

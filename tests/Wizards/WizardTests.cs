@@ -278,9 +278,10 @@ namespace OBMEVAN.Tests.Wizards
         public void ExportToABlankOrUnwritablePathReportsNoSuccess()
         {
             Export("Employee", 2, "  ", w => w.SelectedEmployees = "1");
-            // A file that can't be written is logged, with no success message.
+            // A file that can't be written is logged and its error shown, with no success message.
             Export("Employee", 2, "/no-such-dir/emp.csv", w => w.SelectedEmployees = "1");
-            Assert.Equal(new[] { "Please set export file" }, messages);
+            Assert.Equal("Please set export file", messages[0]);
+            Assert.Contains("/no-such-dir/emp.csv", Assert.Single(messages.Skip(1)));
             Assert.Empty(Directory.GetFiles(dir, "*.csv"));
         }
     }
