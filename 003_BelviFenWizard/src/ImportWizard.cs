@@ -286,7 +286,9 @@ namespace BelviFen.Wizard
             Employee curEmployee = null;
             // The skip count is used directly as the first row index, so with the default "1" on a
             // 10-row table rows 1 to 9 are imported and row 0 (the header) is ignored.
-            for (int i = int.Parse(edtSkipLine.Text); i < dt.Rows.Count; i++)
+            int skipLine;
+            int.TryParse(edtSkipLine.Text, out skipLine);
+            for (int i = skipLine; i < dt.Rows.Count; i++)
             {
                 DataRow dr = dt.Rows[i];
                 string pin = string.Empty;
@@ -408,13 +410,16 @@ namespace BelviFen.Wizard
                 try
                 {
                     // succeedRecords is set only when the batch call returns. If it throws, the
-                    // count stays at its previous value and the method still returns true, so the
-                    // wizard closes.
+                    // count stays at its previous value and the method returns false, so the
+                    // wizard stays open.
                     punBLL.BatchCreatePunhces(punchesList);
                     succeedRecords = punchesList.Count;
                 }
-                catch
+                catch (Exception ex)
                 {
+                    LogHelper.Error(ex.Message);
+                    XtraMessageBoxHelper.Error(ex.Message);
+                    return false;
                 }
             }
 
