@@ -440,7 +440,7 @@ namespace OBMEVAN.Data.Model
                 sb.AppendFormat("ID={0}\tDevID=1\tName=DoorVerifyType\tValue={1}#", this.door_no, this.opendoor_type);
                 sb.AppendFormat("ID={0}\tDevID=1\tName=DoorDelayOpenTime\tValue={1}#", this.door_no, this.open_door_delay);
                 sb.AppendFormat("ID={0}\tDevID=1\tName=DoorAutoMatch\tValue={1}#", this.door_no, 1);
-                sb.AppendFormat("ID={0}\tDevID=1\tName=DoorInTimeAPB\tValue=0#", this.door_no, this.DoorInTimeAPB);
+                sb.AppendFormat("ID={0}\tDevID=1\tName=DoorInTimeAPB\tValue={1}#", this.door_no, this.DoorInTimeAPB);
                 sb.AppendFormat("ID={0}\tDevID=1\tName=DoorMultiCardInterTime\tValue={1}#", this.door_no, this.DoorMultiCardInterTime);
                 return sb.ToString();
             }
