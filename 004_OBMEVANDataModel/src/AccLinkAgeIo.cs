@@ -181,7 +181,7 @@ namespace OBMEVAN.Data.Model
         }
         /// <summary>
         /// Parses linkage command text into a new model. Null or empty input returns false, and
-        /// parsing stops at the first non-numeric value. OutTime is not among the recognised keys.
+        /// parsing stops at the first non-numeric value. OutTime is read into delay_time.
         /// "Reserved=" with an empty value is skipped, because splitting it on '=' yields a single
         /// part.
         /// </summary>
@@ -241,7 +241,7 @@ namespace OBMEVAN.Data.Model
                             model.out_address = value;
                         }
                         break;
-                    case "reserved":
+                    case "outtime":
                         b = Int32.TryParse(ss2[1], out value);
                         if (b)
                         {
@@ -249,7 +249,7 @@ namespace OBMEVAN.Data.Model
                         }
                         break;
                     default:
-                        break;
+                        continue;
                 }
                 if (!b)
                     break;
