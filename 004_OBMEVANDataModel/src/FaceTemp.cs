@@ -159,6 +159,8 @@ namespace OBMEVAN.Data.Model
                         if (ret)
                             model.FaceType = (Byte)num;
                         break;
+                    default:
+                        continue;
                 }
 
                 // Parsing stops at the first number that fails to parse and the method returns
