@@ -73,30 +73,36 @@ namespace OBMEVAN.Data.SqlDbDAL
 
             // The connection must be open before the transaction starts, and the transaction must
             // start before the recordset is opened, so the inserts belong to it.
-            dnHelper.Open();
-            dnHelper.BeginTransaction();
-
-            // adCmdTable opens the whole acc_auxiliary table as the recordset that AddNew appends
-            // to.
-            reord = dnHelper.GetRecordSet("acc_auxiliary", CommandTypeEnum.adCmdTable);
-            for (int i = 0; i < lstModel.Count; i++)
+            try
             {
-                reord.AddNew(Type.Missing, Type.Missing);
-                reord.Fields["device_id"].Value = lstModel[i].DeviceId;
-                reord.Fields["aux_no"].Value = lstModel[i].AuxNo;
-                reord.Fields["printer_number"].Value = lstModel[i].PrinterNumber;
-                reord.Fields["aux_name"].Value = lstModel[i].AuxName;
-                reord.Fields["aux_state"].Value = lstModel[i].AuxState;
-                // Each Update writes the pending AddNew row before the next one begins. Moving it
-                // after the loop would leave only the last row added.
-                reord.Update(Type.Missing, Type.Missing);
-                result++;
-            }
+                dnHelper.Open();
+                dnHelper.BeginTransaction();
 
-            // Dispose is called only after the commit, so closing does not end the transaction
-            // before it is committed.
-            dnHelper.CommitTransaction();
-            dnHelper.Dispose();
+                // adCmdTable opens the whole acc_auxiliary table as the recordset that AddNew appends
+                // to.
+                reord = dnHelper.GetRecordSet("acc_auxiliary", CommandTypeEnum.adCmdTable);
+                for (int i = 0; i < lstModel.Count; i++)
+                {
+                    reord.AddNew(Type.Missing, Type.Missing);
+                    reord.Fields["device_id"].Value = lstModel[i].DeviceId;
+                    reord.Fields["aux_no"].Value = lstModel[i].AuxNo;
+                    reord.Fields["printer_number"].Value = lstModel[i].PrinterNumber;
+                    reord.Fields["aux_name"].Value = lstModel[i].AuxName;
+                    reord.Fields["aux_state"].Value = lstModel[i].AuxState;
+                    // Each Update writes the pending AddNew row before the next one begins. Moving it
+                    // after the loop would leave only the last row added.
+                    reord.Update(Type.Missing, Type.Missing);
+                    result++;
+                }
+
+                // On success Dispose is called only after the commit, so closing does not end the
+                // transaction before it is committed.
+                dnHelper.CommitTransaction();
+            }
+            finally
+            {
+                dnHelper.Dispose();
+            }
 
             return result;
         }
