@@ -357,6 +357,14 @@ namespace OBMEVAN.Data.SqlDbDAL
 			int rows=DbHelperSQL.ExecuteSql(strSql.ToString());
 			if (rows > 0)
 			{
+                AccFirstOpenDal accFirstOpenDal = new AccFirstOpenDal();
+                AccLevelsetDoorGroupDal accLevelsetDoorGroupDal = new AccLevelsetDoorGroupDal();
+                foreach (string part in idlist.Split(','))
+                {
+                    int doorId = int.Parse(part);
+                    accFirstOpenDal.DeleteByDoorId(doorId);
+                    accLevelsetDoorGroupDal.DeleteByDoorID(doorId);
+                }
                 AccReaderDal readerDal = new AccReaderDal();
                 readerDal.DeleteByDoorIdList(idlist);
 				return true;
@@ -568,6 +576,22 @@ namespace OBMEVAN.Data.SqlDbDAL
             {
                 model.DoorSensorTimeout = int.Parse(dr["SensorAlarmTime"].ToString());
             }
+            if (dr.Table.Columns.Contains("DoorMultiCardInterTime") && dr["DoorMultiCardInterTime"] != null && dr["DoorMultiCardInterTime"].ToString() != "")
+            {
+                model.DoorMultiCardInterTime = int.Parse(dr["DoorMultiCardInterTime"].ToString());
+            }
+            if (dr.Table.Columns.Contains("DoorInTimeAPB") && dr["DoorInTimeAPB"] != null && dr["DoorInTimeAPB"].ToString() != "")
+            {
+                model.DoorInTimeAPB = int.Parse(dr["DoorInTimeAPB"].ToString());
+            }
+            if (dr.Table.Columns.Contains("DoorMultiCardOpenDoor") && dr["DoorMultiCardOpenDoor"] != null && dr["DoorMultiCardOpenDoor"].ToString() != "")
+            {
+                model.DoorMultiCardOpenDoor = int.Parse(dr["DoorMultiCardOpenDoor"].ToString());
+            }
+            if (dr.Table.Columns.Contains("DoorFirstCardOpenDoor") && dr["DoorFirstCardOpenDoor"] != null && dr["DoorFirstCardOpenDoor"].ToString() != "")
+            {
+                model.DoorFirstCardOpenDoor = int.Parse(dr["DoorFirstCardOpenDoor"].ToString());
+            }
 			return model;
 		}
 
@@ -579,7 +603,7 @@ namespace OBMEVAN.Data.SqlDbDAL
 			
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("select  ");
-			strSql.Append(" id,change_operator,change_time,create_operator,create_time,delete_operator,delete_time,status,device_id,door_no,door_name,lock_delay,back_lock,sensor_delay,opendoor_type,inout_state,lock_active_id,long_open_id,wiegand_fmt_id,card_intervaltime,reader_type,is_att,force_pwd,supper_pwd,door_sensor_status,map_id,duration_apb,reader_io_state,open_door_delay,door_normal_open,enable_normal_open,disenable_normal_open,wiegandInType,wiegandOutType,wiegand_fmt_out_id,SRBOn,ManualCtlMode,ErrTimes,SensorAlarmTime ");
+			strSql.Append(" id,change_operator,change_time,create_operator,create_time,delete_operator,delete_time,status,device_id,door_no,door_name,lock_delay,back_lock,sensor_delay,opendoor_type,inout_state,lock_active_id,long_open_id,wiegand_fmt_id,card_intervaltime,reader_type,is_att,force_pwd,supper_pwd,door_sensor_status,map_id,duration_apb,reader_io_state,open_door_delay,door_normal_open,enable_normal_open,disenable_normal_open,wiegandInType,wiegandOutType,wiegand_fmt_out_id,SRBOn,ManualCtlMode,ErrTimes,SensorAlarmTime,DoorMultiCardInterTime,DoorInTimeAPB,DoorMultiCardOpenDoor,DoorFirstCardOpenDoor ");
 			strSql.Append(" from acc_door ");
 			strSql.Append(" where id="+id+"" );
 			DataSet ds=DbHelperSQL.Query(strSql.ToString());
@@ -602,7 +626,7 @@ namespace OBMEVAN.Data.SqlDbDAL
 		public DataSet GetList(string strWhere)
 		{
 			StringBuilder strSql=new StringBuilder();
-			strSql.Append("select id,change_operator,change_time,create_operator,create_time,delete_operator,delete_time,status,device_id,door_no,door_name,lock_delay,back_lock,sensor_delay,opendoor_type,inout_state,lock_active_id,long_open_id,wiegand_fmt_id,card_intervaltime,reader_type,is_att,force_pwd,supper_pwd,door_sensor_status,map_id,duration_apb,reader_io_state,open_door_delay,door_normal_open,enable_normal_open,disenable_normal_open,wiegandInType,wiegandOutType,wiegand_fmt_out_id,SRBOn,ManualCtlMode,ErrTimes,SensorAlarmTime ");
+			strSql.Append("select id,change_operator,change_time,create_operator,create_time,delete_operator,delete_time,status,device_id,door_no,door_name,lock_delay,back_lock,sensor_delay,opendoor_type,inout_state,lock_active_id,long_open_id,wiegand_fmt_id,card_intervaltime,reader_type,is_att,force_pwd,supper_pwd,door_sensor_status,map_id,duration_apb,reader_io_state,open_door_delay,door_normal_open,enable_normal_open,disenable_normal_open,wiegandInType,wiegandOutType,wiegand_fmt_out_id,SRBOn,ManualCtlMode,ErrTimes,SensorAlarmTime,DoorMultiCardInterTime,DoorInTimeAPB,DoorMultiCardOpenDoor,DoorFirstCardOpenDoor ");
 			strSql.Append(" FROM acc_door ");
 			if(strWhere.Trim()!="")
 			{
