@@ -28,7 +28,7 @@ namespace OBMEVAN.Data.SqlDbDAL
 		{
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("select id ");
-			strSql.Append(" FROM acc_levelset ");
+			strSql.Append(" FROM acc_holidays ");
             if (strdata.Trim() != "")
             {
                 strSql.Append(" where " + strdata);
