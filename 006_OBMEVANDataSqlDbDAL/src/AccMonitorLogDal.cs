@@ -559,7 +559,7 @@ namespace OBMEVAN.Data.SqlDbDAL
             }
             strWhere2.Append("  ");
 
-            strSql.AppendFormat(@"SELECT TOP {0} * FROM ( SELECT ROW_NUMBER() Over(Order by time desc) AS RowNumber,* FROM ({1})M ) A left join  (select DEFAULTDEPTID as deptID,Badgenumber from USERINFO) as BD on BD.Badgenumber=A.pin WHERE RowNumber > {2}", pageSize, strWhere2.ToString(), pageSize * (currentPage - 1));
+            strSql.AppendFormat(@"SELECT TOP {0} * FROM ( SELECT ROW_NUMBER() Over(Order by time desc) AS RowNumber,* FROM ({1})M ) A left join  (select DEFAULTDEPTID as deptID,Badgenumber from USERINFO) as BD on BD.Badgenumber=A.pin WHERE RowNumber > {2} ORDER BY RowNumber", pageSize, strWhere2.ToString(), pageSize * (currentPage - 1));
 
             return DbHelperSQL.Query(strSql.ToString());
         }
