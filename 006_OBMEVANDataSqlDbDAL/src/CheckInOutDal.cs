@@ -149,7 +149,7 @@ namespace OBMEVAN.Data.SqlDbDAL
 			strSql.Append("WorkCode=@p_WorkCode,");
 			strSql.Append("sn=@p_sn,");
 			strSql.Append("UserExtFmt=@p_UserExtFmt");
-			strSql.Append(" where USERID=@p_USERID");
+			strSql.Append(" where USERID=@p_USERID and CHECKTIME=@p_CHECKTIME");
 			SqlParameter[] parameters = {
 					new SqlParameter("@p_CHECKTIME", SqlDbType.DateTime),
 					new SqlParameter("@p_CHECKTYPE", SqlDbType.NVarChar,1),
