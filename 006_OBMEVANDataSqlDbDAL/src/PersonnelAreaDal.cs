@@ -78,7 +78,7 @@ return DbHelperSQL.Exists(strSql.ToString(),parameters);
 					new SqlParameter("@p_delete_operator", SqlDbType.NVarChar,50),
 					new SqlParameter("@p_delete_time", SqlDbType.DateTime),
 					new SqlParameter("@p_status", SqlDbType.Int,4),
-					new SqlParameter("@p_areaid", SqlDbType.Int,4),
+					new SqlParameter("@p_areaid", SqlDbType.NVarChar,50),
 					new SqlParameter("@p_areaname", SqlDbType.NVarChar,50),
 					new SqlParameter("@p_parent_id", SqlDbType.Int,4),
 					new SqlParameter("@p_remark", SqlDbType.NVarChar,50)};
@@ -125,7 +125,7 @@ return DbHelperSQL.Exists(strSql.ToString(),parameters);
 					new SqlParameter("@p_delete_operator", SqlDbType.NVarChar,50),
 					new SqlParameter("@p_delete_time", SqlDbType.DateTime),
 					new SqlParameter("@p_status", SqlDbType.Int,4),
-					new SqlParameter("@p_areaid", SqlDbType.Int,4),
+					new SqlParameter("@p_areaid", SqlDbType.NVarChar,50),
 					new SqlParameter("@p_areaname", SqlDbType.NVarChar,50),
 					new SqlParameter("@p_parent_id", SqlDbType.Int,4),
 					new SqlParameter("@p_remark", SqlDbType.NVarChar,50),
@@ -163,7 +163,7 @@ return DbHelperSQL.Exists(strSql.ToString(),parameters);
 			strSql.Append("delete from personnel_area ");
 			strSql.Append(" where areaid=@p_areaid");
 			SqlParameter[] parameters = {
-					new SqlParameter("@p_areaid", SqlDbType.Int,4)
+					new SqlParameter("@p_areaid", SqlDbType.NVarChar,50)
 			};
 			parameters[0].Value = areaid;
 
@@ -222,7 +222,7 @@ return DbHelperSQL.Exists(strSql.ToString(),parameters);
 					inList.Append(",");
 				}
 				inList.Append(name);
-				SqlParameter parameter = new SqlParameter(name, SqlDbType.Int, 4);
+				SqlParameter parameter = new SqlParameter(name, SqlDbType.NVarChar, 50);
 				parameter.Value = value;
 				parameters.Add(parameter);
 			}
