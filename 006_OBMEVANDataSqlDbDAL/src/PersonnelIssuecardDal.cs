@@ -134,6 +134,7 @@ namespace OBMEVAN.Data.SqlDbDAL
             
             #region 使用ADO的方法 ADODB删除并添加
             {
+                bool inTrans = false;
 
                 string strConn = OBMEVAN.Data.DBUtility.DbHelperADODB.ConnectionString;
 
@@ -143,6 +144,8 @@ namespace OBMEVAN.Data.SqlDbDAL
                 try
                 {
                     AdodbConn.Open(strConn, "", "", 0);
+                    AdodbConn.BeginTrans();
+                    inTrans = true;
                     Object missing = System.Reflection.Missing.Value;
                     object RecordsAffected;
                     String sqlDel = "Delete From personnel_issuecard where UserID_id={0}";
@@ -177,6 +180,8 @@ namespace OBMEVAN.Data.SqlDbDAL
                         rs.Update(missing, missing);
                         res += 1;
                     }
+                    AdodbConn.CommitTrans();
+                    inTrans = false;
                     if ((rs != null) && (rs.State != (int)ObjectStateEnum.adStateClosed))
                     {
                         rs.Close();
@@ -192,6 +197,10 @@ namespace OBMEVAN.Data.SqlDbDAL
                     if ((rs != null) && (rs.State != (int)ObjectStateEnum.adStateClosed))
                     {
                         rs.Close();
+                    }
+                    if (inTrans)
+                    {
+                        AdodbConn.RollbackTrans();
                     }
                     if ((AdodbConn != null) && (AdodbConn.State != (int)ObjectStateEnum.adStateClosed))
                     {
@@ -221,6 +230,7 @@ namespace OBMEVAN.Data.SqlDbDAL
 
             #region 使用ADO的方法连续添加
             {
+                bool inTrans = false;
 
                 string strConn = OBMEVAN.Data.DBUtility.DbHelperADODB.ConnectionString;
 
@@ -230,6 +240,8 @@ namespace OBMEVAN.Data.SqlDbDAL
                 try
                 {
                     AdodbConn.Open(strConn, "", "", 0);
+                    AdodbConn.BeginTrans();
+                    inTrans = true;
                     Object missing = System.Reflection.Missing.Value;
 
                     String sqlDel = "Select * from personnel_issuecard ";
@@ -259,6 +271,8 @@ namespace OBMEVAN.Data.SqlDbDAL
                         rs.Update(missing, missing);
                         res += 1;
                     }
+                    AdodbConn.CommitTrans();
+                    inTrans = false;
                     if ((rs != null) && (rs.State != (int)ObjectStateEnum.adStateClosed))
                     {
                         rs.Close();
@@ -274,6 +288,10 @@ namespace OBMEVAN.Data.SqlDbDAL
                     if ((rs != null) && (rs.State != (int)ObjectStateEnum.adStateClosed))
                     {
                         rs.Close();
+                    }
+                    if (inTrans)
+                    {
+                        AdodbConn.RollbackTrans();
                     }
                     if ((AdodbConn != null) && (AdodbConn.State != (int)ObjectStateEnum.adStateClosed))
                     {
