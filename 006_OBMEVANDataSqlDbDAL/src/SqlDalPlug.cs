@@ -154,9 +154,9 @@ namespace OBMEVAN.Data.SqlDbDAL
         /// </summary>
         void Application_ConnectionStringCahengedEvent(object sender, EventArgs e)
         {
-            // Only DbHelperSQL is refreshed here; DbHelperSqlDbEx keeps the string it was given in
-            // Load until that is set again elsewhere.
+            // Both helpers are refreshed with the host's new connection string.
             DbHelperSQL.connectionString = Application.ConnectionString;
+            DbHelperSqlDbEx.ConnectionString = Application.ConnectionString;
         }
         
         /// <summary>
