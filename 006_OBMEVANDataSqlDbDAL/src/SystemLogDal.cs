@@ -181,6 +181,7 @@ namespace OBMEVAN.Data.SqlDbDAL
 			}
 			if (dr["LogTag"]!=null && dr["LogTag"].ToString()!="")
 			{
+				model.LogTag=short.Parse(dr["LogTag"].ToString());
 			}
 			if (dr["LogDescr"]!=null && dr["LogDescr"].ToString()!="")
 			{
