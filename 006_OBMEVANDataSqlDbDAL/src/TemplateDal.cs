@@ -526,6 +526,7 @@ namespace OBMEVAN.Data.SqlDbDAL
             }
             if (dr["USETYPE"] != null && dr["USETYPE"].ToString() != "")
             {
+                model.USETYPE = short.Parse(dr["USETYPE"].ToString());
             }
             if (dr["EMACHINENUM"] != null && dr["EMACHINENUM"].ToString() != "")
             {
@@ -541,6 +542,7 @@ namespace OBMEVAN.Data.SqlDbDAL
             }
             if (dr["DivisionFP"] != null && dr["DivisionFP"].ToString() != "")
             {
+                model.DivisionFP = short.Parse(dr["DivisionFP"].ToString());
             }
             if (dr["TEMPLATE4"] != null && dr["TEMPLATE4"].ToString() != "")
             {
