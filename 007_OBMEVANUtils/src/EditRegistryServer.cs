@@ -44,7 +44,7 @@ namespace OBMEVAN.Utils
 		{
 			try
 			{
-				RegistryKey registry=Registry.LocalMachine.OpenSubKey(where,true);
+				RegistryKey registry=Registry.LocalMachine.OpenSubKey(where,false);
 				if(registry!=null)
 					return registry.GetValue(keyName,DefaultValue).ToString();
 				else
