@@ -410,6 +410,13 @@ namespace OBMEVAN.Utils.ITables
                             Rows.Remove(_pageRowCount);
                         }
                     }
+                    for (int i = 0; i < Rows.Count; ++i)
+                    {
+                        while (Rows[i].Count < Columns.Count)
+                        {
+                            Rows[i].Add("");
+                        }
+                    }
                 }
             }
         }
@@ -609,6 +616,7 @@ namespace OBMEVAN.Utils.ITables
                         else
                         {
                             index = i;
+                            Rows[i][j].Visible = true;
                             Rows[i][j].RowSpan = 1;
                         }
                     }
