@@ -243,6 +243,10 @@ namespace OBMEVAN.Utils.ITables
             if (index >= 0 && index < _rows.Count)
             {
                 ITableRow rm = (ITableRow)_rows[index];
+                if (rm == _selectRow)
+                    ClearSelect();
+                else if (index < _selectIndex)
+                    _selectIndex -= 1;
                 int startY = rm.Y;
                 // Later rows move up one slot. Each one takes the running Y, starting at the
                 // removed row's Y. With the removed row at 45 and rows 20 high, the next rows get
@@ -283,6 +287,8 @@ namespace OBMEVAN.Utils.ITables
         public void Clear()
         {
             // Rows are emptied only when a table is set. The list itself is always emptied.
+            if (_selectRow != null)
+                ClearSelect();
             if (_table != null)//表格不为空
             {
                 //遍历表格中的所有行
