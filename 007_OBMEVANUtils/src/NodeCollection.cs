@@ -40,7 +40,7 @@ namespace OBMEVAN.Utils
         /// <returns></returns>
         public bool Add(T node)
         {
-            if (node != null && node.ID != "")
+            if (node != null && !string.IsNullOrEmpty(node.ID))
             {
                 if (!_nodes.ContainsKey(node.ID))
                 {                 
