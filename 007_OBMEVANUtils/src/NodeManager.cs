@@ -204,6 +204,10 @@ namespace OBMEVAN.Utils
         /// </summary>
         private INode FindNode(string ID)
         {
+            if (ID == null)
+            {
+                return null;
+            }
             for(int i=0;i<nodes.Count;i++)
             {
                 INode fnode=nodes[i];
