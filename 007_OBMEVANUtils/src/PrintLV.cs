@@ -266,7 +266,7 @@ namespace OBMEVAN.Utils
                         // column width.
                         for (int j = 0; j < _lv.Columns.Count; j++)
                         {
-                            if (_lv.Items[_currRowIndex].SubItems[j] != null && _lv.Items[_currRowIndex].SubItems[j].Text != "")
+                            if (j < _lv.Items[_currRowIndex].SubItems.Count && _lv.Items[_currRowIndex].SubItems[j] != null && _lv.Items[_currRowIndex].SubItems[j].Text != "")
                             {
                                 printInfo = new PrintInfo();
                                 printInfo.IsLine = false;
