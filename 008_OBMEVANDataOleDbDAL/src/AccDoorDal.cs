@@ -345,6 +345,18 @@ namespace OBMEVAN.Data.OleDbDAL
             int rows = DbHelperOleDb.ExecuteSql(strSql.ToString());
             if (rows > 0)
             {
+                AccFirstOpenDal firstOpen = new AccFirstOpenDal();
+                AccLevelsetDoorGroupDal levelSetDoorGrp = new AccLevelsetDoorGroupDal();
+                foreach (string part in idlist.Split(','))
+                {
+                    int doorId;
+                    if (int.TryParse(part, out doorId))
+                    {
+                        firstOpen.DeleteByDoorId(doorId);
+                        levelSetDoorGrp.DeleteByDoorID(doorId);
+                    }
+                }
+
                 AccReaderDal accReader = new AccReaderDal();
                 accReader.DeleteByDoorIdList(idlist);
                 return true;
@@ -586,6 +598,10 @@ namespace OBMEVAN.Data.OleDbDAL
             {
                 model.DoorMultiCardOpenDoor = int.Parse(dr["DoorMultiCardOpenDoor"].ToString());
             }
+			if(dr.Table.Columns.Contains("DoorInTimeAPB") && dr["DoorInTimeAPB"] != null && dr["DoorInTimeAPB"].ToString() != "")
+            {
+                model.DoorInTimeAPB = int.Parse(dr["DoorInTimeAPB"].ToString());
+            }
 			
 			return model;
 		}
@@ -598,7 +614,7 @@ namespace OBMEVAN.Data.OleDbDAL
 
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("select  ");
-			strSql.Append(" id,change_operator,change_time,create_operator,create_time,delete_operator,delete_time,status,device_id,door_no,door_name,lock_delay,back_lock,sensor_delay,opendoor_type,inout_state,lock_active_id,long_open_id,wiegand_fmt_id,card_intervaltime,reader_type,is_att,force_pwd,supper_pwd,door_sensor_status,map_id,duration_apb,reader_io_state,open_door_delay,door_normal_open,enable_normal_open,disenable_normal_open,wiegandInType,wiegandOutType,wiegand_fmt_out_id,SRBOn,ManualCtlMode,ErrTimes,SensorAlarmTime,DoorMultiCardInterTime,DoorFirstCardOpenDoor,DoorMultiCardOpenDoor ");
+			strSql.Append(" id,change_operator,change_time,create_operator,create_time,delete_operator,delete_time,status,device_id,door_no,door_name,lock_delay,back_lock,sensor_delay,opendoor_type,inout_state,lock_active_id,long_open_id,wiegand_fmt_id,card_intervaltime,reader_type,is_att,force_pwd,supper_pwd,door_sensor_status,map_id,duration_apb,reader_io_state,open_door_delay,door_normal_open,enable_normal_open,disenable_normal_open,wiegandInType,wiegandOutType,wiegand_fmt_out_id,SRBOn,ManualCtlMode,ErrTimes,SensorAlarmTime,DoorMultiCardInterTime,DoorInTimeAPB,DoorFirstCardOpenDoor,DoorMultiCardOpenDoor ");
 			strSql.Append(" from acc_door ");
 			strSql.Append(" where id="+id+"" );
 			
@@ -622,7 +638,7 @@ namespace OBMEVAN.Data.OleDbDAL
 		public DataSet GetList(string strWhere)
 		{
 			StringBuilder strSql=new StringBuilder();
-			strSql.Append("select id,change_operator,change_time,create_operator,create_time,delete_operator,delete_time,status,device_id,door_no,door_name,lock_delay,back_lock,sensor_delay,opendoor_type,inout_state,lock_active_id,long_open_id,wiegand_fmt_id,card_intervaltime,reader_type,is_att,force_pwd,supper_pwd,door_sensor_status,map_id,duration_apb,reader_io_state,open_door_delay,door_normal_open,enable_normal_open,disenable_normal_open,wiegandInType ,wiegandOutType,wiegand_fmt_out_id,SRBOn,ManualCtlMode,ErrTimes,SensorAlarmTime,DoorMultiCardInterTime,DoorFirstCardOpenDoor,DoorMultiCardOpenDoor ");
+			strSql.Append("select id,change_operator,change_time,create_operator,create_time,delete_operator,delete_time,status,device_id,door_no,door_name,lock_delay,back_lock,sensor_delay,opendoor_type,inout_state,lock_active_id,long_open_id,wiegand_fmt_id,card_intervaltime,reader_type,is_att,force_pwd,supper_pwd,door_sensor_status,map_id,duration_apb,reader_io_state,open_door_delay,door_normal_open,enable_normal_open,disenable_normal_open,wiegandInType ,wiegandOutType,wiegand_fmt_out_id,SRBOn,ManualCtlMode,ErrTimes,SensorAlarmTime,DoorMultiCardInterTime,DoorInTimeAPB,DoorFirstCardOpenDoor,DoorMultiCardOpenDoor ");
 			strSql.Append(" FROM acc_door ");
 			if(strWhere.Trim()!="")
 			{
