@@ -59,6 +59,7 @@ namespace OBMEVAN.Data.OleDbDAL
 					new OleDbParameter("@employee_id", OleDbType.Integer,4)};
                 DbHelperOleDbEx.Open();
                 DbHelperOleDbEx.BeginTransaction();
+                bool allInserted = true;
                 for (int i = 0; i < list.Count; i++)
                 {
                     OBMEVAN.Data.Model.AccLevelsetEmp model = list[i];
@@ -66,10 +67,14 @@ namespace OBMEVAN.Data.OleDbDAL
 			        parameters[1].Value = model.employee_id;
                     if (DbHelperOleDbEx.ExecuteSqlEx(strSql.ToString(), parameters) < 0)
                     {
+                        allInserted = false;
                         break;
                     }
                 }
-                DbHelperOleDbEx.Commit();
+                if (allInserted)
+                {
+                    DbHelperOleDbEx.Commit();
+                }
                 DbHelperOleDbEx.Close();
             }
         }
