@@ -342,7 +342,7 @@ namespace OBMEVAN.Data.OleDbDAL
 		{
 			StringBuilder strSql=new StringBuilder();
             strSql.Append("select  ");
-            strSql.Append(" id,change_operator,change_time,create_operator,create_time,delete_operator,delete_time,status,map_door_id,map_id,width,left,top ");
+            strSql.Append(" id,change_operator,change_time,create_operator,create_time,delete_operator,delete_time,status,map_door_id,map_id,[width],[left],[top] ");
 			strSql.Append(" from acc_mapdoorpos ");
 			strSql.Append(" where id="+id+"" );
 
@@ -367,7 +367,7 @@ namespace OBMEVAN.Data.OleDbDAL
 		public DataSet GetList(string strWhere)
 		{
 			StringBuilder strSql=new StringBuilder();
-			strSql.Append("select id,change_operator,change_time,create_operator,create_time,delete_operator,delete_time,status,map_door_id,map_id,width,left,top ");
+			strSql.Append("select id,change_operator,change_time,create_operator,create_time,delete_operator,delete_time,status,map_door_id,map_id,[width],[left],[top] ");
 			strSql.Append(" FROM acc_mapdoorpos ");
 			// strWhere is SQL text placed after "where" as it stands; empty or blank returns all
 			// rows. It must not be null, since Trim is called on it.
