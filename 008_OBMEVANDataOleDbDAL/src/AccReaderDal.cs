@@ -57,29 +57,34 @@ namespace OBMEVAN.Data.OleDbDAL
 
             DBUtility.DbHelperADODB objDb = new DBUtility.DbHelperADODB();
 
-            objDb.Open();
-
-            objDb.BeginTransaction();
-
-            objRs = objDb.GetRecordSet("acc_reader", ADODB.CommandTypeEnum.adCmdTable);
-            
-            _Rs = objRs;
-
-
-            for (int i = 0; i < lstModel.Count; i++)
+            try
             {
-                _Rs.AddNew(objNull, objNull);
-                _Rs.Fields["door_id"].Value = lstModel[i].DoorId;
-                _Rs.Fields["reader_name"].Value = lstModel[i].ReaderName;
-                _Rs.Fields["reader_no"].Value = lstModel[i].ReaderNo;
-                _Rs.Fields["reader_state"].Value = lstModel[i].ReaderState;
-                _Rs.Update(objNull, objNull);
-                ret++;
+                objDb.Open();
+
+                objDb.BeginTransaction();
+
+                objRs = objDb.GetRecordSet("acc_reader", ADODB.CommandTypeEnum.adCmdTable);
+
+                _Rs = objRs;
+
+
+                for (int i = 0; i < lstModel.Count; i++)
+                {
+                    _Rs.AddNew(objNull, objNull);
+                    _Rs.Fields["door_id"].Value = lstModel[i].DoorId;
+                    _Rs.Fields["reader_name"].Value = lstModel[i].ReaderName;
+                    _Rs.Fields["reader_no"].Value = lstModel[i].ReaderNo;
+                    _Rs.Fields["reader_state"].Value = lstModel[i].ReaderState;
+                    _Rs.Update(objNull, objNull);
+                    ret++;
+                }
+
+                objDb.CommitTransaction();
             }
-
-            objDb.CommitTransaction();
-
-            objDb.Dispose();
+            finally
+            {
+                objDb.Dispose();
+            }
 
             return ret;
         }
