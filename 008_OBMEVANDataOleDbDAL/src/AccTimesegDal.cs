@@ -32,11 +32,11 @@ namespace OBMEVAN.Data.OleDbDAL
         /// </summary>
         public int Search(string strdata)
         {
-            // Looks up an id in acc_levelset by timeseg_name and returns -1 when nothing comes
+            // Looks up an id in acc_timeseg by timeseg_name and returns -1 when nothing comes
             // back.
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select id ");
-            strSql.Append(" FROM acc_levelset ");
+            strSql.Append(" FROM acc_timeseg ");
             OleDbParameter[] parameters = new OleDbParameter[0];
             // An empty or all-blank argument adds no filter, so the query runs over the whole
             // table. A null argument throws here.
