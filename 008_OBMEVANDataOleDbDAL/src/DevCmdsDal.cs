@@ -184,7 +184,7 @@ namespace OBMEVAN.Data.OleDbDAL
             }
             catch
             {
-                return 0;
+                return rtv;
             }
         }
 
