@@ -178,6 +178,7 @@ namespace OBMEVAN.Data.OleDbDAL
         void Application_ConnectionStringCahengedEvent(object sender, EventArgs e)
         {
             DbHelperOleDb.connectionString = Application.ConnectionString;
+            DbHelperOleDbEx.ConnectionString = Application.ConnectionString;
         }
 
         public override void UnLoad()
