@@ -83,7 +83,7 @@ namespace OBMEVAN.Data.OleDbDAL
 					new OleDbParameter("@p_delete_operator", OleDbType.VarChar,50),
 					new OleDbParameter("@p_delete_time", OleDbType.Date),
 					new OleDbParameter("@p_status", OleDbType.Integer,4),
-					new OleDbParameter("@p_areaid", OleDbType.Integer,4),
+					new OleDbParameter("@p_areaid", OleDbType.VarChar,50),
 					new OleDbParameter("@p_areaname", OleDbType.VarChar,50),
 					new OleDbParameter("@p_parent_id", OleDbType.Integer,4),
 					new OleDbParameter("@p_remark", OleDbType.VarChar,50)};
@@ -128,7 +128,7 @@ namespace OBMEVAN.Data.OleDbDAL
 					new OleDbParameter("@p_delete_operator", OleDbType.VarChar,50),
 					new OleDbParameter("@p_delete_time", OleDbType.Date),
 					new OleDbParameter("@p_status", OleDbType.Integer,4),
-					new OleDbParameter("@p_areaid", OleDbType.Integer,4),
+					new OleDbParameter("@p_areaid", OleDbType.VarChar,50),
 					new OleDbParameter("@p_areaname", OleDbType.VarChar,50),
 					new OleDbParameter("@p_parent_id", OleDbType.Integer,4),
 					new OleDbParameter("@p_remark", OleDbType.VarChar,50),
@@ -165,7 +165,7 @@ namespace OBMEVAN.Data.OleDbDAL
             strSql.Append("delete from personnel_area ");
             strSql.Append(" where areaid=@p_areaid");
             OleDbParameter[] parameters = {
-					new OleDbParameter("@p_areaid", OleDbType.Integer,4)			};
+					new OleDbParameter("@p_areaid", OleDbType.VarChar,50)			};
             parameters[0].Value = areaid;
 
             int rows = DbHelperOleDb.ExecuteSql(strSql.ToString(), parameters);
@@ -214,7 +214,7 @@ namespace OBMEVAN.Data.OleDbDAL
 					inList.Append(",");
 				}
 				inList.Append("@p_areaid" + i);
-				parameters[i] = new OleDbParameter("@p_areaid" + i, OleDbType.Integer, 4);
+				parameters[i] = new OleDbParameter("@p_areaid" + i, OleDbType.VarChar, 50);
 				parameters[i].Value = ids[i].Trim().Trim('\'');
 			}
 			strSql.Append("delete from personnel_area ");
