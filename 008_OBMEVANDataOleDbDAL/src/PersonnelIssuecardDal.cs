@@ -214,10 +214,9 @@ namespace OBMEVAN.Data.OleDbDAL
                     myADODB.Close();
                 }
 
-                // The message is read but neither logged nor rethrown, so callers only see the 0
-                // return.
+                // The message is read and the exception is rethrown, so callers see the failure.
                 string strTemp = ex.Message;
-                return 0;
+                throw;
             }
 
             return iRet;
@@ -293,7 +292,7 @@ namespace OBMEVAN.Data.OleDbDAL
                 }
 
                 string strTemp = ex.Message;
-                return 0;
+                throw;
             }
 
             return iRet;
