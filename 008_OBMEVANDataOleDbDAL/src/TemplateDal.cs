@@ -517,6 +517,7 @@ namespace OBMEVAN.Data.OleDbDAL
             }
             if (dr["USETYPE"] != null && dr["USETYPE"].ToString() != "")
             {
+                model.USETYPE = Int16.Parse(dr["USETYPE"].ToString());
             }
             if (dr["EMACHINENUM"] != null && dr["EMACHINENUM"].ToString() != "")
             {
@@ -532,6 +533,7 @@ namespace OBMEVAN.Data.OleDbDAL
             }
             if (dr["DivisionFP"] != null && dr["DivisionFP"].ToString() != "")
             {
+                model.DivisionFP = Int16.Parse(dr["DivisionFP"].ToString());
             }
             if (dr["TEMPLATE4"] != null && dr["TEMPLATE4"].ToString() != "")
             {
