@@ -483,7 +483,7 @@ namespace OBMEVAN.Data.OleDbDAL
                     }
                     if (Data.Model.AccCommon.IsECardTong == 1)
                     {
-                        rs.Fields["PASSWORD"].Value = model.MVerifyPass??"";
+                        rs.Fields["MVerifyPass"].Value = model.MVerifyPass??"";
                     }
                     else
                     {
@@ -873,7 +873,7 @@ namespace OBMEVAN.Data.OleDbDAL
                         }
                         if (Data.Model.AccCommon.IsECardTong == 1)
                         {
-                            rs.Fields["PASSWORD"].Value = model.MVerifyPass ?? "";
+                            rs.Fields["MVerifyPass"].Value = model.MVerifyPass ?? "";
                         }
                         else
                         {
