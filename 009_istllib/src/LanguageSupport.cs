@@ -50,7 +50,9 @@ namespace istllib
             {
                 string lang = CultureInfo.CurrentCulture.Name.ToLowerInvariant();
                 string result = "en-us";
-                var section = FindSection("eula", Config);
+                var section = Config == null ? null : FindSection("eula", Config);
+                if (section == null)
+                    return result + ".txt";
                 var item = FindItem(lang, section);
 
                 if (item == null)
