@@ -161,8 +161,7 @@ namespace OBMEVAN.MachinesManager
                                         }
 
                                         // A row with fewer fields than a mapped column index
-                                        // throws here. The outer catch then makes the whole call
-                                        // return null.
+                                        // leaves the missing properties unset.
                                         string[] lstnNext = lstn[start].Split(",".ToCharArray());
                                         if (lstnNext == null || lstnNext.Length == 0)
                                         {
@@ -172,7 +171,8 @@ namespace OBMEVAN.MachinesManager
 
                                         foreach (KeyValuePair<PropertyInfo, int> item in cahePropertyList)
                                         {
-                                            DataConvert.SetKValue(cont, lstnNext[item.Value], item.Key);
+                                            if (item.Value < lstnNext.Length)
+                                                DataConvert.SetKValue(cont, lstnNext[item.Value], item.Key);
                                         }
                                         lst.Add(cont);
                                         start++;
@@ -208,6 +208,7 @@ namespace OBMEVAN.MachinesManager
             }
             catch
             {
+                ret = -1;
             }
             finally
             {
