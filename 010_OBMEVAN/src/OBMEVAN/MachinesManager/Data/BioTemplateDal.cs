@@ -289,14 +289,15 @@ namespace OBMEVAN.MachinesManager.Data
                 {
                     model = list[i];
                     // Empty pins are skipped and duplicates are sent once; if every pin is empty
-                    // the condition is empty, which is the same call Delete() uses to remove all
-                    // records.
+                    // nothing is sent to the device.
                     if (!string.IsNullOrEmpty(model.Pin) && !m_List.Contains(model.Pin))
                     {
                         sb.Append("Pin=" + model.Pin + "\r\n");
                         m_List.Add(model.Pin);
                     }
                 }
+                if (sb.Length == 0)
+                    return m_errorNo;
                 try
                 {
                     int ret = m_devServer.DeleteDeviceData(Tables.templatev9.ToString(), sb.ToString(), "");
