@@ -82,7 +82,15 @@ namespace OBMEVAN.MachinesManager.Data
                     strArg.Append("Fv=" + item.Fv + "\r\n");
                     if (i > 0 && i % 1000 == 0)
                     {
-                        int result = this.m_devServer.SetDeviceData(tableName, strArg.ToString(), "");
+                        int result;
+                        try
+                        {
+                            result = this.m_devServer.SetDeviceData(tableName, strArg.ToString(), "");
+                        }
+                        catch
+                        {
+                            return m_errorNo;
+                        }
                         if (result < 0)
                         {
                             return result;
@@ -241,6 +249,10 @@ namespace OBMEVAN.MachinesManager.Data
                         strArg.Append("PIN2=" + item.Pin2 + "\r\n");
                         pins.Add(item.Pin2);
                     }
+                }
+                if (strArg.Length == 0)
+                {
+                    return m_errorNo;
                 }
                 try
                 {
