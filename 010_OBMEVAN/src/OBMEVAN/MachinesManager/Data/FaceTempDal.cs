@@ -85,7 +85,15 @@ namespace OBMEVAN.MachinesManager.Data
                     // 500. For 1200 items the sends are 501, 500 and 199 records.
                     if (i > 0 && i % 500 == 0)
                     {
-                        int result = this.m_devServer.SetDeviceData(tableName, strArg.ToString(), "");
+                        int result;
+                        try
+                        {
+                            result = this.m_devServer.SetDeviceData(tableName, strArg.ToString(), "");
+                        }
+                        catch
+                        {
+                            return m_errorNo;
+                        }
                         // Stops at the first failed chunk. Chunks already sent stay on the device,
                         // and the later records are never sent.
                         if (result < 0)
@@ -253,8 +261,12 @@ namespace OBMEVAN.MachinesManager.Data
                 }
                 try
                 {
-                    // If every Pin was empty or null, an empty condition string is sent. Delete()
-                    // also passes an empty condition to clear the whole table.
+                    // If every Pin was empty or null, nothing is sent and m_errorNo is returned,
+                    // since Delete() passes an empty condition to clear the whole table.
+                    if (strArg.Length == 0)
+                    {
+                        return m_errorNo;
+                    }
                     int jb = this.m_devServer.DeleteDeviceData(this.tableName, strArg.ToString(), "");
                     return jb;
                 }
