@@ -222,6 +222,10 @@ namespace OBMEVAN.MachinesManager.Data
                         pins.Add(item.Pin);
                     }
                 }
+                if (pins.Count == 0)
+                {
+                    return m_errorNo;
+                }
                 try
                 {
                     int jb = this.m_devServer.DeleteDeviceData(this.tableName, strArg.ToString(), "");
