@@ -190,10 +190,14 @@ namespace OBMEVAN.MachinesManager.Data
                         strArg.Append("Holiday=" + item.Holiday + "\r\n");
                     }
                 }
+                // If every Holiday was empty, the condition string would be empty, which is the same
+                // form Delete() uses to clear the table, so nothing is sent.
+                if (strArg.Length == 0)
+                {
+                    return m_errorNo;
+                }
                 try
                 {
-                    // If every Holiday was empty, the condition string is empty, which is the same
-                    // form Delete() uses to clear the table.
                     int jb = this.m_devServer.DeleteDeviceData(this.tableName, strArg.ToString(), "");
                     return jb;
                 }
