@@ -198,9 +198,13 @@ namespace OBMEVAN.MachinesManager.Data
                         strArg.Append("Index=" + item.Index + "\r\n");
                     }
                 }
+                if (strArg.Length == 0)
+                {
+                    return m_errorNo;
+                }
                 try
                 {
-                    // If every Index was empty, an empty condition is sent, which is the same form
+                    // An empty condition is never sent here, as that is the form
                     // Delete() uses for the whole table.
                     int jb = this.m_devServer.DeleteDeviceData(this.tableName, strArg.ToString(), "");
                     return jb;
