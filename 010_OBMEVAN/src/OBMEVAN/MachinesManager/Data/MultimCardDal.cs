@@ -251,12 +251,17 @@ namespace OBMEVAN.MachinesManager.Data
                 for (int i = 0; i < list.Count; i++)
                 {
                     objMultimCard = list[i];
-                    // Records with an empty Index are skipped. If every record is skipped, an
-                    // empty condition string is sent.
+                    // Records with an empty Index are skipped. If every record is skipped,
+                    // nothing is sent and m_errorNo is returned.
                     if (!string.IsNullOrEmpty(objMultimCard.Index))
                     {
                         stringBuilder.Append("Index=" + objMultimCard.Index + "\r\n");
                     }
+                }
+
+                if (stringBuilder.Length == 0)
+                {
+                    return m_errorNo;
                 }
 
                 try
