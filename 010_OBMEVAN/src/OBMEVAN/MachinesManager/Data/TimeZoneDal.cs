@@ -253,13 +253,15 @@ namespace OBMEVAN.MachinesManager.Data
                 for (int i = 0; i < list.Count; i++)
                 {
                     objTimeZone = list[i];
-                    // Records with an empty TimezoneId are skipped. If all are skipped, an empty
-                    // condition string is still sent.
+                    // Records with an empty TimezoneId are skipped. If all are skipped, nothing is
+                    // sent to the device.
                     if (!string.IsNullOrEmpty(objTimeZone.TimezoneId))
                     {
                         stringBuilder.Append("TimezoneId=" + objTimeZone.TimezoneId + "\r\n");
                     }
                 }
+                if (stringBuilder.Length == 0)
+                    return m_errorNo;
 
                 try
                 {
