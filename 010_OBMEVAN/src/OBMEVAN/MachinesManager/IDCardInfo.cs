@@ -46,19 +46,23 @@ namespace OBMEVAN.MachinesManager
         /// Bytes past the text are decoded as well, so Trim only strips real whitespace; any NUL
         /// padding stays in the string.
         /// </summary>
-        public string Name { get { return Encoding.Unicode.GetString(_Name).Trim(); } }
+        public string Name { get { return _Name == null ? "" : Encoding.Unicode.GetString(_Name).Trim(); } }
 
-        public string Gender { get { return Encoding.Unicode.GetString(_Gender).Trim(); } }
+        public string Gender { get { return _Gender == null ? "" : Encoding.Unicode.GetString(_Gender).Trim(); } }
 
         /// <summary>
         /// An unknown code comes back as a fixed prefix followed by the raw code.
         /// </summary>
-        public string MinZu { get { return IDReader.GetMinZuText(Encoding.Unicode.GetString(_MinZu)).Trim(); } }
+        public string MinZu { get { return _MinZu == null ? "" : IDReader.GetMinZuText(Encoding.Unicode.GetString(_MinZu)).Trim(); } }
 
         public string BirthDate
         {
             get
             {
+                if (_BirthDate == null)
+                {
+                    return "0000-00-00";
+                }
                 string tmp = Encoding.Unicode.GetString(_BirthDate);
                 // Turns an 8-character date such as "19800115" into "1980-01-15". The insert at 6
                 // comes first so that index 4 still points into the original digits. Shorter
