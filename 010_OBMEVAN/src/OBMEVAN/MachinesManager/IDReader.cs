@@ -296,10 +296,13 @@ namespace OBMEVAN.MachinesManager
                                 fs.Read(bytes, 0, bytes.Length);
                                 fs.Close();
                                 // The bytes are copied into memory first so the file handle is
-                                // released before decoding. Closing the MemoryStream while the
-                                // Image still depends on it can break later use of the Image.
+                                // released before decoding. The decoded Image is copied so the
+                                // returned Image does not depend on the closed MemoryStream.
                                 MemoryStream ms = new MemoryStream(bytes);
-                                img = Image.FromStream(ms);
+                                using (Image tmp = Image.FromStream(ms))
+                                {
+                                    img = new Bitmap(tmp);
+                                }
                                 ms.Close();
                             }
                             else
