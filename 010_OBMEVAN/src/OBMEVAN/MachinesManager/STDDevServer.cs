@@ -3219,11 +3219,11 @@ namespace OBMEVAN.MachinesManager
         void STDDevServer_OnRTEvent(OBMEVAN.Data.Model.Machines sender, OBMEVAN.Data.Model.PullSDK.ObjRTLogInfo RTLog)
         {
             // The same lock as start and stop, so an event cannot be raised while monitoring is
-            // being switched off. RTEvent must have a subscriber, because it is called without a
-            // null check.
+            // being switched off. With no RTEvent subscriber the event is dropped.
             lock (this)
             {
-                RTEvent(DevInfo, RTLog);
+                if (RTEvent != null)
+                    RTEvent(DevInfo, RTLog);
             }
         }
 
