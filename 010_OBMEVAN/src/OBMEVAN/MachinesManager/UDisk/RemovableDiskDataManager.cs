@@ -92,7 +92,7 @@ namespace OBMEVAN.MachinesManager.UDisk
                             dataDescribe = tableDescribe.ContainsKey("fvtemplate") ? tableDescribe["fvtemplate"] : "";
                             break;
                         case DiskDataType.FingerVein_Std:
-                            dataFile = RemovableDiskDataManager.GetFileInDir("veintemplate", machine);
+                            dataFile = RemovableDiskDataManager.GetFileInDir("veintemplate.u", machine);
                             dataDescribe = tableDescribe.ContainsKey("veintemplate") ? tableDescribe["veintemplate"] : "";
                             break;
                         case DiskDataType.UserAuthorize:
