@@ -24,13 +24,13 @@ namespace OBMEVAN.MachinesManager.UDisk
             return Struct2Bytes<T>(struc, size);
         }
         /// <summary>
-        /// Size must not exceed the unmanaged buffer StructureToPtr writes, or memory past the
-        /// buffer is overwritten; a smaller Size truncates the copied bytes.
+        /// The unmanaged buffer always holds the whole structure StructureToPtr writes;
+        /// a smaller Size truncates the copied bytes.
         /// </summary>
         public static byte[] Struct2Bytes<T>(T struc, int Size)
         {
             int size = Size;
-            IntPtr buffer = Marshal.AllocHGlobal(size);
+            IntPtr buffer = Marshal.AllocHGlobal(Math.Max(size, Marshal.SizeOf(typeof(T))));
             Marshal.StructureToPtr(struc, buffer, false);
             byte[] datas = new byte[size];
             Marshal.Copy(buffer, datas, 0, size);
