@@ -96,7 +96,7 @@ namespace OBMEVAN.Data.DBUtility
             {
                 // Calling Open repeatedly is harmless. All calls share one connection, which stays
                 // open between calls until Close is called.
-                if (!m_iOpen)
+                if (!m_iOpen || m_connection.State != ConnectionState.Open)
                 {
                     if (m_connection.State != ConnectionState.Open)
                     {
