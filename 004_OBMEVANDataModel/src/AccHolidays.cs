@@ -279,7 +279,7 @@ namespace OBMEVAN.Data.Model
                         break;
 
                     default:
-                        break;
+                        continue;
                 }
                 if (!b)
                     break;

@@ -167,7 +167,7 @@ namespace OBMEVAN.Data.Model
                         break;
 
                     default:
-                        break;
+                        continue;
                 }
                 if (!b)
                     break;
