@@ -72,22 +72,28 @@ namespace OBMEVAN.Data.SqlDbDAL
             int total = 0;
             Recordset rs;
             DbHelperADODB dbhelper = new DbHelperADODB();
-            dbhelper.Open();
-            dbhelper.BeginTransaction();
-
-            rs = dbhelper.GetRecordSet("acc_reader", CommandTypeEnum.adCmdTable);
-            for (int i = 0; i < lstModel.Count; i++)
+            try
             {
-                rs.AddNew(Type.Missing, Type.Missing);
-                rs.Fields["door_id"].Value   = lstModel[i].DoorId;
-                rs.Fields["reader_name"].Value = lstModel[i].ReaderName;
-                rs.Fields["reader_no"].Value = lstModel[i].ReaderNo;
-                rs.Fields["reader_state"].Value = lstModel[i].ReaderState;
-                rs.Update(Type.Missing, Type.Missing);
-                total += 1;
+                dbhelper.Open();
+                dbhelper.BeginTransaction();
+
+                rs = dbhelper.GetRecordSet("acc_reader", CommandTypeEnum.adCmdTable);
+                for (int i = 0; i < lstModel.Count; i++)
+                {
+                    rs.AddNew(Type.Missing, Type.Missing);
+                    rs.Fields["door_id"].Value   = lstModel[i].DoorId;
+                    rs.Fields["reader_name"].Value = lstModel[i].ReaderName;
+                    rs.Fields["reader_no"].Value = lstModel[i].ReaderNo;
+                    rs.Fields["reader_state"].Value = lstModel[i].ReaderState;
+                    rs.Update(Type.Missing, Type.Missing);
+                    total += 1;
+                }
+                dbhelper.CommitTransaction();
             }
-            dbhelper.CommitTransaction();
-            dbhelper.Dispose();
+            finally
+            {
+                dbhelper.Dispose();
+            }
             return total;
         }
 		/// <summary>

@@ -59,30 +59,35 @@ namespace OBMEVAN.Data.OleDbDAL
 
             DBUtility.DbHelperADODB objDb = new DBUtility.DbHelperADODB();
 
-            objDb.Open();
-
-            objDb.BeginTransaction();
-
-            objRs = objDb.GetRecordSet("acc_auxiliary", ADODB.CommandTypeEnum.adCmdTable);
-            
-            _Rs = objRs;
-
-
-            for (int i = 0; i < lstModel.Count; i++)
+            try
             {
-                _Rs.AddNew(objNull, objNull);
-                _Rs.Fields["device_id"].Value = lstModel[i].DeviceId;
-                _Rs.Fields["aux_no"].Value = lstModel[i].AuxNo;
-                _Rs.Fields["printer_number"].Value = lstModel[i].PrinterNumber;
-                _Rs.Fields["aux_name"].Value = lstModel[i].AuxName;
-                _Rs.Fields["aux_state"].Value = lstModel[i].AuxState;
-                _Rs.Update(objNull, objNull);
-                ret++;
+                objDb.Open();
+
+                objDb.BeginTransaction();
+
+                objRs = objDb.GetRecordSet("acc_auxiliary", ADODB.CommandTypeEnum.adCmdTable);
+            
+                _Rs = objRs;
+
+
+                for (int i = 0; i < lstModel.Count; i++)
+                {
+                    _Rs.AddNew(objNull, objNull);
+                    _Rs.Fields["device_id"].Value = lstModel[i].DeviceId;
+                    _Rs.Fields["aux_no"].Value = lstModel[i].AuxNo;
+                    _Rs.Fields["printer_number"].Value = lstModel[i].PrinterNumber;
+                    _Rs.Fields["aux_name"].Value = lstModel[i].AuxName;
+                    _Rs.Fields["aux_state"].Value = lstModel[i].AuxState;
+                    _Rs.Update(objNull, objNull);
+                    ret++;
+                }
+
+                objDb.CommitTransaction();
             }
-
-            objDb.CommitTransaction();
-
-            objDb.Dispose();
+            finally
+            {
+                objDb.Dispose();
+            }
 
             return ret;
         }
