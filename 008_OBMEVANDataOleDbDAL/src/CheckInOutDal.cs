@@ -170,9 +170,8 @@ namespace OBMEVAN.Data.OleDbDAL
 			strSql.Append("WorkCode=@p_WorkCode,");
 			strSql.Append("sn=@p_sn,");
 			strSql.Append("UserExtFmt=@p_UserExtFmt");
-			// The filter is on USERID alone, so every punch of that user receives the same values.
-			strSql.Append(" where USERID=@p_USERID");
-			// The USERID parameter comes last because it is the last placeholder in the SQL text;
+			strSql.Append(" where USERID=@p_USERID and CHECKTIME=@p_CHECKTIME");
+			// The USERID parameter comes last because it is the last new placeholder in the SQL text;
 			// positional binding depends on this order.
 			OleDbParameter[] parameters = {
 					new OleDbParameter("@p_CHECKTIME", OleDbType.Date),
