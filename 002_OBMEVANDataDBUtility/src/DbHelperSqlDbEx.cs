@@ -36,6 +36,7 @@ namespace OBMEVAN.Data.DBUtility
             set
             {
                 connectionString = value;
+                CreateConnection();
             }
         }
 
