@@ -221,9 +221,25 @@ namespace OBMEVAN.Data.SqlDbDAL
             StringBuilder strSql=new StringBuilder();
             strSql.Append("delete from acc_morecardempgroup ");
             strSql.Append(" where id in ("+idlist + ")  ");
+            string[] ids = idlist.Split(',');
+            foreach (string s in ids)
+            {
+                int v;
+                if (!int.TryParse(s.Trim(), out v))
+                {
+                    return false;
+                }
+            }
             int rows=DbHelperSQL.ExecuteSql(strSql.ToString());
             if (rows > 0)
             {
+                AccMorecardGroupDal aremov = new AccMorecardGroupDal();
+                foreach (string s in ids)
+                {
+                    int gid = int.Parse(s.Trim());
+                    aremov.DeleteByGroupID(gid);
+                    DbHelperSQL.ExecuteSql(" update USERINFO set morecard_group_id=0 where morecard_group_id=" + gid);
+                }
                 return true;
             }
             else
