@@ -109,8 +109,26 @@ namespace OBMEVAN.Data.SqlDbDAL
 		{
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("delete from AttParam ");
-			strSql.Append(" where PARANAME in ("+PARANAMElist + ")  ");
-			int rows=DbHelperSQL.ExecuteSql(strSql.ToString());
+			string[] names = PARANAMElist.Split(',');
+			SqlParameter[] parameters = new SqlParameter[names.Length];
+			StringBuilder inList = new StringBuilder();
+			for (int i = 0; i < names.Length; i++)
+			{
+				string name = names[i].Trim();
+				if (name.Length >= 2 && name.StartsWith("'") && name.EndsWith("'"))
+				{
+					name = name.Substring(1, name.Length - 2).Replace("''", "'");
+				}
+				parameters[i] = new SqlParameter("@p_PARANAME" + i, SqlDbType.NVarChar, 20);
+				parameters[i].Value = name;
+				if (i > 0)
+				{
+					inList.Append(",");
+				}
+				inList.Append("@p_PARANAME" + i);
+			}
+			strSql.Append(" where PARANAME in (" + inList.ToString() + ")  ");
+			int rows=DbHelperSQL.ExecuteSql(strSql.ToString(),parameters);
 			if (rows > 0)
 			{
 				return true;
