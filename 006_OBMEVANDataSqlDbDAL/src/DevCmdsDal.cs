@@ -178,7 +178,7 @@ namespace OBMEVAN.Data.SqlDbDAL
             }
             catch
             {
-                return 0;
+                return iCount;
             }
 
             #endregion
