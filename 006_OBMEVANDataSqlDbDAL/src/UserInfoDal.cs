@@ -233,7 +233,7 @@ namespace OBMEVAN.Data.SqlDbDAL
                             rs.Fields["MINZU"].Value = model.MinZu;
 
                         if (AccCommon.IsECardTong == 1)//中心服务器配置
-                            rs.Fields["PASSWORD"].Value = model.MVerifyPass ?? "";
+                            rs.Fields["MVerifyPass"].Value = model.MVerifyPass ?? "";
                         else
                             rs.Fields["PASSWORD"].Value = model.PassWord ?? "";
 
@@ -685,7 +685,7 @@ namespace OBMEVAN.Data.SqlDbDAL
                         rs.Fields["MINZU"].Value = model.MinZu;
 
                     if (AccCommon.IsECardTong == 1)//中心服务器配置
-                        rs.Fields["PASSWORD"].Value = model.MVerifyPass ?? "";
+                        rs.Fields["MVerifyPass"].Value = model.MVerifyPass ?? "";
                     else
                         rs.Fields["PASSWORD"].Value = model.PassWord ?? "";
 
