@@ -183,6 +183,9 @@ namespace OBMEVAN.Tests.Controller
             Get<ITemplateV10>(app).Add(new ObjTemplateV10 { Pin = "1", FingerID = (FingerType)19, Valid = ValidType.Normal, Template = "AA==" });
             ObjTemplateV10 face = Get<ITemplateV10>(app).GetList(ref ret).Single();
             Assert.Equal(ValidType.FaceData + " 3", face.Valid + " " + (int)face.FingerID);
+            // A list delete whose entries all lack a Pin sends nothing, so the table keeps its rows.
+            Assert.Equal(-999, Get<ITemplateV10>(app).Delete(new List<ObjTemplateV10> { new ObjTemplateV10() }));
+            Assert.Equal(1, Get<ITemplateV10>(app).GetAllCount());
 
             // A door the controller doesn't have is not written.
             Assert.Equal(-999, Get<IDeviceParam>(app).SetDoorParam(new ObjDoorInfo((DoorType)9) { DoorDrivertime = 3 }, server.DevInfo));

@@ -246,6 +246,10 @@ namespace OBMEVAN.MachinesManager.Data
                     }
                 }
 
+                if (stringBuilder.Length == 0)
+                {
+                    return m_errorNo;
+                }
                 try
                 {
                     int num = m_devServer.DeleteDeviceData(tableName, stringBuilder.ToString(), "");

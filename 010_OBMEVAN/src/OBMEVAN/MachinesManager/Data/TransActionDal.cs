@@ -198,8 +198,8 @@ namespace OBMEVAN.MachinesManager.Data
                 for (int i = 0; i < list.Count; i++)
                 {
                     objTransAction = list[i];
-                    // Events with an empty Pin are skipped. If all are skipped, an empty condition
-                    // string is sent.
+                    // Events with an empty Pin are skipped. If all are skipped, nothing is sent to the
+                    // device.
                     if (!string.IsNullOrEmpty(objTransAction.Pin))
                     {
                         stringBuilder.Append("Cardno=" + objTransAction.Cardno + "\t");
@@ -212,6 +212,10 @@ namespace OBMEVAN.MachinesManager.Data
                     }
                 }
 
+                if (stringBuilder.Length == 0)
+                {
+                    return m_errorNo;
+                }
                 try
                 {
                     int num = m_devServer.DeleteDeviceData(tableName, stringBuilder.ToString(), "");
