@@ -64,7 +64,15 @@ namespace OBMEVAN.MachinesManager.Data
                     strArg.Append("TimezoneID=" + item.TimezoneID + "\r\n");
                     if (i > 0 && i % 1000 == 0)
                     {
-                        int result = this.m_devServer.SetDeviceData(tableName, strArg.ToString(), "");
+                        int result;
+                        try
+                        {
+                            result = this.m_devServer.SetDeviceData(tableName, strArg.ToString(), "");
+                        }
+                        catch
+                        {
+                            return m_errorNo;
+                        }
                         // Chunks already accepted by the device are not rolled back when a later
                         // chunk fails.
                         if (result < 0)

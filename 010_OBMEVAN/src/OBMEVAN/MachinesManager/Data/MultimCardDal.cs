@@ -107,7 +107,15 @@ namespace OBMEVAN.MachinesManager.Data
                     {
                         // This call sits outside the try, so an exception from a mid-loop flush
                         // propagates to the caller instead of becoming m_errorNo.
-                        int ret = m_devServer.SetDeviceData(tableName, stringBuilder.ToString(), "");
+                        int ret;
+                        try
+                        {
+                            ret = m_devServer.SetDeviceData(tableName, stringBuilder.ToString(), "");
+                        }
+                        catch
+                        {
+                            return m_errorNo;
+                        }
                         // A negative result stops the loop. Batches already sent stay on the
                         // device.
                         if (ret < 0)

@@ -82,7 +82,15 @@ namespace OBMEVAN.MachinesManager.Data
                     {
                         // This call sits outside the try, so an exception from a mid-loop flush
                         // reaches the caller.
-                        int ret = m_devServer.SetDeviceData(tableName, stringBuilder.ToString(), "");
+                        int ret;
+                        try
+                        {
+                            ret = m_devServer.SetDeviceData(tableName, stringBuilder.ToString(), "");
+                        }
+                        catch
+                        {
+                            return m_errorNo;
+                        }
                         // A negative result aborts the upload. Earlier batches have already been
                         // written.
                         if (ret < 0)

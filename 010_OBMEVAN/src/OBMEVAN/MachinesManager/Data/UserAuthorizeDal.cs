@@ -99,7 +99,15 @@ namespace OBMEVAN.MachinesManager.Data
                     {
                         // This call sits outside the try, so an exception here propagates to the
                         // caller instead of becoming -999.
-                        int ret = m_devServer.SetDeviceData(tableName, b.ToString(), "");
+                        int ret;
+                        try
+                        {
+                            ret = m_devServer.SetDeviceData(tableName, b.ToString(), "");
+                        }
+                        catch
+                        {
+                            return m_errorNo;
+                        }
 
                         if (ret < 0)
                         {
@@ -256,7 +264,15 @@ namespace OBMEVAN.MachinesManager.Data
                         // make a batch larger or smaller than 1000 rows.
                         if (i > 0 && i % 1000 == 0)
                         {
-                            int ret = m_devServer.DeleteDeviceData(tableName, b.ToString(), "");
+                            int ret;
+                            try
+                            {
+                                ret = m_devServer.DeleteDeviceData(tableName, b.ToString(), "");
+                            }
+                            catch
+                            {
+                                return m_errorNo;
+                            }
 
                             if (ret < 0)
                             {

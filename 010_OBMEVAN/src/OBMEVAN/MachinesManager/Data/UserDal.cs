@@ -249,7 +249,15 @@ namespace OBMEVAN.MachinesManager.Data
 
                     if (i > 0 && i % 1000 == 0)
                     {
-                        int ret = m_devServer.SetDeviceData(tableName, b.ToString(), "");
+                        int ret;
+                        try
+                        {
+                            ret = m_devServer.SetDeviceData(tableName, b.ToString(), "");
+                        }
+                        catch
+                        {
+                            return m_errorNo;
+                        }
 
                         if (ret < 0)
                         {
@@ -399,7 +407,15 @@ namespace OBMEVAN.MachinesManager.Data
 
                         if (i > 0 && i % 1000 == 0)
                         {
-                            int ret = m_devServer.DeleteDeviceData(tableName, b.ToString(), "");
+                            int ret;
+                            try
+                            {
+                                ret = m_devServer.DeleteDeviceData(tableName, b.ToString(), "");
+                            }
+                            catch
+                            {
+                                return m_errorNo;
+                            }
 
                             if (ret < 0)
                             {
