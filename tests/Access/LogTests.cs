@@ -37,13 +37,16 @@ namespace OBMEVAN.Tests.Access
             Assert.Equal("user", actions.DataConvert(actions.GetList("").Tables[0].Rows[0]).object_repr);
             ISystemLog system = app.Get<ISystemLog>();
             Assert.Equal(1, system.Add(new SystemLog { Operator = "admin", LogTime = t0, LogTag = 3, LogDescr = "login" }));
-            Assert.Equal((short)3, system.GetList("LogDescr='login'").Tables[0].Rows[0]["LogTag"]);
+            Assert.Equal((short)3, system.DataConvert(system.GetList("LogDescr='login'").Tables[0].Rows[0]).LogTag);
 
             ICheckInOut punches = app.Get<ICheckInOut>();
             List<CheckInOut> added;
             punches.Add(new List<CheckInOut> { new CheckInOut { USERID = 7, CHECKTIME = t0, CHECKTYPE = "I", sn = "A1" }, new CheckInOut { USERID = 7, CHECKTIME = t0.AddHours(9), CHECKTYPE = "O", sn = "A1" } }, out added);
             Assert.Equal(2, punches.GetList("USERID=7").Tables[0].Rows.Count);
             Assert.Equal(t0, punches.GetModel(7).CHECKTIME);
+            // An update changes the one punch at its user and time.
+            Assert.True(punches.Update(new CheckInOut { USERID = 7, CHECKTIME = t0.AddHours(9), CHECKTYPE = "O", sn = "B2" }));
+            Assert.Equal(1, punches.GetList("sn='B2'").Tables[0].Rows.Count);
 
             IDbBackUpLog backups = app.Get<IDbBackUpLog>();
             Assert.Equal(1, backups.Add(new DbBackUpLog { user_id = 1, starttime = t0, imflag = true, successflag = "1" }));

@@ -56,7 +56,8 @@ namespace OBMEVAN.Tests.SqlServer
             ISystemLog system = app.Get<ISystemLog>();
             system.InitTable();
             Assert.Equal(1, system.Add(new SystemLog { Operator = "admin", LogTime = start, LogDescr = "start", LogTag = 4 }));
-            Assert.Equal(start, system.DataConvert(system.GetList("LogDescr='start'").Tables[0].Rows[0]).LogTime);
+            SystemLog started = system.DataConvert(system.GetList("LogDescr='start'").Tables[0].Rows[0]);
+            Assert.Equal(start + " 4", started.LogTime + " " + started.LogTag);
 
             ICheckInOut punches = app.Get<ICheckInOut>();
             punches.InitTable();
@@ -65,6 +66,10 @@ namespace OBMEVAN.Tests.SqlServer
             Assert.Equal(2, added.Count);
             Assert.Equal("O", punches.GetModel(4).CHECKTYPE);
             Assert.Equal(start, punches.GetModel(3).CHECKTIME);
+            // An update changes the one punch at its user and time.
+            punches.Add(new List<CheckInOut> { new CheckInOut { USERID = 3, CHECKTIME = start.AddHours(9), CHECKTYPE = "I" } }, out added);
+            Assert.True(punches.Update(new CheckInOut { USERID = 3, CHECKTIME = start.AddHours(9), CHECKTYPE = "O" }));
+            Assert.Equal(1, punches.GetList("USERID=3 and CHECKTYPE='O'").Tables[0].Rows.Count);
             IDbBackUpLog backups = app.Get<IDbBackUpLog>();
             backups.InitTable();
             Assert.Equal(1, backups.Add(new DbBackUpLog { user_id = 1, starttime = start, imflag = true, successflag = "1" }));
