@@ -15,11 +15,12 @@ namespace OBMEVAN.Tests.Access
         {
             PluginApplication app = AccessStart.Start();
             IAccDoor doors = app.Get<IAccDoor>();
-            Assert.Equal(1, doors.Add(new AccDoor { door_name = "Front", device_id = 1, door_no = 1, force_pwd = "1234", supper_pwd = "9999", back_lock = true }));
+            Assert.Equal(1, doors.Add(new AccDoor { door_name = "Front", device_id = 1, door_no = 1, force_pwd = "1234", supper_pwd = "9999", back_lock = true, DoorInTimeAPB = 5 }));
             AccDoor door = doors.DataConvert(doors.GetList("door_name='Front'").Tables[0].Rows[0]);
             Assert.Equal("1234", door.force_pwd);
             Assert.Equal("9999", door.supper_pwd);
             Assert.True(door.back_lock);
+            Assert.Equal(5, door.DoorInTimeAPB);
             Assert.Equal(1, doors.Count());
 
             IAccTimeseg times = app.Get<IAccTimeseg>();
@@ -29,6 +30,9 @@ namespace OBMEVAN.Tests.Access
             IAccHolidays holidays = app.Get<IAccHolidays>();
             Assert.Equal(1, holidays.Add(new AccHolidays { holiday_name = "New year", start_date = new DateTime(2025, 1, 1), end_date = new DateTime(2025, 1, 2) }));
             Assert.True(holidays.Exists("New year"));
+            // Each Search looks in its own table.
+            Assert.Equal(day.id, times.Search("Day"));
+            Assert.Equal(holidays.GetMaxId() - 1, holidays.Search("holiday_name='New year'"));
 
             IAccLevelset levels = app.Get<IAccLevelset>();
             Assert.Equal(1, levels.Add(new AccLevelset { level_name = "All", level_timeseg_id = day.id }));
