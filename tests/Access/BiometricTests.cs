@@ -14,11 +14,12 @@ namespace OBMEVAN.Tests.Access
         {
             PluginApplication app = AccessStart.Start();
             ITemplate templates = app.Get<ITemplate>();
-            templates.Add(new List<Template> { new Template { USERID = 4, FINGERID = 1, TempPlate = new byte[] { 9, 8 } }, new Template { USERID = 4, FINGERID = 2 } });
+            templates.Add(new List<Template> { new Template { USERID = 4, FINGERID = 1, TempPlate = new byte[] { 9, 8 }, USETYPE = 2, DivisionFP = 1 }, new Template { USERID = 4, FINGERID = 2 } });
             Assert.Equal(1, templates.Add(new Template { USERID = 5, FINGERID = 0, TEMPLATE3 = new byte[] { 7 } }));
             Assert.Equal(new Dictionary<int, int> { { 4, 2 }, { 5, 1 } }, templates.GetUserId_TemplateCountDic(""));
             Template finger = templates.DataConvert(templates.GetList("USERID=4 and FINGERID=1").Tables[0].Rows[0]);
             Assert.Equal(new byte[] { 9, 8 }, finger.TempPlate);
+            Assert.Equal("2 1", finger.USETYPE + " " + finger.DivisionFP);
 
             IBioTemplate bio = app.Get<IBioTemplate>();
             Assert.Equal(2, bio.Add(new List<BioTemplate> {

@@ -22,11 +22,12 @@ namespace OBMEVAN.Tests.SqlServer
             faces.InitTable();
             veins.InitTable();
 
-            templates.Add(new List<Template> { new Template { USERID = 4, FINGERID = 1, TempPlate = new byte[] { 9, 8 } }, new Template { USERID = 4, FINGERID = 2 } });
+            templates.Add(new List<Template> { new Template { USERID = 4, FINGERID = 1, TempPlate = new byte[] { 9, 8 }, USETYPE = 2, DivisionFP = 1 }, new Template { USERID = 4, FINGERID = 2 } });
             Assert.Equal(1, templates.Add(new Template { USERID = 5, FINGERID = 0, TEMPLATE3 = new byte[] { 7 }, Flag = 3 }));
             Assert.Equal(new Dictionary<int, int> { { 4, 2 }, { 5, 1 } }, templates.GetUserId_TemplateCountDic(""));
             Template finger = templates.DataConvert(templates.GetList("USERID=4 and FINGERID=1").Tables[0].Rows[0]);
             Assert.Equal(new byte[] { 9, 8 }, finger.TempPlate);
+            Assert.Equal("2 1", finger.USETYPE + " " + finger.DivisionFP);
             Assert.Equal(3, templates.GetModel(templates.GetMaxId() - 1).Flag);
 
             // The batched path: ExecuteMultiSql in one transaction.
