@@ -135,7 +135,7 @@ namespace OBMEVAN.Utils
                 {
                     return true;
                 }
-                else if (node.ID != "")
+                else if (!string.IsNullOrEmpty(node.ID))
                 {
                     if (_nodes.ContainsKey(node.ID))
                     {
