@@ -102,8 +102,11 @@ namespace OBMEVAN.Tests.Controller
             IDeviceParam param = Get<IDeviceParam>(app);
             string values;
 
+            // A multi-lock reply of 0 leaves the controller unextended.
+            server.SetDeviceParam("~Dm10LockFunOn=0");
             ObjDeviceParam device = new ObjDeviceParam();
             Assert.True(param.GetBaseParam(device) >= 0);
+            Assert.Equal(new[] { 0, 0 }, new[] { device.IsExtend, device.MaxExtLockCount });
             Assert.Equal("127.0.0.1", device.IPAddress);
             Assert.Equal("10", device.ZKFPVersion);
             Assert.Contains("LockCount=4", device.Parameters);

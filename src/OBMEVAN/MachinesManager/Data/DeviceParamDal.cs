@@ -130,9 +130,9 @@ namespace OBMEVAN.MachinesManager.Data
 
                         ///Dm10LockFunOn`是否使用D800（一个门支持多把锁）
                         lr = GetParamsValues("~Dm10LockFunOn", out param);
-                        // A reply of just "~Dm10LockFunOn=" (the name with no value) means no
-                        // multi-lock support and is treated as absent.
-                        if (lr >= 0 && param != null && "" != param.Trim() && "~Dm10LockFunOn=" != param.Trim())
+                        // A reply of just "~Dm10LockFunOn=" (the name with no value) or of 0 means
+                        // no multi-lock support and is treated as absent.
+                        if (lr >= 0 && param != null && "" != param.Trim() && "~Dm10LockFunOn=" != param.Trim() && "~Dm10LockFunOn=0" != param.Trim())
                         {
                             // With multi-lock support the extension door count is forced to 8 and
                             // the device is marked as extended, before any DM10ExtCount value is
