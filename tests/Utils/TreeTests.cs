@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using OBMEVAN.Utils;
 using Xunit;
@@ -31,6 +32,7 @@ namespace OBMEVAN.Tests.Utils
             Assert.Equal("Team", root.Nodes["2"].Nodes["3"].Text);
             Assert.Equal("4", root.Nodes["4"].Tag);
             Assert.Equal("Team", manager.NTree.FindNode("3").Name);
+            Assert.Equal("2", manager.NTree.FindNode("3").Parent.ID);
             Assert.True(manager.NTree.Exists("4"));
             Assert.False(manager.NTree.Exists("9"));
             Assert.Null(manager.NTree.FindNode("9"));
@@ -43,6 +45,11 @@ namespace OBMEVAN.Tests.Utils
             manager.Bind();
             Assert.Equal("0", manager.NTree.Root.ID);
             Assert.Equal("B", manager.NTree.FindNode("6").Name);
+
+            // Two top-level nodes: both stand under the synthetic root, with their children.
+            manager = new NodeManager { Datasouce = new List<INode> { Node("1", "0", "Company"), Node("2", "-1", "Branch"), Node("3", "2", "Team") } };
+            manager.Bind();
+            Assert.Equal(new[] { "0", "0", "2" }, new[] { "1", "2", "3" }.Select(id => manager.NTree.FindNode(id).Parent.ID));
         }
     }
 }

@@ -1,11 +1,15 @@
 namespace OBMEVAN.Utils
 {
     /// <summary>
-    /// Childs is built with no owner node. Nodes added through it get Parent set to the
-    /// collection's default owner, which is null here.
+    /// Childs is owned by this node, so nodes added through it get this node as their Parent.
     /// </summary>
     public class NodeBase : INode
     {
+        public NodeBase()
+        {
+            _childnodes = new NodeCollection<INode>(this);
+        }
+
         public string ID
         {
             get;
@@ -36,7 +40,7 @@ namespace OBMEVAN.Utils
             set;
         }
 
-        private NodeCollection<INode> _childnodes=new NodeCollection<INode>();
+        private NodeCollection<INode> _childnodes;
         public NodeCollection<INode> Childs
         {
            get 

@@ -56,10 +56,15 @@ namespace OBMEVAN.Utils
 
                     foreach (INode n in nodes)
                     {
-                        if (n.ParentNodeID == "-1" || n.ParentNodeID == "0")
+                        if ((n.ParentNodeID == "-1" || n.ParentNodeID == "0") && FindNode(n.ParentNodeID) == null)
                         {
+                            // Several top-level nodes share the synthetic root below.
+                            if (_tree != null)
+                            {
+                                _tree = null;
+                                break;
+                            }
                             _tree = new Tree(n);
-                            break;
                         }
                     }
                 }
@@ -76,8 +81,8 @@ namespace OBMEVAN.Utils
                     _tree = new Tree(nodes[0]);
                     return true;
                 }
-                // No node marked as root was found, so a synthetic root with ID "0" takes its
-                // place. Nodes whose parent is "0" can then attach to it.
+                // No single node marked as root was found, so a synthetic root with ID "0" takes
+                // its place. Nodes whose parent is "0" can then attach to it.
                 NodeBase t_node = new NodeBase();
                 t_node.Name = "Root";
                 t_node.ID = "0";
@@ -109,7 +114,7 @@ namespace OBMEVAN.Utils
                                 pnode.Childs.Add(cnode);
                             }
 
-                            else if (!string.IsNullOrEmpty(cnode.ParentNodeID) && cnode.ParentNodeID != "-1" && cnode.ParentNodeID != "0")//根节点
+                            else if (!string.IsNullOrEmpty(cnode.ParentNodeID) && cnode != _tree.Root)//根节点
                             {
                                 _tree.Root.Childs.Add(cnode);
                             }
