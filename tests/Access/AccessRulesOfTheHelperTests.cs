@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using OBMEVAN.Data.DBUtility;
@@ -35,6 +36,8 @@ namespace OBMEVAN.Tests.Access
             batch[1].EffentNextType = EffentNextType.WhenNoHaveContine;
             Assert.Equal(1, DbHelperOleDb.ExecuteMultiSql(batch));
             Assert.True(DbHelperOleDb.Exists("select count(1) from AttParam"));
+            // A single ADODB statement that fails throws instead of answering 0.
+            Assert.ThrowsAny<Exception>(() => DbHelperADODB.Execute("insert into AttParam(NoSuchColumn) values ('a')"));
         }
 
         [Fact]

@@ -65,16 +65,15 @@ namespace OBMEVAN.Data.DBUtility
         }
 
         /// <summary>
-        /// A single statement runs with ContinueOnError true and no transaction. A failing
-        /// statement is swallowed, and its rows just don't count, so a return of 0 can also mean it
-        /// failed.
+        /// A single statement runs with ContinueOnError false and no transaction, so a failing
+        /// statement throws.
         /// </summary>
         public static int Execute(string strSql, ADODB.CommandTypeEnum cmdType = ADODB.CommandTypeEnum.adCmdText)
         {
             List<string> lstSql = new List<string>();
             lstSql.Add(strSql);
 
-            return Execute(lstSql, true, false, cmdType);
+            return Execute(lstSql, false, false, cmdType);
         }
       
 
