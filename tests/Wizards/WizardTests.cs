@@ -183,6 +183,10 @@ namespace OBMEVAN.Tests.Wizards
                 book.Write(stream);
             Assert.Equal(1, Import(0, xls, "0", w => Click(w, "btnAutoFill")));
 
+            // Opened from the employee import, the wizard writes no punches.
+            MenuBLL.CurrentMenu = new SysMenu { MenuFlag = "Import_Employee" };
+            Assert.Equal(0, Import(2, csv, "1", w => Click(w, "btnAutoFill")));
+
             Assert.Equal("1,15 08:00,0,0,0;1,15 17:30,1,5,1;2,15 09:00,0,7,3;2,16 08:05,0,0,0;1,17 07:55,0,0,0",
                 Exec("select e.emp_pin, p.punch_time, p.punch_type, p.workcode, p.workstate from att_punches p join hr_employee e on p.employee_id=e.id order by p.id"));
             Assert.Empty(messages);

@@ -466,11 +466,12 @@ namespace BelviFen.Wizard
             {
                 XtraMessageBoxHelper.Error(crm.GetString("NoData"));
             }
-            else
+            else if (importType == "punches")
             {
                 blnSucceed = this.ImportPunchesData();
             }
-            // Cancelling keeps the wizard open when there is no data or nothing is mapped.
+            // Cancelling keeps the wizard open when there is no data or nothing is mapped. Only
+            // the punches have an import here: with the employee fields nothing is written.
             e.Cancel = !blnSucceed;
             System.Windows.Forms.Cursor.Current = cursor;
         }
